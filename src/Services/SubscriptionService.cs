@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GalviLor.DeviceInfo;
 using GalviLor.ServiceLocator;
 using Zalvidor.Model;
 using Zalvidor.WebApi;

@@ -246,5 +246,10 @@ namespace Zalvidor.ViewModel
                 ShowStoreEvent(defaultPage);
             }
         }
+
+        protected virtual Task<WebCheckIn[]> FetchTimelineItems(Position position = null)
+        {
+            return Task.FromResult(new WebCheckIn[0]);
+        }
     }
 }

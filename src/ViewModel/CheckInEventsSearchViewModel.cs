@@ -7,7 +7,6 @@ using Zalvidor.WebApi;
 using Zalvidor.Util;
 using System.Collections.Generic;
 using System.Threading;
-using Zalvidor.Core;
 using System.Dynamic;
 
 namespace Zalvidor.ViewModel

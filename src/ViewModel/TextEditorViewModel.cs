@@ -4,8 +4,6 @@ using System;
 using Zalvidor.Services;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using Zalvidor.UI;
-using Zalvidor.Core;
 using GalviLor.ServiceLocator;
 
 namespace Zalvidor.ViewModel

@@ -63,7 +63,7 @@ namespace Zalvidor.WebApi
         {
             get
             {
-				return "https://api-service.example/";
+				return Environment.GetEnvironmentVariable("ZALVIDOR_API_URL") ?? "https://api-service.example/";
             }
         }
 
@@ -161,14 +161,14 @@ namespace Zalvidor.WebApi
             // An event check-in fills only the event fields, and the place fields stay null. An
             // image, if given, must have all three variants, since only the image itself is
             // null-checked.
-            var request = new CheckInRequest(placeSource: null, placeID: null, eventSource: place.Source, eventID: place.ID, moodID: moodID, message: message, thumbnailUUID: image?.Thumbnail.UUID, fullscreenUUID: image?.Fullscreen.UUID, originalUUID: image?.Original.UUID);
+            var request = new CheckInRequest(placeSource: null, placeID: null, eventSource: place.Source, eventID: place.ID, moodID: moodID, message: message, thumbnailImageUUID: image?.Thumbnail.UUID, fullscreenImageUUID: image?.Fullscreen.UUID, originalImageUUID: image?.Original.UUID);
             return await Request<CheckInRequest, WebResult<WebCheckIn>>(HttpMethod.Post, "check_ins", authenticated: true, queryParams: CreateLocationQueryParam(position), body: request);
         }
 
         public async Task<WebResult<WebCheckIn>> CheckIn(WebNormalPlace place, string moodID, string message, WebImage image, Plugin.Geolocator.Abstractions.Position position)
         {
             // A normal place check-in fills only the place fields, and the event fields stay null.
-            var request = new CheckInRequest(placeSource: place.Source, placeID: place.ID, eventSource: null, eventID: null, moodID: moodID, message: message, thumbnailUUID: image?.Thumbnail.UUID, fullscreenUUID: image?.Fullscreen.UUID, originalUUID: image?.Original.UUID);
+            var request = new CheckInRequest(placeSource: place.Source, placeID: place.ID, eventSource: null, eventID: null, moodID: moodID, message: message, thumbnailImageUUID: image?.Thumbnail.UUID, fullscreenImageUUID: image?.Fullscreen.UUID, originalImageUUID: image?.Original.UUID);
             return await Request<CheckInRequest, WebResult<WebCheckIn>>(HttpMethod.Post, "check_ins", authenticated: true, queryParams: CreateLocationQueryParam(position), body: request);
         }
 

@@ -1,0 +1,9 @@
+namespace Zalvidor.Model
+{
+    public enum CheckInPhotoSize
+    {
+        Thumbnail,
+        Fullscreen,
+        Original
+    }
+}

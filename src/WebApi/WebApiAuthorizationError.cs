@@ -1,0 +1,8 @@
+namespace Zalvidor.WebApi
+{
+	public enum WebApiAuthorizationError
+	{
+		NoRefreshToken,
+		RefreshFailed
+	}
+}
