@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using Plugin.CurrentActivity;
+using Zalvidor.Droid.Activities;
 using Zalvidor.Model;
 using Zalvidor.Services;
 using Zalvidor.WebApi;
@@ -75,6 +79,40 @@ namespace Zalvidor.Droid
 				return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// The store is reached through the billing connection of the store screen, so these hand
+		/// on to the StoreActivity on screen.
+		/// </summary>
+		private static StoreActivity Store => (StoreActivity)CrossCurrentActivity.Current.Activity;
+
+		/// <summary>
+		/// The server's Android plans that the store sells, with the store's price, in the
+		/// server's order.
+		/// </summary>
+		public override async Task<List<SubscriptionProduct>> FetchProducts()
+		{
+			var webProducts = (await global::GalviLor.ServiceLocator.ServiceLocator.Locate<IWebApi>().GetSubscriptionProducts()).Products.Results
+				.Where(webProduct => webProduct.Platform.Equals("android", StringComparison.OrdinalIgnoreCase)).ToList();
+			var storeProducts = await Store.QuerySubscriptions(webProducts.Select(webProduct => webProduct.ProductID));
+			return storeProducts
+				.Select(storeProduct => new SubscriptionProduct(webProducts.Last(webProduct => webProduct.ProductID == storeProduct.ProductId), storeProduct.Price))
+				.OrderBy(product => product.Order).ToList();
+		}
+
+		/// <summary>
+		/// Buys the plan in the store, then has the server verify the purchase.
+		/// </summary>
+		public override async Task<bool> Purchase(SubscriptionProduct product)
+		{
+			var purchase = await Store.BuyProduct(product.ProductID);
+			return await VerifyPurchase(purchase.ProductID, purchase.Token);
+		}
+
+		public override Task<bool> RestorePurchases()
+		{
+			return Store.RestorePurchases();
 		}
 
 		private async Task<DateTime?> CheckToken(string subscriptionID, string token)

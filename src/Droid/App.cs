@@ -9,7 +9,6 @@ using Android.Support.V4.Content;
 using Google.Places;
 using GalviLor;
 using GalviLor.Droid.Fonts;
-using GalviLor.Droid.I18n;
 using GalviLor.Logging;
 using GalviLor.ServiceLocator;
 using Zalvidor.Droid.Activities;

@@ -10,6 +10,7 @@ namespace Zalvidor.Droid
 		Enabled=true, 
 		Exported=true, 
 		Permission = "RECEIVE_BOOT_COMPLETED")]
+	[IntentFilter(new[] { "android.intent.action.BOOT_COMPLETED" })]
 	class BootCompletedBroadcastReceiver: BroadcastReceiver
 	{
 		/// <summary>

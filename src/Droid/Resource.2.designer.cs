@@ -1778,6 +1778,66 @@ namespace Zalvidor.Droid {
             // aapt resource value: 0x7f0d024c
             public const int white_two_statelist = 2131427916;
             
+            // aapt resource value: 0x7f0b024d
+            public const int LineDarkColor = 2131427917;
+            
+            // aapt resource value: 0x7f0b024e
+            public const int ListDivider = 2131427918;
+            
+            // aapt resource value: 0x7f0b024f
+            public const int Primary = 2131427919;
+            
+            // aapt resource value: 0x7f0b0250
+            public const int ZalvidorSalmon = 2131427920;
+            
+            // aapt resource value: 0x7f0b0251
+            public const int background_list_divider = 2131427921;
+            
+            // aapt resource value: 0x7f0b0252
+            public const int blue = 2131427922;
+            
+            // aapt resource value: 0x7f0b0253
+            public const int grey_fading = 2131427923;
+            
+            // aapt resource value: 0x7f0b0254
+            public const int medium_blue = 2131427924;
+            
+            // aapt resource value: 0x7f0b0255
+            public const int primary = 2131427925;
+            
+            // aapt resource value: 0x7f0b0256
+            public const int red = 2131427926;
+            
+            // aapt resource value: 0x7f0b0257
+            public const int settings_item_color = 2131427927;
+            
+            // aapt resource value: 0x7f0b0258
+            public const int tex_dark_gray = 2131427928;
+            
+            // aapt resource value: 0x7f0b0259
+            public const int mood_bored = 2131427929;
+            
+            // aapt resource value: 0x7f0b025a
+            public const int mood_happy = 2131427930;
+            
+            // aapt resource value: 0x7f0b025b
+            public const int mood_hungry = 2131427931;
+            
+            // aapt resource value: 0x7f0b025c
+            public const int mood_in_love = 2131427932;
+            
+            // aapt resource value: 0x7f0b025d
+            public const int mood_party = 2131427933;
+            
+            // aapt resource value: 0x7f0b025e
+            public const int mood_relaxed = 2131427934;
+            
+            // aapt resource value: 0x7f0b025f
+            public const int mood_sporty = 2131427935;
+            
+            // aapt resource value: 0x7f0b0260
+            public const int mood_tired = 2131427936;
+            
             static Color() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

@@ -1140,6 +1140,804 @@ namespace Zalvidor.Droid {
 			public const int wrapper_messages = 2131689786;
 			
 			public const int wrapper_messages_buttons = 2131689788;
+			
+			// aapt resource value: 0x7f0f0233
+			public const int Button = 2131690035;
+			
+			// aapt resource value: 0x7f0f0234
+			public const int ButtonFilterAll = 2131690036;
+			
+			// aapt resource value: 0x7f0f0235
+			public const int ButtonFilterHero = 2131690037;
+			
+			// aapt resource value: 0x7f0f0236
+			public const int ButtonFilterLiked = 2131690038;
+			
+			// aapt resource value: 0x7f0f0237
+			public const int ButtonOK = 2131690039;
+			
+			// aapt resource value: 0x7f0f0238
+			public const int Button_Text = 2131690040;
+			
+			// aapt resource value: 0x7f0f0239
+			public const int ConditionsIconArrow = 2131690041;
+			
+			// aapt resource value: 0x7f0f023a
+			public const int ConditionsIconStar = 2131690042;
+			
+			// aapt resource value: 0x7f0f023b
+			public const int CustomPlaceButton = 2131690043;
+			
+			// aapt resource value: 0x7f0f023c
+			public const int CustomPlaceButtonLayout = 2131690044;
+			
+			// aapt resource value: 0x7f0f023d
+			public const int CustomPlaceDescription = 2131690045;
+			
+			// aapt resource value: 0x7f0f023e
+			public const int CustomPlaceName = 2131690046;
+			
+			// aapt resource value: 0x7f0f023f
+			public const int EventIconArrow = 2131690047;
+			
+			// aapt resource value: 0x7f0f0240
+			public const int EventIconStar = 2131690048;
+			
+			// aapt resource value: 0x7f0f0241
+			public const int FragmentContainer = 2131690049;
+			
+			// aapt resource value: 0x7f0f0242
+			public const int ImageView_Marker1 = 2131690050;
+			
+			// aapt resource value: 0x7f0f0243
+			public const int ImageView_Marker2 = 2131690051;
+			
+			// aapt resource value: 0x7f0f0244
+			public const int ImageView_Marker3 = 2131690052;
+			
+			// aapt resource value: 0x7f0f0245
+			public const int ImageView_Profile = 2131690053;
+			
+			// aapt resource value: 0x7f0f0246
+			public const int Indicator_Circles = 2131690054;
+			
+			// aapt resource value: 0x7f0f0247
+			public const int TextViewAllFilterTitle = 2131690055;
+			
+			// aapt resource value: 0x7f0f0248
+			public const int TextViewBubbleTip = 2131690056;
+			
+			// aapt resource value: 0x7f0f0249
+			public const int TextViewHeroFilterBadge = 2131690057;
+			
+			// aapt resource value: 0x7f0f024a
+			public const int TextViewHeroFilterTitle = 2131690058;
+			
+			// aapt resource value: 0x7f0f024b
+			public const int TextViewLikedFilterBadge = 2131690059;
+			
+			// aapt resource value: 0x7f0f024c
+			public const int TextViewLikedFilterTitle = 2131690060;
+			
+			// aapt resource value: 0x7f0f024d
+			public const int TextView_Description = 2131690061;
+			
+			// aapt resource value: 0x7f0f024e
+			public const int TextView_Title = 2131690062;
+			
+			// aapt resource value: 0x7f0f024f
+			public const int ViewBubbleTip = 2131690063;
+			
+			// aapt resource value: 0x7f0f0250
+			public const int ViewFilter = 2131690064;
+			
+			// aapt resource value: 0x7f0f0251
+			public const int ViewGroup_ComposedImage = 2131690065;
+			
+			// aapt resource value: 0x7f0f0252
+			public const int ViewGroup_MaskedImage = 2131690066;
+			
+			// aapt resource value: 0x7f0f0253
+			public const int ViewPager_Pager = 2131690067;
+			
+			// aapt resource value: 0x7f0f0254
+			public const int action_break_up_match = 2131690068;
+			
+			// aapt resource value: 0x7f0f0255
+			public const int action_done = 2131690069;
+			
+			// aapt resource value: 0x7f0f0256
+			public const int action_report = 2131690070;
+			
+			// aapt resource value: 0x7f0f0257
+			public const int action_unlike = 2131690071;
+			
+			// aapt resource value: 0x7f0f0258
+			public const int action_view = 2131690072;
+			
+			// aapt resource value: 0x7f0f0259
+			public const int alert_button = 2131690073;
+			
+			// aapt resource value: 0x7f0f025a
+			public const int alert_button_text = 2131690074;
+			
+			// aapt resource value: 0x7f0f025b
+			public const int alert_image = 2131690075;
+			
+			// aapt resource value: 0x7f0f025c
+			public const int alert_subtitle = 2131690076;
+			
+			// aapt resource value: 0x7f0f025d
+			public const int alert_title = 2131690077;
+			
+			// aapt resource value: 0x7f0f025e
+			public const int appBarLayout = 2131690078;
+			
+			// aapt resource value: 0x7f0f025f
+			public const int app_bar = 2131690079;
+			
+			// aapt resource value: 0x7f0f0260
+			public const int backgroundImageView1 = 2131690080;
+			
+			// aapt resource value: 0x7f0f0261
+			public const int backgroundImageView2 = 2131690081;
+			
+			// aapt resource value: 0x7f0f0262
+			public const int busy_label = 2131690082;
+			
+			// aapt resource value: 0x7f0f0263
+			public const int button_chat = 2131690083;
+			
+			// aapt resource value: 0x7f0f0264
+			public const int button_label = 2131690084;
+			
+			// aapt resource value: 0x7f0f0265
+			public const int buttons_divider = 2131690085;
+			
+			// aapt resource value: 0x7f0f0266
+			public const int chatButton = 2131690086;
+			
+			// aapt resource value: 0x7f0f0267
+			public const int chatButtonContainer = 2131690087;
+			
+			// aapt resource value: 0x7f0f0268
+			public const int chat_message_cell_container = 2131690088;
+			
+			// aapt resource value: 0x7f0f0269
+			public const int chat_message_cell_message = 2131690089;
+			
+			// aapt resource value: 0x7f0f026a
+			public const int chat_message_cell_profile_image = 2131690090;
+			
+			// aapt resource value: 0x7f0f026b
+			public const int chat_message_cell_profile_image_button = 2131690091;
+			
+			// aapt resource value: 0x7f0f026c
+			public const int chat_message_cell_time = 2131690092;
+			
+			// aapt resource value: 0x7f0f026d
+			public const int chat_overview_item_root = 2131690093;
+			
+			// aapt resource value: 0x7f0f026e
+			public const int chat_overview_last_message_text_view = 2131690094;
+			
+			// aapt resource value: 0x7f0f026f
+			public const int chat_overview_profile_image_view = 2131690095;
+			
+			// aapt resource value: 0x7f0f0270
+			public const int chat_overview_profile_name_text_view = 2131690096;
+			
+			// aapt resource value: 0x7f0f0271
+			public const int chat_overview_unread_indicator = 2131690097;
+			
+			// aapt resource value: 0x7f0f0272
+			public const int chat_send_button = 2131690098;
+			
+			// aapt resource value: 0x7f0f0273
+			public const int check_in_date = 2131690099;
+			
+			// aapt resource value: 0x7f0f0274
+			public const int check_in_image = 2131690100;
+			
+			// aapt resource value: 0x7f0f0275
+			public const int check_in_image_container = 2131690101;
+			
+			// aapt resource value: 0x7f0f0276
+			public const int check_in_message = 2131690102;
+			
+			// aapt resource value: 0x7f0f0277
+			public const int check_in_mood = 2131690103;
+			
+			// aapt resource value: 0x7f0f0278
+			public const int check_in_place = 2131690104;
+			
+			// aapt resource value: 0x7f0f0279
+			public const int checkinButton = 2131690105;
+			
+			// aapt resource value: 0x7f0f027a
+			public const int checkinButtonText = 2131690106;
+			
+			// aapt resource value: 0x7f0f027b
+			public const int checkinImage = 2131690107;
+			
+			// aapt resource value: 0x7f0f027c
+			public const int checkinMap = 2131690108;
+			
+			// aapt resource value: 0x7f0f027d
+			public const int checkinMapContainer = 2131690109;
+			
+			// aapt resource value: 0x7f0f027e
+			public const int checkin_button = 2131690110;
+			
+			// aapt resource value: 0x7f0f027f
+			public const int checkin_imageContainer = 2131690111;
+			
+			// aapt resource value: 0x7f0f0280
+			public const int checkin_text = 2131690112;
+			
+			// aapt resource value: 0x7f0f0281
+			public const int closeButton = 2131690113;
+			
+			// aapt resource value: 0x7f0f0282
+			public const int deck_card_chat_button = 2131690114;
+			
+			// aapt resource value: 0x7f0f0283
+			public const int deck_card_chat_text = 2131690115;
+			
+			// aapt resource value: 0x7f0f0284
+			public const int deck_card_checkin_button = 2131690116;
+			
+			// aapt resource value: 0x7f0f0285
+			public const int deck_card_checkin_button_tip = 2131690117;
+			
+			// aapt resource value: 0x7f0f0286
+			public const int deck_card_checkins_label = 2131690118;
+			
+			// aapt resource value: 0x7f0f0287
+			public const int deck_card_description_text = 2131690119;
+			
+			// aapt resource value: 0x7f0f0288
+			public const int deck_card_dislike_button = 2131690120;
+			
+			// aapt resource value: 0x7f0f0289
+			public const int deck_card_edit_pictures_container = 2131690121;
+			
+			// aapt resource value: 0x7f0f028a
+			public const int deck_card_edit_profile_container = 2131690122;
+			
+			// aapt resource value: 0x7f0f028b
+			public const int deck_card_job_age_text = 2131690123;
+			
+			// aapt resource value: 0x7f0f028c
+			public const int deck_card_like_button = 2131690124;
+			
+			// aapt resource value: 0x7f0f028d
+			public const int deck_card_mutual_interests_label = 2131690125;
+			
+			// aapt resource value: 0x7f0f028e
+			public const int deck_card_mutual_interests_text = 2131690126;
+			
+			// aapt resource value: 0x7f0f028f
+			public const int deck_card_page_indicators_container = 2131690127;
+			
+			// aapt resource value: 0x7f0f0290
+			public const int deck_card_pager = 2131690128;
+			
+			// aapt resource value: 0x7f0f0291
+			public const int deck_card_rating_buttons = 2131690129;
+			
+			// aapt resource value: 0x7f0f0292
+			public const int deck_card_superlike_button = 2131690130;
+			
+			// aapt resource value: 0x7f0f0293
+			public const int descriptionTextView = 2131690131;
+			
+			// aapt resource value: 0x7f0f0294
+			public const int description_label = 2131690132;
+			
+			// aapt resource value: 0x7f0f0295
+			public const int edit_pictures_add_button = 2131690133;
+			
+			// aapt resource value: 0x7f0f0296
+			public const int edit_pictures_text = 2131690134;
+			
+			// aapt resource value: 0x7f0f0297
+			public const int edit_text = 2131690135;
+			
+			// aapt resource value: 0x7f0f0298
+			public const int edittext = 2131690136;
+			
+			// aapt resource value: 0x7f0f0299
+			public const int edittext_save_btn = 2131690137;
+			
+			// aapt resource value: 0x7f0f029a
+			public const int edittext_save_btn_container = 2131690138;
+			
+			// aapt resource value: 0x7f0f029b
+			public const int edittext_text_field_characters = 2131690139;
+			
+			// aapt resource value: 0x7f0f029c
+			public const int edittext_text_field_header = 2131690140;
+			
+			// aapt resource value: 0x7f0f029d
+			public const int edittext_text_field_image_title = 2131690141;
+			
+			// aapt resource value: 0x7f0f029e
+			public const int edittext_text_field_margin_top = 2131690142;
+			
+			// aapt resource value: 0x7f0f029f
+			public const int edittext_text_field_title = 2131690143;
+			
+			// aapt resource value: 0x7f0f02a0
+			public const int extraContentContainer = 2131690144;
+			
+			// aapt resource value: 0x7f0f02a1
+			public const int fb_picture_grid_cell = 2131690145;
+			
+			// aapt resource value: 0x7f0f02a2
+			public const int fb_picture_list_cell = 2131690146;
+			
+			// aapt resource value: 0x7f0f02a3
+			public const int fb_picture_list_cell_album_amount = 2131690147;
+			
+			// aapt resource value: 0x7f0f02a4
+			public const int fb_picture_list_cell_album_name = 2131690148;
+			
+			// aapt resource value: 0x7f0f02a5
+			public const int fb_picture_list_cell_image = 2131690149;
+			
+			// aapt resource value: 0x7f0f02a6
+			public const int footer_bottom_space = 2131690150;
+			
+			// aapt resource value: 0x7f0f02a7
+			public const int header_right_button = 2131690151;
+			
+			// aapt resource value: 0x7f0f02a8
+			public const int itemBottomSpace = 2131690152;
+			
+			// aapt resource value: 0x7f0f02a9
+			public const int itemRoot = 2131690153;
+			
+			// aapt resource value: 0x7f0f02aa
+			public const int itemView = 2131690154;
+			
+			// aapt resource value: 0x7f0f02ab
+			public const int itembottomBorder = 2131690155;
+			
+			// aapt resource value: 0x7f0f02ac
+			public const int iv_match_1 = 2131690156;
+			
+			// aapt resource value: 0x7f0f02ad
+			public const int iv_match_2 = 2131690157;
+			
+			// aapt resource value: 0x7f0f02ae
+			public const int likeButton = 2131690158;
+			
+			// aapt resource value: 0x7f0f02af
+			public const int listTypeTabLayout = 2131690159;
+			
+			// aapt resource value: 0x7f0f02b0
+			public const int list_view = 2131690160;
+			
+			// aapt resource value: 0x7f0f02b1
+			public const int map = 2131690161;
+			
+			// aapt resource value: 0x7f0f02b2
+			public const int match_btn_timeline = 2131690162;
+			
+			// aapt resource value: 0x7f0f02b3
+			public const int match_chat = 2131690163;
+			
+			// aapt resource value: 0x7f0f02b4
+			public const int match_message = 2131690164;
+			
+			// aapt resource value: 0x7f0f02b5
+			public const int match_title = 2131690165;
+			
+			// aapt resource value: 0x7f0f02b6
+			public const int messageInput = 2131690166;
+			
+			// aapt resource value: 0x7f0f02b7
+			public const int message_action_button = 2131690167;
+			
+			// aapt resource value: 0x7f0f02b8
+			public const int message_item_root = 2131690168;
+			
+			// aapt resource value: 0x7f0f02b9
+			public const int mood = 2131690169;
+			
+			// aapt resource value: 0x7f0f02ba
+			public const int moodContainer = 2131690170;
+			
+			// aapt resource value: 0x7f0f02bb
+			public const int moodIcon = 2131690171;
+			
+			// aapt resource value: 0x7f0f02bc
+			public const int moodImage = 2131690172;
+			
+			// aapt resource value: 0x7f0f02bd
+			public const int moodRoot = 2131690173;
+			
+			// aapt resource value: 0x7f0f02be
+			public const int moodText = 2131690174;
+			
+			// aapt resource value: 0x7f0f02bf
+			public const int moreMoodsButton = 2131690175;
+			
+			// aapt resource value: 0x7f0f02c0
+			public const int nameLabel = 2131690176;
+			
+			// aapt resource value: 0x7f0f02c1
+			public const int photoButtonContainer = 2131690177;
+			
+			// aapt resource value: 0x7f0f02c2
+			public const int photoProgressBar = 2131690178;
+			
+			// aapt resource value: 0x7f0f02c3
+			public const int photoThumb = 2131690179;
+			
+			// aapt resource value: 0x7f0f02c4
+			public const int placeImage = 2131690180;
+			
+			// aapt resource value: 0x7f0f02c5
+			public const int place_address = 2131690181;
+			
+			// aapt resource value: 0x7f0f02c6
+			public const int place_cost = 2131690182;
+			
+			// aapt resource value: 0x7f0f02c7
+			public const int place_name = 2131690183;
+			
+			// aapt resource value: 0x7f0f02c8
+			public const int place_subtitle = 2131690184;
+			
+			// aapt resource value: 0x7f0f02c9
+			public const int placeholder_label = 2131690185;
+			
+			// aapt resource value: 0x7f0f02ca
+			public const int placesList = 2131690186;
+			
+			// aapt resource value: 0x7f0f02cb
+			public const int popular_icon = 2131690187;
+			
+			// aapt resource value: 0x7f0f02cc
+			public const int profileImage = 2131690188;
+			
+			// aapt resource value: 0x7f0f02cd
+			public const int profileName = 2131690189;
+			
+			// aapt resource value: 0x7f0f02ce
+			public const int profile_list_footer_image = 2131690190;
+			
+			// aapt resource value: 0x7f0f02cf
+			public const int profile_list_footer_message = 2131690191;
+			
+			// aapt resource value: 0x7f0f02d0
+			public const int profile_list_footer_title = 2131690192;
+			
+			// aapt resource value: 0x7f0f02d1
+			public const int profile_name_textview = 2131690193;
+			
+			// aapt resource value: 0x7f0f02d2
+			public const int profile_timeline_header = 2131690194;
+			
+			// aapt resource value: 0x7f0f02d3
+			public const int progressBar = 2131690195;
+			
+			// aapt resource value: 0x7f0f02d4
+			public const int progressTextView = 2131690196;
+			
+			// aapt resource value: 0x7f0f02d5
+			public const int progress_text_view = 2131690197;
+			
+			// aapt resource value: 0x7f0f02d6
+			public const int rating_like_button = 2131690198;
+			
+			// aapt resource value: 0x7f0f02d7
+			public const int rating_reject_button = 2131690199;
+			
+			// aapt resource value: 0x7f0f02d8
+			public const int recyclerView = 2131690200;
+			
+			// aapt resource value: 0x7f0f02d9
+			public const int rejectButton = 2131690201;
+			
+			// aapt resource value: 0x7f0f02da
+			public const int relativeLayoutContainer = 2131690202;
+			
+			// aapt resource value: 0x7f0f02db
+			public const int reportButton = 2131690203;
+			
+			// aapt resource value: 0x7f0f02dc
+			public const int reportButtonText = 2131690204;
+			
+			// aapt resource value: 0x7f0f02dd
+			public const int reportMessage = 2131690205;
+			
+			// aapt resource value: 0x7f0f02de
+			public const int retryButton = 2131690206;
+			
+			// aapt resource value: 0x7f0f02df
+			public const int root_view = 2131690207;
+			
+			// aapt resource value: 0x7f0f02e0
+			public const int row_profile_picture_delete_button = 2131690208;
+			
+			// aapt resource value: 0x7f0f02e1
+			public const int row_profile_picture_drag_icon = 2131690209;
+			
+			// aapt resource value: 0x7f0f02e2
+			public const int row_profile_picture_image = 2131690210;
+			
+			// aapt resource value: 0x7f0f02e3
+			public const int search_place = 2131690211;
+			
+			// aapt resource value: 0x7f0f02e4
+			public const int selectedMoodContainer = 2131690212;
+			
+			// aapt resource value: 0x7f0f02e5
+			public const int selectedMoodEmoticon = 2131690213;
+			
+			// aapt resource value: 0x7f0f02e6
+			public const int selectedMoodRemove = 2131690214;
+			
+			// aapt resource value: 0x7f0f02e7
+			public const int selectedMoodText = 2131690215;
+			
+			// aapt resource value: 0x7f0f02e8
+			public const int settings_header_subscriptions = 2131690216;
+			
+			// aapt resource value: 0x7f0f02e9
+			public const int settings_row_FAQ = 2131690217;
+			
+			// aapt resource value: 0x7f0f02ea
+			public const int settings_row_FAQ_label = 2131690218;
+			
+			// aapt resource value: 0x7f0f02eb
+			public const int settings_row_contact_label = 2131690219;
+			
+			// aapt resource value: 0x7f0f02ec
+			public const int settings_row_delete_account_label = 2131690220;
+			
+			// aapt resource value: 0x7f0f02ed
+			public const int settings_row_logout_footer = 2131690221;
+			
+			// aapt resource value: 0x7f0f02ee
+			public const int settings_row_logout_label = 2131690222;
+			
+			// aapt resource value: 0x7f0f02ef
+			public const int settings_row_looking_for_age_range = 2131690223;
+			
+			// aapt resource value: 0x7f0f02f0
+			public const int settings_row_looking_for_age_range_after = 2131690224;
+			
+			// aapt resource value: 0x7f0f02f1
+			public const int settings_row_looking_for_age_range_before = 2131690225;
+			
+			// aapt resource value: 0x7f0f02f2
+			public const int settings_row_looking_for_age_range_between = 2131690226;
+			
+			// aapt resource value: 0x7f0f02f3
+			public const int settings_row_looking_for_age_range_edit = 2131690227;
+			
+			// aapt resource value: 0x7f0f02f4
+			public const int settings_row_looking_for_age_range_edit_button = 2131690228;
+			
+			// aapt resource value: 0x7f0f02f5
+			public const int settings_row_looking_for_age_range_edit_max = 2131690229;
+			
+			// aapt resource value: 0x7f0f02f6
+			public const int settings_row_looking_for_age_range_edit_min = 2131690230;
+			
+			// aapt resource value: 0x7f0f02f7
+			public const int settings_row_looking_for_age_range_nr_1 = 2131690231;
+			
+			// aapt resource value: 0x7f0f02f8
+			public const int settings_row_looking_for_age_range_nr_2 = 2131690232;
+			
+			// aapt resource value: 0x7f0f02f9
+			public const int settings_row_looking_for_men_label = 2131690233;
+			
+			// aapt resource value: 0x7f0f02fa
+			public const int settings_row_looking_for_men_switch = 2131690234;
+			
+			// aapt resource value: 0x7f0f02fb
+			public const int settings_row_looking_for_women_label = 2131690235;
+			
+			// aapt resource value: 0x7f0f02fc
+			public const int settings_row_looking_for_women_switch = 2131690236;
+			
+			// aapt resource value: 0x7f0f02fd
+			public const int settings_row_privacy_delay = 2131690237;
+			
+			// aapt resource value: 0x7f0f02fe
+			public const int settings_row_privacy_delay_label = 2131690238;
+			
+			// aapt resource value: 0x7f0f02ff
+			public const int settings_row_privacy_delay_switch = 2131690239;
+			
+			// aapt resource value: 0x7f0f0300
+			public const int settings_row_privacy_footer = 2131690240;
+			
+			// aapt resource value: 0x7f0f0301
+			public const int settings_row_privacy_policy_label = 2131690241;
+			
+			// aapt resource value: 0x7f0f0302
+			public const int settings_row_subscriptions_feature_hero_filter = 2131690242;
+			
+			// aapt resource value: 0x7f0f0303
+			public const int settings_row_subscriptions_feature_hero_filter_check = 2131690243;
+			
+			// aapt resource value: 0x7f0f0304
+			public const int settings_row_subscriptions_feature_hero_filter_description_label = 2131690244;
+			
+			// aapt resource value: 0x7f0f0305
+			public const int settings_row_subscriptions_feature_hero_filter_label = 2131690245;
+			
+			// aapt resource value: 0x7f0f0306
+			public const int settings_row_subscriptions_feature_hero_filter_switch = 2131690246;
+			
+			// aapt resource value: 0x7f0f0307
+			public const int settings_row_subscriptions_feature_liked_filter = 2131690247;
+			
+			// aapt resource value: 0x7f0f0308
+			public const int settings_row_subscriptions_feature_liked_filter_check = 2131690248;
+			
+			// aapt resource value: 0x7f0f0309
+			public const int settings_row_subscriptions_feature_liked_filter_description_label = 2131690249;
+			
+			// aapt resource value: 0x7f0f030a
+			public const int settings_row_subscriptions_feature_liked_filter_label = 2131690250;
+			
+			// aapt resource value: 0x7f0f030b
+			public const int settings_row_subscriptions_feature_liked_filter_switch = 2131690251;
+			
+			// aapt resource value: 0x7f0f030c
+			public const int settings_row_subscriptions_feature_likes = 2131690252;
+			
+			// aapt resource value: 0x7f0f030d
+			public const int settings_row_subscriptions_feature_likes_check = 2131690253;
+			
+			// aapt resource value: 0x7f0f030e
+			public const int settings_row_subscriptions_feature_likes_description_label = 2131690254;
+			
+			// aapt resource value: 0x7f0f030f
+			public const int settings_row_subscriptions_feature_likes_label = 2131690255;
+			
+			// aapt resource value: 0x7f0f0310
+			public const int settings_row_subscriptions_feature_likes_switch = 2131690256;
+			
+			// aapt resource value: 0x7f0f0311
+			public const int settings_row_subscriptions_feature_superlikes = 2131690257;
+			
+			// aapt resource value: 0x7f0f0312
+			public const int settings_row_subscriptions_feature_superlikes_check = 2131690258;
+			
+			// aapt resource value: 0x7f0f0313
+			public const int settings_row_subscriptions_feature_superlikes_description_label = 2131690259;
+			
+			// aapt resource value: 0x7f0f0314
+			public const int settings_row_subscriptions_feature_superlikes_label = 2131690260;
+			
+			// aapt resource value: 0x7f0f0315
+			public const int settings_row_subscriptions_feature_superlikes_switch = 2131690261;
+			
+			// aapt resource value: 0x7f0f0316
+			public const int settings_row_subscriptions_footer = 2131690262;
+			
+			// aapt resource value: 0x7f0f0317
+			public const int settings_row_subscriptions_footer_empty = 2131690263;
+			
+			// aapt resource value: 0x7f0f0318
+			public const int settings_row_subscriptions_inactive_label = 2131690264;
+			
+			// aapt resource value: 0x7f0f0319
+			public const int settings_row_subscriptions_start = 2131690265;
+			
+			// aapt resource value: 0x7f0f031a
+			public const int settings_row_subscriptions_start_label = 2131690266;
+			
+			// aapt resource value: 0x7f0f031b
+			public const int settings_row_terms_conditions_label = 2131690267;
+			
+			// aapt resource value: 0x7f0f031c
+			public const int subscriptionCarouselButton = 2131690268;
+			
+			// aapt resource value: 0x7f0f031d
+			public const int subscriptionCarouselContainer = 2131690269;
+			
+			// aapt resource value: 0x7f0f031e
+			public const int subtitleLabel = 2131690270;
+			
+			// aapt resource value: 0x7f0f031f
+			public const int suggestion_text = 2131690271;
+			
+			// aapt resource value: 0x7f0f0320
+			public const int superLikeButton = 2131690272;
+			
+			// aapt resource value: 0x7f0f0321
+			public const int superlike_warning_textview = 2131690273;
+			
+			// aapt resource value: 0x7f0f0322
+			public const int swipe_layout = 2131690274;
+			
+			// aapt resource value: 0x7f0f0323
+			public const int tag_mood_index = 2131690275;
+			
+			// aapt resource value: 0x7f0f0324
+			public const int takePictureButton = 2131690276;
+			
+			// aapt resource value: 0x7f0f0325
+			public const int textView = 2131690277;
+			
+			// aapt resource value: 0x7f0f0326
+			public const int textViewMessage = 2131690278;
+			
+			// aapt resource value: 0x7f0f0327
+			public const int textViewTitle = 2131690279;
+			
+			// aapt resource value: 0x7f0f0328
+			public const int thumbnail = 2131690280;
+			
+			// aapt resource value: 0x7f0f0329
+			public const int timelineSuperLikeButton = 2131690281;
+			
+			// aapt resource value: 0x7f0f032a
+			public const int timeline_checkin_remove_button = 2131690282;
+			
+			// aapt resource value: 0x7f0f032b
+			public const int timeline_checkin_remove_container = 2131690283;
+			
+			// aapt resource value: 0x7f0f032c
+			public const int timeline_nav_bar_rating_buttons_container = 2131690284;
+			
+			// aapt resource value: 0x7f0f032d
+			public const int timeline_recycler_view = 2131690285;
+			
+			// aapt resource value: 0x7f0f032e
+			public const int timeplace_eventDateLabel = 2131690286;
+			
+			// aapt resource value: 0x7f0f032f
+			public const int timeplace_iscommontaglabel = 2131690287;
+			
+			// aapt resource value: 0x7f0f0330
+			public const int timeplace_placelabel = 2131690288;
+			
+			// aapt resource value: 0x7f0f0331
+			public const int timeplace_timelabel = 2131690289;
+			
+			// aapt resource value: 0x7f0f0332
+			public const int timeplace_timeplaceContainer = 2131690290;
+			
+			// aapt resource value: 0x7f0f0333
+			public const int timeplace_timeplaceIcon = 2131690291;
+			
+			// aapt resource value: 0x7f0f0334
+			public const int title_label = 2131690292;
+			
+			// aapt resource value: 0x7f0f0335
+			public const int toolbarTitle = 2131690293;
+			
+			// aapt resource value: 0x7f0f0336
+			public const int userImage = 2131690294;
+			
+			// aapt resource value: 0x7f0f0337
+			public const int usernameMoreinfo = 2131690295;
+			
+			// aapt resource value: 0x7f0f0338
+			public const int viewPager = 2131690296;
+			
+			// aapt resource value: 0x7f0f0339
+			public const int viewPagerIndicator = 2131690297;
+			
+			// aapt resource value: 0x7f0f033a
+			public const int viewStars = 2131690298;
+			
+			// aapt resource value: 0x7f0f033b
+			public const int in_app_notification_image = 2131690299;
+			
+			// aapt resource value: 0x7f0f033c
+			public const int in_app_notification_text = 2131690300;
 		}
 		
 		public class Integer {

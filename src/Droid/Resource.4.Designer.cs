@@ -6,7 +6,6 @@ namespace Zalvidor.Droid {
 	/// <summary>
 	///  Auto-generated class that contains the IDs for application resources
 	/// </summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
 		/// <summary>
@@ -825,6 +824,186 @@ namespace Zalvidor.Droid {
             /// </summary>
             public const int vpi__tab = 2130968732;
             
+            // aapt resource value: 0x7f04009d
+            public const int Activity = 2130968733;
+            
+            // aapt resource value: 0x7f04009e
+            public const int CheckInCustomLocation = 2130968734;
+            
+            // aapt resource value: 0x7f04009f
+            public const int a_onboarding = 2130968735;
+            
+            // aapt resource value: 0x7f0400a0
+            public const int activity_profile_details_header = 2130968736;
+            
+            // aapt resource value: 0x7f0400a1
+            public const int adapter_profile_detail_footer = 2130968737;
+            
+            // aapt resource value: 0x7f0400a2
+            public const int adapter_store_footer_item = 2130968738;
+            
+            // aapt resource value: 0x7f0400a3
+            public const int adapter_store_header_item = 2130968739;
+            
+            // aapt resource value: 0x7f0400a4
+            public const int adapter_store_item = 2130968740;
+            
+            // aapt resource value: 0x7f0400a5
+            public const int component_user_profile_header = 2130968741;
+            
+            // aapt resource value: 0x7f0400a6
+            public const int dialog_fragment_edittext = 2130968742;
+            
+            // aapt resource value: 0x7f0400a7
+            public const int dialog_report = 2130968743;
+            
+            // aapt resource value: 0x7f0400a8
+            public const int dialog_view_image = 2130968744;
+            
+            // aapt resource value: 0x7f0400a9
+            public const int feature_limitation_layout = 2130968745;
+            
+            // aapt resource value: 0x7f0400aa
+            public const int first_checkin_info_layout_v2 = 2130968746;
+            
+            // aapt resource value: 0x7f0400ab
+            public const int fragment = 2130968747;
+            
+            // aapt resource value: 0x7f0400ac
+            public const int fragment_chat = 2130968748;
+            
+            // aapt resource value: 0x7f0400ad
+            public const int fragment_check_in_places = 2130968749;
+            
+            // aapt resource value: 0x7f0400ae
+            public const int fragment_check_in_places_search = 2130968750;
+            
+            // aapt resource value: 0x7f0400af
+            public const int fragment_checkin_message = 2130968751;
+            
+            // aapt resource value: 0x7f0400b0
+            public const int fragment_checkin_moods_dialog = 2130968752;
+            
+            // aapt resource value: 0x7f0400b1
+            public const int fragment_settings = 2130968753;
+            
+            // aapt resource value: 0x7f0400b2
+            public const int fragment_simple_list = 2130968754;
+            
+            // aapt resource value: 0x7f0400b3
+            public const int fragment_store = 2130968755;
+            
+            // aapt resource value: 0x7f0400b4
+            public const int fragment_store_transaction = 2130968756;
+            
+            // aapt resource value: 0x7f0400b5
+            public const int fragment_timeline = 2130968757;
+            
+            // aapt resource value: 0x7f0400b6
+            public const int item_profile_rating_widget = 2130968758;
+            
+            // aapt resource value: 0x7f0400b7
+            public const int list_item_edit_pictures_footer = 2130968759;
+            
+            // aapt resource value: 0x7f0400b8
+            public const int list_item_edit_pictures_header = 2130968760;
+            
+            // aapt resource value: 0x7f0400b9
+            public const int list_item_profile_detail_footer = 2130968761;
+            
+            // aapt resource value: 0x7f0400ba
+            public const int listitem_mood_big = 2130968762;
+            
+            // aapt resource value: 0x7f0400bb
+            public const int listitem_mood_small = 2130968763;
+            
+            // aapt resource value: 0x7f0400bc
+            public const int match_layout = 2130968764;
+            
+            // aapt resource value: 0x7f0400bd
+            public const int profile_detail_footer = 2130968765;
+            
+            // aapt resource value: 0x7f0400be
+            public const int profile_detail_header = 2130968766;
+            
+            // aapt resource value: 0x7f0400bf
+            public const int simple_list = 2130968767;
+            
+            // aapt resource value: 0x7f0400c0
+            public const int subscription_carousel_item_layout = 2130968768;
+            
+            // aapt resource value: 0x7f0400c1
+            public const int subscription_carousel_layout = 2130968769;
+            
+            // aapt resource value: 0x7f0400c2
+            public const int v_onboarding_page = 2130968770;
+            
+            // aapt resource value: 0x7f0400c3
+            public const int view_custom_place = 2130968771;
+            
+            // aapt resource value: 0x7f0400c4
+            public const int view_event = 2130968772;
+            
+            // aapt resource value: 0x7f0400c5
+            public const int view_place = 2130968773;
+            
+            // aapt resource value: 0x7f0400c6
+            public const int view_place_header = 2130968774;
+            
+            // aapt resource value: 0x7f0400c7
+            public const int view_powered_by = 2130968775;
+            
+            // aapt resource value: 0x7f0400c8
+            public const int view_search_button = 2130968776;
+            
+            // aapt resource value: 0x7f0400c9
+            public const int view_suggested_place = 2130968777;
+            
+            // aapt resource value: 0x7f0400ca
+            public const int activity_login = 2130968778;
+            
+            // aapt resource value: 0x7f0400cb
+            public const int activity_main = 2130968779;
+            
+            // aapt resource value: 0x7f0400cc
+            public const int fragment_check_in_events_search = 2130968780;
+            
+            // aapt resource value: 0x7f0400cd
+            public const int grid_item_facebook_photo = 2130968781;
+            
+            // aapt resource value: 0x7f0400ce
+            public const int grid_item_facebook_photo_loading = 2130968782;
+            
+            // aapt resource value: 0x7f0400cf
+            public const int in_app_notification = 2130968783;
+            
+            // aapt resource value: 0x7f0400d0
+            public const int list_item_chat = 2130968784;
+            
+            // aapt resource value: 0x7f0400d1
+            public const int list_item_chat_message_received = 2130968785;
+            
+            // aapt resource value: 0x7f0400d2
+            public const int list_item_chat_message_sent = 2130968786;
+            
+            // aapt resource value: 0x7f0400d3
+            public const int list_item_chat_super_like = 2130968787;
+            
+            // aapt resource value: 0x7f0400d4
+            public const int list_item_checkin_profile_detail = 2130968788;
+            
+            // aapt resource value: 0x7f0400d5
+            public const int list_item_checkin_timeline = 2130968789;
+            
+            // aapt resource value: 0x7f0400d6
+            public const int list_item_facebook_album = 2130968790;
+            
+            // aapt resource value: 0x7f0400d7
+            public const int list_item_facebook_album_loading = 2130968791;
+            
+            // aapt resource value: 0x7f0400d8
+            public const int list_item_profile_picture = 2130968792;
+            
             static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -851,6 +1030,15 @@ namespace Zalvidor.Droid {
 			///  Auto-generated constant value for: ProfileDetailMenu
 			/// </summary>
 			public const int ProfileDetailMenu = 2131820546;
+			
+			// aapt resource value: 0x7f110003
+			public const int chat_menu = 2131820547;
+			
+			// aapt resource value: 0x7f110004
+			public const int edit_pictures = 2131820548;
+			
+			// aapt resource value: 0x7f110005
+			public const int profile_detail_menu = 2131820549;
 			
 			static Menu() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1877,6 +2065,42 @@ namespace Zalvidor.Droid {
 			///  Auto-generated constant value for: status_bar_notification_info_overflow
 			/// </summary>
 			public const int status_bar_notification_info_overflow = 2131361907;
+			
+			// aapt resource value: 0x7f0a00c8
+			public const int NotificationChannelId = 2131361992;
+			
+			// aapt resource value: 0x7f0a00c9
+			public const int NotificationChannelName = 2131361993;
+			
+			// aapt resource value: 0x7f0a00ca
+			public const int TypefaceRegular = 2131361994;
+			
+			// aapt resource value: 0x7f0a00cb
+			public const int google_maps_key = 2131361995;
+			
+			// aapt resource value: 0x7f0a00cc
+			public const int mood_bored = 2131361996;
+			
+			// aapt resource value: 0x7f0a00cd
+			public const int mood_happy = 2131361997;
+			
+			// aapt resource value: 0x7f0a00ce
+			public const int mood_hungry = 2131361998;
+			
+			// aapt resource value: 0x7f0a00cf
+			public const int mood_in_love = 2131361999;
+			
+			// aapt resource value: 0x7f0a00d0
+			public const int mood_party = 2131362000;
+			
+			// aapt resource value: 0x7f0a00d1
+			public const int mood_relaxed = 2131362001;
+			
+			// aapt resource value: 0x7f0a00d2
+			public const int mood_sporty = 2131362002;
+			
+			// aapt resource value: 0x7f0a00d3
+			public const int mood_tired = 2131362003;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -7,7 +7,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Com.Lilarcor.Cheeseknife;
-using Zalvidor.Analytics;
 using Zalvidor.Droid.GalviLor.AdapterViews;
 using Zalvidor.Services;
 using Zalvidor.ViewModel;

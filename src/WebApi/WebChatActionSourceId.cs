@@ -1,10 +1,11 @@
 namespace Zalvidor.WebApi
 {
 	/// <summary>
-	/// Where a chat was opened from.
+	/// Where a chat was opened from; the value is the request code its screen returns with
+	/// (BaseActivity.ChatRequest).
 	/// </summary>
 	public enum WebChatActionSourceId
 	{
-		Feed
+		Feed = 3
 	}
 }

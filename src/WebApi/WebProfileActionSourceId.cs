@@ -1,10 +1,11 @@
 namespace Zalvidor.WebApi
 {
 	/// <summary>
-	/// Where a profile was opened from.
+	/// Where a profile was opened from; the value is the request code its screen returns with
+	/// (BaseActivity.ProfileDetailRequest).
 	/// </summary>
 	public enum WebProfileActionSourceId
 	{
-		Feed
+		Feed = 1
 	}
 }

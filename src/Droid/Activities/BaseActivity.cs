@@ -87,7 +87,7 @@ namespace Zalvidor.Droid.Activities
             // ShowFragment reads this flag to choose between Commit and CommitAllowingStateLoss.
             _active = true;
 
-            var userController = GalviLor.ServiceLocator.ServiceLocator.Locate<UserController>();
+            var userController = global::GalviLor.ServiceLocator.ServiceLocator.Locate<UserController>();
             userController.UpdateCurrentUserIfNecessary();
 
             GC.Collect();

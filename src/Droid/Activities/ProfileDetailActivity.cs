@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using Zalvidor.Droid.Fragments;
-using Zalvidor.ViewController.Profile;
 using Zalvidor.ViewModel;
 
 namespace Zalvidor.Droid.Activities

@@ -3,7 +3,7 @@ using Android.Content;
 using Com.Lilarcor.Cheeseknife;
 using GalviLor.ServiceLocator;
 using Zalvidor.Droid.Fragments;
-using Zalvidor.Droid.Views.SubscriptionCarouselView;
+using static Zalvidor.Droid.Views.SubscriptionCarouselView;
 using Zalvidor.Model;
 using Zalvidor.Services;
 using System;
@@ -100,7 +100,7 @@ namespace Zalvidor.Droid.Activities
 					rootFragment = new TransactionFragment();
 				}
 
-				ShowFragment(rootFragment, animated: false);
+				ShowFragment(rootFragment);
 			}
 		}
 

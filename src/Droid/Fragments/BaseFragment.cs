@@ -7,7 +7,6 @@ using Android.Support.V4.App;
 using Android.Support.V7.App;
 using Android.Views;
 using Com.Lilarcor.Cheeseknife;
-using GalviLor.Utils;
 using Zalvidor.Droid.Activities;
 using Zalvidor.Droid.Utils;
 using Zalvidor.Model;

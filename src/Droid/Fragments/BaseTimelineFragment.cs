@@ -3,19 +3,14 @@ using Android.OS;
 using Android.Support.V4.Widget;
 using Android.Support.V7.Widget;
 using Android.Views;
-using Com.Lilarcor;
-using Zalvidor.Cache;
+using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Zalvidor.Droid.Adapters;
 using Zalvidor.Droid.Adapters.ViewHolders;
-using Zalvidor.Droid.Extensions;
 using Zalvidor.Droid.GalviLor.AdapterViews;
 using Zalvidor.Droid.Utils;
-using Zalvidor.Provider;
 using Zalvidor.Util;
 using Zalvidor.ViewModel;
 using Zalvidor.WebApi;
-
-using Serializable = Zalvidor.Api.Serializable;
 
 namespace Zalvidor.Droid.Fragments
 {

@@ -10,7 +10,6 @@ using Zalvidor.Droid.Activities;
 using Zalvidor.Droid.Adapters;
 using Zalvidor.Droid.Interfaces;
 using Zalvidor.Droid.Utils;
-using Zalvidor.Exceptions;
 using Zalvidor.Model;
 using Zalvidor.Resources;
 using Zalvidor.Util;
@@ -23,8 +22,6 @@ using Zalvidor.Services;
 using Android.App;
 using Android.Content;
 using Zalvidor.WebApi;
-using GalviLor.Util.Interfaces;
-using Zalvidor.Services.Mock;
 
 namespace Zalvidor.Droid.Fragments
 {

@@ -3,7 +3,7 @@ using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using Com.Lilarcor;
+using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Zalvidor.Droid.Activities;
 using Zalvidor.Droid.Adapters;
 using Zalvidor.Droid.GalviLor.AdapterViews;
@@ -14,7 +14,6 @@ using Zalvidor.Services;
 using Zalvidor.Util;
 using Zalvidor.ViewModel;
 using GalviLor.ServiceLocator;
-using Zalvidor.Api;
 
 namespace Zalvidor.Droid.Fragments
 {

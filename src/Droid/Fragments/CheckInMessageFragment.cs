@@ -216,7 +216,7 @@ namespace Zalvidor.Droid.Fragments
 			_moodContainer.AddOnLayoutChangeListener(this);
 
 			_messageInput.AddTextChangedListener(new AdjustViewHeighToText(_messageInput));
-			_messageInput.AddTextChangedListener(new ViewUtils.SimpleTextWatcher(onTextChanged: (s) =>
+			_messageInput.AddTextChangedListener(new ViewUtils.SimpleTextWatcher(onTextChangedAction: (s) =>
 			{
 				ViewModel.CheckInMessage = s.ToString();
 			}));

@@ -5,7 +5,7 @@ using Android.Support.V7.App;
 using Android.Support.V7.Widget;
 using Android.Support.V7.Widget.Helper;
 using Android.Views;
-using Com.Lilarcor;
+using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Zalvidor.Droid.Activities;
 using Zalvidor.Droid.Adapters;
 using Zalvidor.Droid.Adapters.ViewHolders;
@@ -161,7 +161,7 @@ namespace Zalvidor.Droid.Fragments
 			if (ViewModel.CanAddMorePictures)
 				_parentActivity.ShowFragment(EditPicturesSelectAlbumFragment.NewInstance());
 			else
-				ViewUtils.ShowAlert((AppCompatActivity)_parentActivity, null, String.Format(Strings.Culture, Strings.ProfileEditPicturesMaxPhotoCount, 10), Strings.GenericOK);
+				ViewUtils.ShowAlert((AppCompatActivity)_parentActivity, (string)null, String.Format(Strings.Culture, Strings.ProfileEditPicturesMaxPhotoCount, 10), Strings.GenericOK);
 		}
 
 		async void SaveProfileAsyncAndExit()

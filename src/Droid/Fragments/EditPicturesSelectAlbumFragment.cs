@@ -1,7 +1,7 @@
 using Android.OS;
 using Android.Support.V7.Widget;
 using Android.Views;
-using Com.Lilarcor;
+using Cheeseknife = Com.Lilarcor.Cheeseknife;
 using Zalvidor.Droid.Adapters;
 using Zalvidor.Resources;
 

@@ -7,7 +7,6 @@ using Zalvidor.Droid.Adapters;
 using Zalvidor.Droid.Adapters.ViewHolders;
 using Zalvidor.Droid.Utils;
 using Zalvidor.Resources;
-using Zalvidor.Services.Mock;
 using Zalvidor.ViewModel;
 using Zalvidor.WebApi;
 using Repackaged.Square.Picasso;
@@ -17,7 +16,6 @@ using Zalvidor.Services;
 using Com.AppsFire.ViewPagerIndicator;
 using Android.App;
 using Android.Content;
-using Zalvidor.Services.Translator;
 
 namespace Zalvidor.Droid.Fragments
 {

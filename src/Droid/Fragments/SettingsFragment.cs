@@ -667,7 +667,7 @@ namespace Zalvidor.Droid.Fragments
 			Color blackColor = new Color(ContextCompat.GetColor(Context, Resource.Color.tex_dark_gray));
 			float textSizeSp = 21f;
 
-			var typefaceManager = GalviLor.ServiceLocator.ServiceLocator.Locate<TypefaceManager>();
+			var typefaceManager = global::GalviLor.ServiceLocator.ServiceLocator.Locate<TypefaceManager>();
 			var corporativeTypeface = typefaceManager.GetTypeface("corporative");
 
 			//Separator (line above and below)
@@ -750,10 +750,10 @@ namespace Zalvidor.Droid.Fragments
 
 			// A feature counts as unlocked only when the result is exactly Yes. Any other result
 			// shows the switch instead of the check mark.
-			SetSubscriptionFeatureActive(_subscriptionFeatureSuperlikesCheck, _subscriptionFeatureSuperlikesSwitch, subscriptionService.CanDoPremiumAction(SubscriptionService.PremiumAction.Superlike, useFunnelTime: true) == SubscriptionService.CanDoPremiumActionResult.Yes);
-			SetSubscriptionFeatureActive(_subscriptionFeatureLikesCheck, _subscriptionFeatureLikesSwitch, subscriptionService.CanDoPremiumAction(SubscriptionService.PremiumAction.Like, useFunnelTime: true) == SubscriptionService.CanDoPremiumActionResult.Yes);
-			SetSubscriptionFeatureActive(_subscriptionFeatureHeroFilterCheck, _subscriptionFeatureHeroFilterSwitch, subscriptionService.CanDoPremiumAction(SubscriptionService.PremiumAction.HeroFilter, useFunnelTime: true) == SubscriptionService.CanDoPremiumActionResult.Yes);
-			SetSubscriptionFeatureActive(_subscriptionFeatureLikedFilterCheck, _subscriptionFeatureLikedFilterSwitch, subscriptionService.CanDoPremiumAction(SubscriptionService.PremiumAction.LikedFilter, useFunnelTime: true) == SubscriptionService.CanDoPremiumActionResult.Yes);
+			SetSubscriptionFeatureActive(_subscriptionFeatureSuperlikesCheck, _subscriptionFeatureSuperlikesSwitch, subscriptionService.CanDoPremiumAction(SubscriptionService.PremiumAction.Superlike, unlimited: true) == SubscriptionService.CanDoPremiumActionResult.Yes);
+			SetSubscriptionFeatureActive(_subscriptionFeatureLikesCheck, _subscriptionFeatureLikesSwitch, subscriptionService.CanDoPremiumAction(SubscriptionService.PremiumAction.Like, unlimited: true) == SubscriptionService.CanDoPremiumActionResult.Yes);
+			SetSubscriptionFeatureActive(_subscriptionFeatureHeroFilterCheck, _subscriptionFeatureHeroFilterSwitch, subscriptionService.CanDoPremiumAction(SubscriptionService.PremiumAction.HeroFilter, unlimited: true) == SubscriptionService.CanDoPremiumActionResult.Yes);
+			SetSubscriptionFeatureActive(_subscriptionFeatureLikedFilterCheck, _subscriptionFeatureLikedFilterSwitch, subscriptionService.CanDoPremiumAction(SubscriptionService.PremiumAction.LikedFilter, unlimited: true) == SubscriptionService.CanDoPremiumActionResult.Yes);
 
 			// Exactly one state is shown. If the service is inactive, only the announcement row is
 			// shown. If it is active with a subscription, only the expiry footer. If it is active

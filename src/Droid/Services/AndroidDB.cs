@@ -11,7 +11,7 @@ namespace Zalvidor.Droid.Services
     {
         public AndroidDB()
         {
-            string path = Path.Combine(ServiceLocator.Locate<Zalvidor.Services.ILocalStorageService>().PrivateStoragePath, Filename);
+            string path = System.IO.Path.Combine(ServiceLocator.Locate<Zalvidor.Services.ILocalStorageService>().PrivateStoragePath, Filename);
             SetPath(path);
         }
     }

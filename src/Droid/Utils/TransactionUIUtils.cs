@@ -21,7 +21,7 @@ namespace Zalvidor.Droid.Utils
 			
             var canPerformAction = ServiceLocator.Locate<SubscriptionService>().CanDoPremiumAction(rateAction);
 
-			if (canPerformAction == CanDoPremiumActionResult.OK)
+			if (canPerformAction == CanDoPremiumActionResult.Yes)
 			{
 				string msg = null;
 				if (rate == Rating.Superlike)
@@ -29,7 +29,7 @@ namespace Zalvidor.Droid.Utils
 					var canSendMsgAction = ServiceLocator.Locate<SubscriptionService>().CanDoPremiumAction(PremiumAction.SuperlikeMessage);
 					// A message editor is offered only when the subscription allows superlike
 					// messages; otherwise msg stays null and the superlike is sent without one.
-					if (canSendMsgAction == CanDoPremiumActionResult.OK)
+					if (canSendMsgAction == CanDoPremiumActionResult.Yes)
 					{
 						msg = await ViewUtils.ShowSuperlikeMessageEditor(activity, profile);
 						if (msg == null)
@@ -77,7 +77,7 @@ namespace Zalvidor.Droid.Utils
             }
             else
             {
-				Page? result = action == PremiumAction.Superlike ? Page.Features : Page.Premium;
+				Page? result = action == PremiumAction.Superlike ? Page.Superlikes : Page.Likes;
                 ShowStore(activity, defaultPage: result);
             }
 		}

@@ -33,7 +33,7 @@ namespace Xamarin.Facebook
 		public static string DeviceAccountId { get; set; }
 
 		/// <summary>
-		/// The app's Facebook application id, from its facebook_app_id string.
+		/// The app's Facebook application id, from its facebook_app_id string; null when the app has none.
 		/// </summary>
 		public static string ApplicationId { get; private set; }
 
@@ -41,8 +41,14 @@ namespace Xamarin.Facebook
 		{
 			var resources = applicationContext.Resources;
 			int id = resources.GetIdentifier("facebook_app_id", "string", applicationContext.PackageName);
-			if (id != 0)
-				ApplicationId = resources.GetString(id);
+			try
+			{
+				ApplicationId = id != 0 ? resources.GetString(id) : null;
+			}
+			catch (Android.Content.Res.Resources.NotFoundException)
+			{
+				ApplicationId = null;
+			}
 			AccessToken.LoadCurrent();
 		}
 

@@ -132,7 +132,7 @@ namespace Xamarin.Facebook
 		public GraphRequestAsyncTask ExecuteAsync()
 		{
 			var task = new GraphRequestAsyncTask();
-			System.Threading.Tasks.Task.Run(() =>
+			Android.DeviceRuntime.RunInBackground(() =>
 			{
 				var response = Answer();
 				new Handler(Looper.MainLooper).Post(() =>

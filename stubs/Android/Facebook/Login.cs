@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Content;
-using Android.OS;
-using Xamarin.Facebook.Login;
 
 namespace Xamarin.Facebook
 {
@@ -64,9 +62,12 @@ namespace Xamarin.Facebook
 		internal const string ExtraPermissions = "com.facebook.permissions";
 		internal const string ExtraUserId = "com.facebook.user_id";
 
-		protected override void OnCreate(Bundle savedInstanceState)
+		/// <summary>
+		/// The dialog answers as soon as it shows.
+		/// </summary>
+		protected override void OnResume()
 		{
-			base.OnCreate(savedInstanceState);
+			base.OnResume();
 
 			var accountId = FacebookSdk.DeviceAccountId;
 			var account = accountId == null ? null : FacebookSdk.FindAccount(a => a.Id == accountId);

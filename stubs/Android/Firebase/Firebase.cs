@@ -150,7 +150,7 @@ namespace Firebase.Messaging
 				foreach (var key in extras.KeySet())
 					data[key] = extras.GetString(key);
 			var message = new RemoteMessage(data);
-			System.Threading.Tasks.Task.Run(() =>
+			Android.DeviceRuntime.RunInBackground(() =>
 			{
 				try
 				{

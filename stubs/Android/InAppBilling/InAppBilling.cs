@@ -190,7 +190,9 @@ namespace Xamarin.InAppBilling
 		/// </summary>
 		public Task<IList<Product>> QueryInventoryAsync(IList<string> skuList, string itemType)
 		{
-			return Task.Run<IList<Product>>(() => TestBilling.Catalogue().Where(p => p.Type == itemType && skuList.Contains(p.ProductId)).ToList());
+			var products = new TaskCompletionSource<IList<Product>>();
+			Android.DeviceRuntime.RunInBackground(() => products.SetResult(TestBilling.Catalogue().Where(p => p.Type == itemType && skuList.Contains(p.ProductId)).ToList()));
+			return products.Task;
 		}
 
 		/// <summary>
@@ -310,9 +312,12 @@ namespace Xamarin.InAppBilling
 		internal const string ExtraPurchaseData = "INAPP_PURCHASE_DATA";
 		internal const string ExtraSignature = "INAPP_DATA_SIGNATURE";
 
-		protected override void OnCreate(Bundle savedInstanceState)
+		/// <summary>
+		/// The dialog answers as soon as it shows.
+		/// </summary>
+		protected override void OnResume()
 		{
-			base.OnCreate(savedInstanceState);
+			base.OnResume();
 
 			var sku = Intent.GetStringExtra(ExtraSku);
 			if (!TestBilling.IsPaid(sku))

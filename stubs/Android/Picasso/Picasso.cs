@@ -85,7 +85,7 @@ namespace Square.Picasso
 				return source;
 			try
 			{
-				string cache = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "picasso-cache");
+				string cache = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "cache", "picasso-cache");
 				Directory.CreateDirectory(cache);
 				string file = System.IO.Path.Combine(cache, ((uint)source.GetHashCode()).ToString("x8"));
 				File.WriteAllBytes(file, http.GetByteArrayAsync(source).Result);
@@ -171,7 +171,7 @@ namespace Square.Picasso
 		{
 			var context = _picasso.Context;
 			target.OnPrepareLoad(_placeholderResId != 0 ? context.Resources.GetDrawable(_placeholderResId) : null);
-			System.Threading.Tasks.Task.Run(() =>
+			Android.DeviceRuntime.RunInBackground(() =>
 			{
 				Bitmap bitmap = null;
 				if (_source != null)

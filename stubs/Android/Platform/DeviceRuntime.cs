@@ -12,8 +12,8 @@
 //                          receivers' intent filters). Optional.
 //     ExternalStoragePath  what Android.OS.Environment.ExternalStorageDirectory gives; default <Personal>/sdcard.
 //     OtherAppSchemes      URI schemes other apps on the phone handle (browser, store, maps ...).
-//   Start()                makes this thread the main thread (with its SynchronizationContext), creates the app's
-//                          [Application] class and calls OnCreate.
+//   Start(appAssembly)     makes this thread the main thread (with its SynchronizationContext), creates the app's
+//                          [Application] class and calls OnCreate (the app assembly is found if not given).
 //   LaunchMainActivity()   starts the [Activity(MainLauncher = true)] class, as tapping the app icon does.
 //   RunUntilIdle(quietMillis)  runs the main looper (and due alarms) until nothing has been posted for quietMillis
 //                          and no background work of the stand-in (intent services) is running.
@@ -31,10 +31,21 @@
 //   Alarms                 pending alarms (elapsed-realtime due time, PendingIntent); fired by the looper when due.
 //   RunningServices        services created and not yet destroyed.
 //   KeyboardShown          whether the soft keyboard is up.
+//   Logcat                 where Android.Util.Log writes (default: nothing).
 //   UncaughtException      when set, exceptions thrown by looper messages go to it and the looper goes on;
 //                          otherwise they are rethrown from RunUntilIdle / RunFor (the app "crashes").
 //   For library stand-ins: DeliverActivityResult(activity, requestCode, result, data) hands a result (e.g. from a
 //   login or camera screen) to an activity's OnActivityResult on the main looper.
+// What the screen shows and how a person acts on it, through the views' own public members:
+//   Activity.ContentView (the window's views), Activity.OptionsMenu (IMenu: ItemId, TitleFormatted, IsVisible),
+//   Dialog.Title / Message / Items / Buttons / ContentView and Dialog.Click(which: -1 positive, -2 negative,
+//   -3 neutral, or an item index); View.Id with Resources.GetResourceEntryName(id), View.IsShown, TextView.Text /
+//   Hint, ImageView.Source, CompoundButton.Checked, NumberPicker.Value, Toolbar.Title, TabLayout.GetTabAt(i)
+//   (Text, Icon.Source, IsSelected), ViewPager.CurrentPageView, RecyclerView children (one per item, in order).
+//   Taps: View.PerformClick (a CompoundButton toggles), View.DispatchTouchEvent(new MotionEvent(...)); typing:
+//   TextView.Text = ..., TextView.OnEditorAction(ImeAction); TabLayout.Tab.Select(); ViewPager.SetCurrentItem;
+//   SwipeRefreshLayout.PerformRefresh(); NumberPicker.PerformValueChange(n); a drag: the app's own touch handler
+//   calls ItemTouchHelper.StartDrag, then RecyclerView.ItemTouchHelper.MoveDraggedTo(position).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -130,6 +141,8 @@ namespace Android
 
 		public static bool KeyboardShown { get; set; }
 
+		public static TextWriter Logcat { get; set; } = TextWriter.Null;
+
 		public static event Action<Exception> UncaughtException;
 
 		/// <summary>The assembly holding the app's [Application] class.</summary>
@@ -139,6 +152,20 @@ namespace Android
 			{
 				if (_appAssembly == null)
 				{
+					var entry = Assembly.GetEntryAssembly();
+					if (entry != null)
+					{
+						foreach (var name in entry.GetReferencedAssemblies())
+						{
+							try
+							{
+								Assembly.Load(name);
+							}
+							catch (Exception)
+							{
+							}
+						}
+					}
 					foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
 					{
 						if (assembly.IsDynamic || assembly == typeof(DeviceRuntime).Assembly)
@@ -198,11 +225,20 @@ namespace Android
 			get { return (string)Manifest?.Root.Attribute(Android.Content.Res.Resources.AndroidNs + "versionName") ?? "1.0"; }
 		}
 
-		/// <summary>Makes this thread the main thread, creates the [Application] class and calls its OnCreate.</summary>
-		public static void Start()
+		/// <summary>
+		/// Makes this thread the main thread, creates the [Application] class and calls its OnCreate. The app is
+		/// the loaded (or referenced) assembly with an [Application] class, or the given one.
+		/// </summary>
+		public static void Start(Assembly appAssembly = null)
 		{
 			Looper.MainLooper.Prepare();
-			if (AppAssembly == null)
+			Directory.CreateDirectory(ExternalStoragePath);
+			if (appAssembly != null)
+			{
+				_appAssembly = appAssembly;
+				_applicationType = appAssembly.GetTypes().FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null);
+			}
+			if (AppAssembly == null || _applicationType == null)
 				throw new InvalidOperationException("No [Application] class is loaded");
 			var ctor = _applicationType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), typeof(JniHandleOwnership) }, null);
 			Application = ctor != null

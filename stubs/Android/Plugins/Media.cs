@@ -70,7 +70,7 @@ namespace Plugin.Media
 		public bool IsTakePhotoSupported => true;
 
 		/// <summary>
-		/// Copies the device's picture into the app's pictures folder under the options' name.
+		/// Copies the device's picture into the phone's Pictures folder under the options' name.
 		/// </summary>
 		public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options)
 		{
@@ -78,7 +78,7 @@ namespace Plugin.Media
 			if (picture == null || !File.Exists(picture))
 				return Task.FromResult<MediaFile>(null);
 
-			string folder = Path.Combine(Path.GetTempPath(), "Pictures");
+			string folder = Path.Combine(Android.OS.Environment.ExternalStorageDirectory.Path, "Pictures");
 			Directory.CreateDirectory(folder);
 			string name = options?.Name ?? "IMG_" + DateTime.Now.ToString("yyyyMMdd_HHmmss");
 			if (!Path.HasExtension(name))

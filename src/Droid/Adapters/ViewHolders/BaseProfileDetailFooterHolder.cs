@@ -1,7 +1,7 @@
 using Android.Views;
 using Android.Widget;
 
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 
 using Zalvidor.Droid.GalviLor.AdapterViews;
 using Zalvidor.Resources;

@@ -6,7 +6,7 @@ using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
 
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 
 using Zalvidor.Model;
 using Zalvidor.Resources;

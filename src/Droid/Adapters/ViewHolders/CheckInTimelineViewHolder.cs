@@ -1,13 +1,11 @@
 using System;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Icu.Util;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Com.Lilarcor.Cheeseknife;
 using GalviLor.Droid.Fonts;
-using GalviLor.Droid.Views.ExtensionMethods;
 using Zalvidor.Resources;
 using Zalvidor.WebApi;
 using Zalvidor.ViewModel;

@@ -67,11 +67,11 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
         {
             if (this.CheckInItem.AvailableAt < DateTime.Now)
             {
-                return this.ArrowNameNormal;
+                return ArrowNameNormal;
             }
             else
             {
-                return this.ArrowNameFaded;
+                return ArrowNameFaded;
             }
         }
 

@@ -3,7 +3,7 @@ using System;
 using Android.Views;
 using Android.Widget;
 
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 
 using Zalvidor.Droid.Activities;
 using Zalvidor.WebApi;

@@ -44,10 +44,10 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
         public Android.Widget.LinearLayout ChatButtonContainer { get; set; }
 
         [InjectView(Resource.Id.deck_card_chat_text)]
-        public GalviLor.Droid.Fonts.FontTextView ChatButton { get; set; }
+        public global::GalviLor.Droid.Fonts.FontTextView ChatButton { get; set; }
 
         [InjectView(Resource.Id.deck_card_superlike_button)]
-        public GalviLor.Droid.Fonts.FontTextView SuperLikeButton { get; set; }
+        public global::GalviLor.Droid.Fonts.FontTextView SuperLikeButton { get; set; }
 
         [InjectView(Resource.Id.deck_card_mutual_interests_label)]
         public Android.Widget.TextView CommonInterestsTitle { get; set; }

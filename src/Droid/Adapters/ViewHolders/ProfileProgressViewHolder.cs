@@ -4,7 +4,7 @@ using Android.Views;
 using Android.Widget;
 
 using Zalvidor.Droid.Adapters.ViewHolders;
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 
 
 using Zalvidor.Services;

@@ -1,7 +1,7 @@
 using Android.Views;
 using Android.Widget;
 
-using Cheeseknife;
+using Com.Lilarcor.Cheeseknife;
 
 using GalviLor;
 
@@ -73,7 +73,7 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
 				{
 					// Shown in the title when there is no current profile.
 					var profileFirstName = "?";
-					var currentProfile = ServiceLocator.ServiceLocator.Locate<UserController>().CurrentProfile;
+					var currentProfile = global::GalviLor.ServiceLocator.ServiceLocator.Locate<UserController>().CurrentProfile;
 					if (currentProfile != null)
 							profileFirstName = currentProfile.FirstName;
 					FooterTitle.Text   = string.Format( Strings.Culture, Strings.TimelineFilteredForAllFooterTitle, profileFirstName );

@@ -235,7 +235,6 @@ namespace Android.App
 		{
 			State = ActivityState.Started;
 			OnStart();
-			ContentView.DispatchAttached(true);
 		}
 
 		internal void PerformRestart()
@@ -247,6 +246,9 @@ namespace Android.App
 		{
 			State = ActivityState.Resumed;
 			OnResume();
+			ContentView.DispatchAttached(true);
+			if (_optionsMenu == null)
+				InvalidateOptionsMenu();
 		}
 
 		internal virtual void PerformPause()
@@ -276,7 +278,7 @@ namespace Android.App
 		Menu _optionsMenu;
 		bool _optionsMenuInvalid = true;
 
-		/// <summary>The options menu, built when first asked for after InvalidateOptionsMenu.</summary>
+		/// <summary>The options menu (of the action bar), rebuilt on the main looper after InvalidateOptionsMenu.</summary>
 		public IMenu OptionsMenu
 		{
 			get
@@ -295,7 +297,14 @@ namespace Android.App
 
 		public void InvalidateOptionsMenu()
 		{
+			if (_optionsMenuInvalid && _optionsMenu != null)
+				return;
 			_optionsMenuInvalid = true;
+			new Handler(Looper.MainLooper).Post(() =>
+			{
+				if (_optionsMenuInvalid && State >= ActivityState.Created && State < ActivityState.Destroyed)
+					_ = OptionsMenu;
+			});
 		}
 
 		/// <summary>Builds the options menu; the Support activity asks its fragments.</summary>

@@ -21,6 +21,8 @@ namespace Android.Content
 
 		public virtual Resources.Theme Theme { get { return Resources.App.AppTheme; } }
 
+		public virtual AssetManager Assets { get { return AssetManager.App; } }
+
 		public virtual string PackageName { get { return DeviceRuntime.PackageName; } }
 
 		public virtual PackageManager PackageManager { get { return PackageManager.Instance; } }

@@ -450,6 +450,12 @@ namespace Android.Graphics
 		{
 			return new Typeface("sans-serif", style);
 		}
+
+		/// <summary>A font file of the app's assets; there is no drawing, so only its path is kept.</summary>
+		public static Typeface CreateFromAsset(AssetManager mgr, string path)
+		{
+			return new Typeface(path, TypefaceStyle.Normal);
+		}
 	}
 }
 

@@ -28,9 +28,6 @@ namespace Android.Views
 	{
 		static readonly Dictionary<string, Type> ViewTypes = new Dictionary<string, Type>();
 
-		/// <summary>Handles a &lt;fragment&gt; element: the Support library registers it.</summary>
-		internal static Func<Context, XElement, ViewGroup, int, View> FragmentElementHandler;
-
 		LayoutInflater(Context context)
 		{
 			Context = context;
@@ -80,14 +77,6 @@ namespace Android.Views
 						break;
 					case "include":
 						InflateInclude(element, parent);
-						break;
-					case "fragment":
-						if (FragmentElementHandler == null)
-							throw new InflateException(Where(element) + "<fragment> needs a FragmentActivity");
-						var id = Resources.AndroidAttribute(element, "id");
-						var fragmentView = FragmentElementHandler(Context, element, parent, id == null ? View.NoId : Context.Resources.GetIdentifierForReference(id));
-						if (fragmentView != null)
-							parent.AddView(fragmentView, parent.GenerateLayoutParams(ReadLayoutParams(element)));
 						break;
 					default:
 						var view = CreateView(element, parent);

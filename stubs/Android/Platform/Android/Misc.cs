@@ -67,6 +67,48 @@ namespace Android.Util
 		}
 	}
 
+	/// <summary>Logcat: lines go to DeviceRuntime.Logcat.</summary>
+	public static class Log
+	{
+		static int Write(string level, string tag, string msg)
+		{
+			var writer = global::Android.DeviceRuntime.Logcat;
+			lock (writer)
+				writer.WriteLine(DateTime.Now.ToString("MM-dd HH:mm:ss.fff") + " " + level + "/" + tag + ": " + msg);
+			return msg?.Length ?? 0;
+		}
+
+		public static int Verbose(string tag, string msg)
+		{
+			return Write("V", tag, msg);
+		}
+
+		public static int Debug(string tag, string msg)
+		{
+			return Write("D", tag, msg);
+		}
+
+		public static int Info(string tag, string msg)
+		{
+			return Write("I", tag, msg);
+		}
+
+		public static int Warn(string tag, string msg)
+		{
+			return Write("W", tag, msg);
+		}
+
+		public static int Error(string tag, string msg)
+		{
+			return Write("E", tag, msg);
+		}
+
+		public static int Wtf(string tag, string msg)
+		{
+			return Write("F", tag, msg);
+		}
+	}
+
 	/// <summary>The attributes of a layout XML element.</summary>
 	public interface IAttributeSet : IJavaObject
 	{

@@ -25,6 +25,16 @@ namespace Android.Content.Res
 		public Color DefaultColor { get; }
 	}
 
+	/// <summary>The app's assets (src/Droid/Assets).</summary>
+	public sealed class AssetManager : Java.Lang.Object
+	{
+		internal static readonly AssetManager App = new AssetManager();
+
+		AssetManager()
+		{
+		}
+	}
+
 	public class Resources : Java.Lang.Object
 	{
 		internal static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
@@ -281,6 +291,8 @@ namespace Android.Content.Res
 		/// <summary>The name of a resource id, e.g. "toolbar" for Resource.Id.toolbar.</summary>
 		public string GetResourceEntryName(int resid)
 		{
+			if (resid == global::Android.Resource.Id.Content)
+				return "content";
 			if (_names.TryGetValue(("Id", resid), out var name))
 				return name;
 			foreach (var pair in _names)

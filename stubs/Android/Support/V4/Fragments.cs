@@ -319,10 +319,10 @@ namespace Android.Support.V4.App
 
 		internal override void PerformStart()
 		{
+			base.PerformStart();
+			SupportFragmentManager.MoveToState(Fragment.FragmentState.ActivityCreated);
 			SupportFragmentManager.StateSaved = false;
 			SupportFragmentManager.ExecutePendingTransactions();
-			SupportFragmentManager.MoveToState(Fragment.FragmentState.ActivityCreated);
-			base.PerformStart();
 			SupportFragmentManager.MoveToState(Fragment.FragmentState.Started);
 		}
 

@@ -373,7 +373,7 @@ namespace Android.Support.V7.Widget
 			internal virtual bool IsReversed { get { return false; } }
 		}
 
-		public class LayoutParams : MarginLayoutParams
+		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height)
 			{
