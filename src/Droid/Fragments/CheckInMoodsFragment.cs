@@ -70,7 +70,7 @@ namespace Zalvidor.Droid.Fragments
 			if (_recyclerView.GetLayoutManager() == null)
 			{
 				_recyclerView.SetLayoutManager(new LinearLayoutManager(_parentActivity));
-				var decorator = new RecyclerViewDivider(Resource.Color.LineDarkColor);
+				var decorator = new RecyclerViewDivider(Resource.Dimension.divider_height, Resource.Color.LineDarkColor);
 				// The divider is skipped on the first and last items.
 				decorator.SkipFirst = decorator.SkipLast = 1;
 				decorator.DrawableResource = Resource.Drawable.ListSeparator;

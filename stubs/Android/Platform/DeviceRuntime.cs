@@ -113,7 +113,7 @@ namespace Android
 
 		public static string ManifestPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml");
 
-		public static string ExternalStoragePath { get; set; } = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "sdcard");
+		public static string ExternalStoragePath { get; set; } = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal, System.Environment.SpecialFolderOption.Create), "sdcard");
 
 		public static List<string> OtherAppSchemes { get; } = new List<string> { "http", "https", "market", "geo", "mailto", "tel" };
 
@@ -232,6 +232,8 @@ namespace Android
 		public static void Start(Assembly appAssembly = null)
 		{
 			Looper.MainLooper.Prepare();
+			// The app's private folder (Personal, i.e. $HOME/Documents): .NET gives "" while it is missing.
+			System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal, System.Environment.SpecialFolderOption.Create);
 			Directory.CreateDirectory(ExternalStoragePath);
 			if (appAssembly != null)
 			{

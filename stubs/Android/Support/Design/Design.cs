@@ -63,6 +63,18 @@ namespace Android.Support.Design.Widget
 		}
 	}
 
+	/// <summary>A tab declared in a layout; the TabLayout it is inflated into turns it into a tab.</summary>
+	public class TabItem : View
+	{
+		public TabItem(Context context, IAttributeSet attrs) : base(context, attrs)
+		{
+			var text = attrs.GetAttributeValue("http://schemas.android.com/apk/res/android", "text");
+			Text = text != null ? context.Resources.ResolveText(text) : null;
+		}
+
+		public string Text { get; }
+	}
+
 	/// <summary>A row of tabs; set up with a ViewPager, tabs and pages follow each other.</summary>
 	public class TabLayout : HorizontalScrollView
 	{
@@ -105,6 +117,15 @@ namespace Android.Support.Design.Widget
 			_tabs.Add(tab);
 			if (_selected == null)
 				SelectTab(tab);
+		}
+
+		/// <summary>A TabItem written in the layout becomes a tab with its text.</summary>
+		public override void AddView(View child, int index, ViewGroup.LayoutParams @params)
+		{
+			if (child is TabItem item)
+				AddTab(NewTab().SetText(item.Text));
+			else
+				base.AddView(child, index, @params);
 		}
 
 		public void RemoveAllTabs()
