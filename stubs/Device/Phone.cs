@@ -66,6 +66,7 @@ namespace Device
 		readonly ConcurrentQueue<Action> _work = new ConcurrentQueue<Action>();
 		readonly List<Exception> _crashes = new List<Exception>();
 		readonly Thread _thread;
+		string _accountId;
 		int _intentsShown;
 		volatile bool _quit;
 
@@ -84,10 +85,15 @@ namespace Device
 		/// <summary>Starts the phone and the app on its own main thread; what the start printed is in Run("").</summary>
 		public static Phone Start(PhoneOptions options)
 		{
-			if (Interlocked.CompareExchange(ref _started, new Phone(options ?? new PhoneOptions()), null) != null)
+			options = options ?? new PhoneOptions();
+			string accountId = options.Account != null ? FacebookAccountId(options.Account) : null;
+			if (options.CameraPicture != null && !File.Exists(options.CameraPicture))
+				throw new ArgumentException("No picture file " + options.CameraPicture);
+			if (Interlocked.CompareExchange(ref _started, new Phone(options), null) != null)
 				throw new InvalidOperationException("A phone already runs in this process");
 			var phone = _started;
-			phone.DataPath = Path.GetFullPath(options?.DataPath ?? Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N")));
+			phone._accountId = accountId;
+			phone.DataPath = Path.GetFullPath(options.DataPath ?? Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N")));
 			Directory.CreateDirectory(phone.DataPath);
 			var ready = new ManualResetEventSlim();
 			phone._work.Enqueue(ready.Set);
@@ -160,8 +166,8 @@ namespace Device
 			Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", DataPath);
 			DeviceRuntime.ExternalStoragePath = Path.Combine(DataPath, "sdcard");
 			ListenToHttp();
-			if (_options.Account != null)
-				FacebookSdk.DeviceAccountId = FacebookAccountId(_options.Account);
+			if (_accountId != null)
+				FacebookSdk.DeviceAccountId = _accountId;
 			MediaImplementation.DevicePicture = _options.CameraPicture != null ? Path.GetFullPath(_options.CameraPicture) : null;
 			PermissionsImplementation.DeviceGrantsLocation = _options.GrantLocation;
 			if (_options.Location != null)

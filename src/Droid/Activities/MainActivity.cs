@@ -50,6 +50,8 @@ namespace Zalvidor.Droid.Activities
 
 			_adapter = new ViewPagerAdapter(SupportFragmentManager);
 			_viewPager.Adapter = _adapter;
+			// Every tab keeps its view: a tab's fragment adds its list header only once.
+			_viewPager.OffscreenPageLimit = _adapter.Count - 1;
 			_tabLayout.SetupWithViewPager(_viewPager);
 			_tabLayout.TabSelected += OnTabSelected;
 			UpdateTabIcons();

@@ -159,7 +159,7 @@ namespace Zalvidor.Droid.Fragments
 		{
 			// here check if le ViewModel has not reached the max picture count
 			if (ViewModel.CanAddMorePictures)
-				_parentActivity.ShowFragment(EditPicturesSelectAlbumFragment.NewInstance());
+				_parentActivity.ShowFragment(EditPicturesSelectAlbumFragment.NewInstance(), addToBackStack: true);
 			else
 				ViewUtils.ShowAlert((AppCompatActivity)_parentActivity, (string)null, String.Format(Strings.Culture, Strings.ProfileEditPicturesMaxPhotoCount, 10), Strings.GenericOK);
 		}

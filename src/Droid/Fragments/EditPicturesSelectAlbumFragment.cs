@@ -84,7 +84,7 @@ namespace Zalvidor.Droid.Fragments
 
 		public void SelectAlbum( Model.FacebookAlbum album )
 		{
-			_parentActivity.ShowFragment(EditPicturesSelectPhotoFragment.NewInstance(album));
+			_parentActivity.ShowFragment(EditPicturesSelectPhotoFragment.NewInstance(album), addToBackStack: true);
 		}
 	}
 }
