@@ -120,10 +120,6 @@ namespace Zalvidor.Services
 				{
 					try
 					{
-						var random = new Random();
-						if (random.Next() % 2 == 0)
-							throw new System.Exception();
-
 						__position = value;
 						_db.PutDouble(DB_KEY_LAST_POSITION_LATITUDE, value.Latitude);
 						_db.PutDouble(DB_KEY_LAST_POSITION_LONGITUDE, value.Longitude);
@@ -386,7 +382,7 @@ namespace Zalvidor.Services
 
 				// With no stored time, GetDateTime presumably yields an old value, so the first
 				// position is uploaded.
-				var isTooLong = (DateTime.Now - time).TotalMinutes > userLocationUpdatePeriod;
+				var isTooLong = (DateTime.Now - time.ToLocalTime()).TotalMinutes > userLocationUpdatePeriod;
 
 				// Both conditions must hold: more than 5 minutes since the last upload and more
 				// than 10 m of movement. The && binds tighter than ||.
@@ -460,9 +456,8 @@ namespace Zalvidor.Services
 				var date = DateTimeOffset.UtcNow.AddDays(-LOCATION_DATABASE_RETENTION);
 				_db.Execute(conn =>
 				{
-					// Timestamps are compared as text, which relies on the "u" format sorting the
-					// same way as time.
-					conn.Execute("DELETE FROM Location WHERE Timestamp < ?;", date.ToString("u")); // u = 2018-06-20 18:09:41Z
+					// Timestamps are stored as ticks, so the cut-off is bound as a DateTime.
+					conn.Execute("DELETE FROM Location WHERE Timestamp < ?;", date.UtcDateTime);
 				});
 			});
 		}

@@ -103,6 +103,7 @@ namespace Zalvidor.Droid.Fragments
 			if (ViewModel.Chat == null)
 			{
 				_parentActivity.Finish();
+				return base.OnCreateView(inflater, container, savedInstanceState);
 			}
 
 			View view = base.OnCreateView(inflater, container, savedInstanceState);

@@ -180,7 +180,7 @@ namespace Xamarin.Facebook
 	{
 		static Profile current;
 
-		internal Profile(string id, string firstName, string name)
+		public Profile(string id, string firstName, string name)
 		{
 			Id = id;
 			FirstName = firstName;
@@ -188,7 +188,8 @@ namespace Xamarin.Facebook
 		}
 
 		/// <summary>
-		/// Setting it tells every tracking ProfileTracker on the main thread.
+		/// Setting it to another profile, or the same one with other names (as when Facebook gives the profile
+		/// again after the user changed it), tells every tracking ProfileTracker on the main thread.
 		/// </summary>
 		public static Profile CurrentProfile
 		{
@@ -197,7 +198,7 @@ namespace Xamarin.Facebook
 			{
 				var old = current;
 				current = value;
-				if (old?.Id != value?.Id)
+				if (old?.Id != value?.Id || old?.FirstName != value?.FirstName || old?.Name != value?.Name)
 					ProfileTracker.Notify(old, value);
 			}
 		}

@@ -1,9 +1,10 @@
 // Stand-in for the Graph API requests of Xamarin.Facebook (the Facebook SDK for Android). A request is answered
-// from the token's account in the accounts file: GET me/permissions (the token's granted and declined
-// permissions), me/albums (fields id, name, count, cover_photo) and {album-id}/photos (fields id, picture,
-// images), with the "fields", "limit" (25 by default) and "after" parameters and cursor paging, as the Graph API
-// answers them. Albums and photos need the user_photos permission. A token that is not an account's fails
-// with error 190 (login recoverable), any other path with error 100.
+// from the token's account in the accounts file: GET me/permissions (the account's permissions as Facebook holds
+// them now, so one revoked after login shows as declined), me/albums (fields id, name, count, cover_photo) and
+// {album-id}/photos (fields id, picture, images), with the "fields", "limit" (25 by default) and "after"
+// parameters and cursor paging, as the Graph API answers them. Albums and photos need the user_photos permission,
+// granted now. A token that is not an account's fails with error 190 (login recoverable), any other path with
+// error 100.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -159,15 +160,13 @@ namespace Xamarin.Facebook
 			if (HttpMethod != HttpMethod.Get || path.Length != 2)
 				return Fail(100, "Unsupported request.", FacebookRequestError.Category.Other);
 			bool me = path[0] == "me" || path[0] == account.Id;
-			bool photosGranted = AccessToken.Permissions.Contains("user_photos");
+			bool photosGranted = account.Permissions.TryGetValue("user_photos", out var status) && status == "granted";
 
 			if (me && path[1] == "permissions")
 			{
 				var data = new JsonArray();
-				foreach (var permission in AccessToken.Permissions)
-					data.Add(new JsonObject { ["permission"] = permission, ["status"] = "granted" });
-				foreach (var permission in AccessToken.DeclinedPermissions)
-					data.Add(new JsonObject { ["permission"] = permission, ["status"] = "declined" });
+				foreach (var permission in account.Permissions)
+					data.Add(new JsonObject { ["permission"] = permission.Key, ["status"] = permission.Value });
 				return Succeed(new JsonObject { ["data"] = data });
 			}
 

@@ -474,7 +474,9 @@ namespace Android
 			else
 			{
 				created.PerformStart();
-				created.PerformResume();
+				// Finish() in OnStart (e.g. from a fragment's OnCreateView): no OnResume, as on Android.
+				if (!created.IsFinishing)
+					created.PerformResume();
 			}
 
 			foreach (var activity in toFinish)

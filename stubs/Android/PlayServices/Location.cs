@@ -2,7 +2,8 @@
 // device: the device program calls FusedLocationProviderClient.DeliverDeviceLocation(lat, lng) whenever the
 // phone is somewhere (new). Each update request, with a PendingIntent or a LocationCallback, gets the phone's
 // present location right after it is made and then every new fix that lies at least its smallest displacement
-// from the one it got last. A PendingIntent is sent with the fix as its LocationResult extra.
+// from the one it got last. A PendingIntent is sent with the fix as its LocationResult extra. Without the
+// location permission (Plugin.Permissions stand-in) a request throws, as Android's SecurityException does.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -231,6 +232,8 @@ namespace Android.Gms.Location
 
 		static Task Add(Request request)
 		{
+			if (Plugin.Permissions.PermissionsImplementation.Current.CheckPermissionStatusAsync(Plugin.Permissions.Abstractions.Permission.Location).Result != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
+				throw new Java.Lang.RuntimeException("Client must have ACCESS_FINE_LOCATION permission to request location updates");
 			AndroidLocation location;
 			lock (requests)
 			{

@@ -1,7 +1,8 @@
 // Stand-in for Plugin.Permissions (Android, the enum-based API) and Plugin.Permissions.Abstractions.
 // The phone's user answers the permission dialog: storage is granted, location as the device program
 // sets PermissionsImplementation.DeviceGrantsLocation. The answer reaches the asking activity's
-// OnRequestPermissionsResult, which hands it back here, as on Android.
+// OnRequestPermissionsResult, which hands it back here, as on Android. The answers are kept in the app's
+// private storage (standing in for the system's record), so they hold when the app starts again.
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -65,7 +66,10 @@ namespace Plugin.Permissions
 				deviceGrantsLocation = value;
 				if (!value)
 					lock (current.granted)
+					{
 						current.granted.Remove(Permission.Location);
+						current.Save();
+					}
 			}
 		}
 
@@ -73,6 +77,23 @@ namespace Plugin.Permissions
 		readonly HashSet<Permission> denied = new HashSet<Permission>();
 		TaskCompletionSource<Dictionary<Permission, PermissionStatus>> tcs;
 		Dictionary<Permission, PermissionStatus> results;
+
+		public PermissionsImplementation()
+		{
+			if (System.IO.File.Exists(StorePath()))
+				foreach (var line in System.IO.File.ReadAllLines(StorePath()).Select(l => l.Split(' ')))
+					(line[0] == "granted" ? granted : denied).Add(System.Enum.Parse<Permission>(line[1]));
+		}
+
+		static string StorePath()
+		{
+			return System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "permissions");
+		}
+
+		void Save()
+		{
+			System.IO.File.WriteAllLines(StorePath(), granted.Select(p => "granted " + p).Concat(denied.Select(p => "denied " + p)));
+		}
 
 		public Task<PermissionStatus> CheckPermissionStatusAsync(Permission permission)
 		{
@@ -159,6 +180,7 @@ namespace Plugin.Permissions
 					granted.Add(permission);
 				else
 					denied.Add(permission);
+				Save();
 			}
 			return allow;
 		}
