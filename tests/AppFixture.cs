@@ -46,6 +46,29 @@ namespace Zalvidor.Tests
 			return Phone.Run(command);
 		}
 
+		/// <summary>Device commands, then the screen.</summary>
+		public string Screen(params string[] commands)
+		{
+			foreach (var command in commands)
+				Run(command);
+			return Run("screen");
+		}
+
+		/// <summary>The number of the list item that shows this text on a printed screen.</summary>
+		public static int ItemWith(string screen, string text)
+		{
+			int item = 0;
+			foreach (var line in screen.Split('\n'))
+			{
+				var number = System.Text.RegularExpressions.Regex.Match(line, @"^  (\d+)\.\s*$");
+				if (number.Success)
+					item = int.Parse(number.Groups[1].Value);
+				else if (line.StartsWith("    ", StringComparison.Ordinal) && line.Contains(text))
+					return item;
+			}
+			throw new Xunit.Sdk.XunitException("No list item shows " + text + ":\n" + screen);
+		}
+
 		/// <summary>A service of the running app, as the app locates it.</summary>
 		public T Locate<T>()
 		{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Plugin.Media;
 using Xunit;
@@ -37,19 +36,19 @@ namespace Zalvidor.Tests
 			_app.Phone.Invoke(() => MediaImplementation.DevicePicture = Picture());
 			try
 			{
-				var places = Screen("tap checkin_button");
-				_app.Run("tap check_in_place " + ItemWith(places, "Museumstraat 1"));
+				var places = _app.Screen("tap checkin_button");
+				_app.Run("tap check_in_place " + AppFixture.ItemWith(places, "Museumstraat 1"));
 				_app.Run("tap moreMoodsButton");
 				_app.Run("tap moodRoot 5");
 				_app.Run("type messageInput Naar de Nachtwacht");
 				_app.Run("tap takePictureButton");
 				Assert.Contains("[photoThumb]", _app.Run("screen"));
-				var done = Screen("tap checkinButton");
+				var done = _app.Screen("tap checkinButton");
 				Assert.Contains("== MainActivity", done);
 				Assert.Contains(Strings.CheckInConfirmation, done);
 				if (done.Contains("[alert_button]"))
 					_app.Run("tap alert_button");
-				Assert.Contains("Naar de Nachtwacht", Screen("tap tab_layout 3"));
+				Assert.Contains("Naar de Nachtwacht", _app.Screen("tap tab_layout 3"));
 			}
 			finally
 			{
@@ -69,22 +68,22 @@ namespace Zalvidor.Tests
 		{
 			try
 			{
-				var places = Screen("tap checkin_button");
-				_app.Run("tap search_place " + ItemWith(places, "[search_place]"));
+				var places = _app.Screen("tap checkin_button");
+				_app.Run("tap search_place " + AppFixture.ItemWith(places, "[search_place]"));
 				_app.Run("type edit_text Vondelpark");
 				_app.Run("key edit_text search");
-				var found = Screen("wait 2");
+				var found = _app.Screen("wait 2");
 				Assert.Contains("marker \"Vondelpark\"", found);
-				var moved = Screen("drag map 52.3791 4.9003", "wait 2");
-				Assert.True(ItemWith(moved, "Vondelpark, Amsterdam") > ItemWith(found, "Vondelpark, Amsterdam"));
+				var moved = _app.Screen("drag map 52.3791 4.9003", "wait 2");
+				Assert.True(AppFixture.ItemWith(moved, "Vondelpark, Amsterdam") > AppFixture.ItemWith(found, "Vondelpark, Amsterdam"));
 
-				var message = Screen("tap check_in_place " + ItemWith(moved, "Vondelpark, Amsterdam"));
+				var message = _app.Screen("tap check_in_place " + AppFixture.ItemWith(moved, "Vondelpark, Amsterdam"));
 				Assert.Contains("[toolbar_title] FontTextView \"Vondelpark\"", message);
 				Assert.Contains("[messageInput]", message);
 
 				_app.Run("back");
 				_app.Run("type edit_text ' '");
-				var cleared = Screen("key edit_text search");
+				var cleared = _app.Screen("key edit_text search");
 				Assert.Contains(Strings.CheckInPlacesSearchExplanation, cleared);
 				Assert.DoesNotContain("marker", cleared);
 			}
@@ -99,14 +98,14 @@ namespace Zalvidor.Tests
 		{
 			try
 			{
-				Screen("tap checkin_button");
-				var events = Screen("tap listTypeTabLayout 2");
-				_app.Run("tap search_place " + ItemWith(events, "[search_place]"));
+				_app.Screen("tap checkin_button");
+				var events = _app.Screen("tap listTypeTabLayout 2");
+				_app.Run("tap search_place " + AppFixture.ItemWith(events, "[search_place]"));
 				_app.Run("type edit_text jazz");
-				var found = Screen("wait 2");
+				var found = _app.Screen("wait 2");
 				Assert.DoesNotContain("Winterfestival", found);
-				_app.Run("tap relativeLayoutContainer " + ItemWith(found, "Jazz in het Bimhuis"));
-				var message = Screen("tap CustomPlaceButtonLayout");
+				_app.Run("tap relativeLayoutContainer " + AppFixture.ItemWith(found, "Jazz in het Bimhuis"));
+				var message = _app.Screen("tap CustomPlaceButtonLayout");
 				Assert.Contains("[toolbar_title] FontTextView \"Jazz in het Bimhuis\"", message);
 			}
 			finally
@@ -188,29 +187,6 @@ namespace Zalvidor.Tests
 			}
 			// 111 m from the first search: skipped; 222 m: searched again.
 			Assert.Equal(new[] { true, false, true }, completed);
-		}
-
-		/// <summary>A command, then the screen.</summary>
-		string Screen(params string[] commands)
-		{
-			foreach (var command in commands)
-				_app.Run(command);
-			return _app.Run("screen");
-		}
-
-		/// <summary>The number of the list item that shows this text.</summary>
-		static int ItemWith(string screen, string text)
-		{
-			int item = 0;
-			foreach (var line in screen.Split('\n'))
-			{
-				var number = Regex.Match(line, @"^  (\d+)\.\s*$");
-				if (number.Success)
-					item = int.Parse(number.Groups[1].Value);
-				else if (line.StartsWith("    ", StringComparison.Ordinal) && line.Contains(text))
-					return item;
-			}
-			throw new Xunit.Sdk.XunitException("No list item shows " + text + ":\n" + screen);
 		}
 
 		/// <summary>Back to the timeline tab of the main screen.</summary>

@@ -35,7 +35,7 @@ namespace Zalvidor.Tests
 		[Fact]
 		public void OwnProfileShowsPicturesTextStarsAndCheckInsAndPullFetchesTheProfile()
 		{
-			var before = Screen("tap tab_layout 3", "refresh");
+			var before = _app.Screen("tap tab_layout 3", "refresh");
 			Assert.Matches(@"\[deck_card_pager\] page 1 of \d", before);
 			Assert.Equal(5, Regex.Matches(before, "star_progress_").Count);
 			var checkIns = _bram.Send(HttpMethod.Get, "check_ins").GetProperty("results").GetArrayLength();
@@ -44,31 +44,31 @@ namespace Zalvidor.Tests
 			// Changed at the server: only the pull's PUT profile brings it to the header.
 			_bram.Send(HttpMethod.Put, "profile", new { facebookAccessToken = Token, biography = "Op de fiets naar het park." });
 			Assert.DoesNotContain("Op de fiets naar het park.", before);
-			Assert.Contains("\"Op de fiets naar het park.\"", Screen("refresh"));
+			Assert.Contains("\"Op de fiets naar het park.\"", _app.Screen("refresh"));
 		}
 
 		[Fact]
 		public void DeletingACheckInAsksOnlyForTheLastOneAtItsPlace()
 		{
 			CheckInTwiceAt("ndsm-werf");
-			var profile = Screen("tap tab_layout 3", "refresh");
+			var profile = _app.Screen("tap tab_layout 3", "refresh");
 			var rows = Regex.Matches(profile, "NDSM-werf").Count;
 
-			_app.Run("tap timeline_checkin_remove_button " + ItemWith(profile, "NDSM-werf"));
-			var deleted = Screen("tap dialog 1");
+			_app.Run("tap timeline_checkin_remove_button " + AppFixture.ItemWith(profile, "NDSM-werf"));
+			var deleted = _app.Screen("tap dialog 1");
 			Assert.DoesNotContain("-- dialog", deleted);
 			Assert.Equal(rows - 1, Regex.Matches(deleted, "NDSM-werf").Count);
 			Assert.Equal(1, Count("ndsm-werf"));
 
-			_app.Run("tap timeline_checkin_remove_button " + ItemWith(deleted, "NDSM-werf"));
-			var asked = Screen("tap dialog 1");
+			_app.Run("tap timeline_checkin_remove_button " + AppFixture.ItemWith(deleted, "NDSM-werf"));
+			var asked = _app.Screen("tap dialog 1");
 			Assert.Contains(string.Format(Strings.Culture, Strings.ProfileDeleteLastConfirmationTitleFormat, "NDSM-werf"), asked);
-			Screen("tap " + Strings.ProfileDeleteAlertCancel);
+			_app.Screen("tap " + Strings.ProfileDeleteAlertCancel);
 			Assert.Equal(1, Count("ndsm-werf"));
 
-			_app.Run("tap timeline_checkin_remove_button " + ItemWith(deleted, "NDSM-werf"));
+			_app.Run("tap timeline_checkin_remove_button " + AppFixture.ItemWith(deleted, "NDSM-werf"));
 			_app.Run("tap dialog 1");
-			Assert.DoesNotContain("NDSM-werf", Screen("tap " + Strings.ProfileDeleteConfirmationAction));
+			Assert.DoesNotContain("NDSM-werf", _app.Screen("tap " + Strings.ProfileDeleteConfirmationAction));
 			Assert.Equal(0, Count("ndsm-werf"));
 		}
 
@@ -76,9 +76,9 @@ namespace Zalvidor.Tests
 		public void AllCheckInsAtAPlaceGoAtOnceAndAnUnknownPlaceCountsAsUnknown()
 		{
 			CheckInTwiceAt("markthal");
-			var profile = Screen("tap tab_layout 3", "refresh");
-			_app.Run("tap timeline_checkin_remove_button " + ItemWith(profile, "Markthal"));
-			var deleted = Screen("tap dialog 2");
+			var profile = _app.Screen("tap tab_layout 3", "refresh");
+			_app.Run("tap timeline_checkin_remove_button " + AppFixture.ItemWith(profile, "Markthal"));
+			var deleted = _app.Screen("tap dialog 2");
 			Assert.DoesNotContain("Markthal", deleted);
 			Assert.Equal(0, Count("markthal"));
 
@@ -89,8 +89,8 @@ namespace Zalvidor.Tests
 		[Fact]
 		public void BiographyIsSavedWithPutProfileAndShown()
 		{
-			Screen("tap tab_layout 3", "tap deck_card_edit_profile_container");
-			var saved = Screen("type edittext Fietsen langs de Amstel.", "tap edittext_save_btn_container");
+			_app.Screen("tap tab_layout 3", "tap deck_card_edit_profile_container");
+			var saved = _app.Screen("type edittext Fietsen langs de Amstel.", "tap edittext_save_btn_container");
 			Assert.DoesNotContain("-- dialog", saved);
 			Assert.Contains("[deck_card_description_text] TextView \"Fietsen langs de Amstel.\"", saved);
 			Assert.Equal("Fietsen langs de Amstel.", _bram.Send(HttpMethod.Put, "profile", new { facebookAccessToken = Token }).GetProperty("biography").GetString());
@@ -99,14 +99,14 @@ namespace Zalvidor.Tests
 		[Fact]
 		public void BiographyEditorTakes280CharactersAndDisablesSaveBeyond()
 		{
-			Screen("tap tab_layout 3", "tap deck_card_edit_profile_container");
+			_app.Screen("tap tab_layout 3", "tap deck_card_edit_profile_container");
 			try
 			{
-				var full = Screen("type edittext " + new string('a', 280));
+				var full = _app.Screen("type edittext " + new string('a', 280));
 				Assert.Contains(string.Format(Strings.Culture, Strings.ProfileTextPageCounterPlural, 0), full);
 				Assert.Contains("[edittext_save_btn_container] PressedOffsetRelativeLayout\n", full);
 
-				var over = Screen("type edittext " + new string('a', 281));
+				var over = _app.Screen("type edittext " + new string('a', 281));
 				Assert.Contains(string.Format(Strings.Culture, Strings.ProfileTextPageCounterExceededSingular, -1), over);
 				Assert.Contains("[edittext_save_btn_container] PressedOffsetRelativeLayout (disabled)", over);
 			}
@@ -122,12 +122,12 @@ namespace Zalvidor.Tests
 			_app.Await(() => _app.Locate<UserController>().UpdateProfilePictures(new[] { "p200" }));
 			try
 			{
-				Screen("tap tab_layout 3", "tap deck_card_edit_pictures_container", "tap edit_pictures_add_button", "tap fb_picture_list_cell");
-				var added = Screen("tap fb_picture_grid_cell 2");
+				_app.Screen("tap tab_layout 3", "tap deck_card_edit_pictures_container", "tap edit_pictures_add_button", "tap fb_picture_list_cell");
+				var added = _app.Screen("tap fb_picture_grid_cell 2");
 				Assert.Contains("== EditPicturesActivity", added);
 				Assert.Contains("p201", added);
 
-				Screen("drag row_profile_picture_drag_icon 3 2", "menu action_done");
+				_app.Screen("drag row_profile_picture_drag_icon 3 2", "menu action_done");
 				var pictures = ProfileUtils.ToWebProfile(_app.Locate<UserController>().CurrentProfile).Pictures;
 				Assert.Equal(new[] { "p201", "p200" }, pictures.Select(p => p.ID));
 			}
@@ -148,10 +148,10 @@ namespace Zalvidor.Tests
 			_app.Phone.Invoke(() => Xamarin.Facebook.FacebookSdk.AccountsFile = file);
 			try
 			{
-				var popup = Screen("tap tab_layout 3", "tap deck_card_edit_pictures_container");
+				var popup = _app.Screen("tap tab_layout 3", "tap deck_card_edit_pictures_container");
 				Assert.Contains(Strings.NoFacebookPhotosDialogTitle, popup);
 				Assert.Contains("[" + Strings.NoFacebookPhotosDialogLogout + "]", popup);
-				Assert.Contains("[list_view] list, 0 items", Screen("tap " + Strings.NoFacebookPhotosDialogCancel, "tap edit_pictures_add_button"));
+				Assert.Contains("[list_view] list, 0 items", _app.Screen("tap " + Strings.NoFacebookPhotosDialogCancel, "tap edit_pictures_add_button"));
 			}
 			finally
 			{
@@ -199,28 +199,6 @@ namespace Zalvidor.Tests
 		int Count(string placeId)
 		{
 			return _bram.Send(HttpMethod.Get, "places/google/" + placeId + "/check_ins/count").GetProperty("count").GetInt32();
-		}
-
-		string Screen(params string[] commands)
-		{
-			foreach (var command in commands)
-				_app.Run(command);
-			return _app.Run("screen");
-		}
-
-		/// <summary>The number of the list item that shows this text.</summary>
-		static int ItemWith(string screen, string text)
-		{
-			int item = 0;
-			foreach (var line in screen.Split('\n'))
-			{
-				var number = Regex.Match(line, @"^  (\d+)\.\s*$");
-				if (number.Success)
-					item = int.Parse(number.Groups[1].Value);
-				else if (line.StartsWith("    ", StringComparison.Ordinal) && line.Contains(text))
-					return item;
-			}
-			throw new Xunit.Sdk.XunitException("No list item shows " + text + ":\n" + screen);
 		}
 
 		/// <summary>Back to the main screen, dialogs and other screens closed.</summary>
