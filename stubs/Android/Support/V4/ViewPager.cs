@@ -252,19 +252,56 @@ namespace Android.Support.V4.View
 
 namespace Android.Support.V4.App
 {
-	/// <summary>Pages that are fragments; pages out of range are detached but kept.</summary>
-	public abstract class FragmentPagerAdapter : Android.Support.V4.View.PagerAdapter
+	/// <summary>What both fragment pager adapters share: one transaction a pager update, and the primary page.</summary>
+	public abstract class FragmentPagerAdapterBase : Android.Support.V4.View.PagerAdapter
 	{
-		readonly FragmentManager _fragmentManager;
-		FragmentTransaction _transaction;
-		Fragment _primary;
+		protected readonly FragmentManager _fragmentManager;
+		protected FragmentTransaction _transaction;
+		protected Fragment _primary;
 
-		protected FragmentPagerAdapter(FragmentManager fm)
+		protected FragmentPagerAdapterBase(FragmentManager fm)
 		{
 			_fragmentManager = fm;
 		}
 
 		public abstract Fragment GetItem(int position);
+
+		public override void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object objectValue)
+		{
+			var fragment = (Fragment)objectValue;
+			if (fragment == _primary)
+				return;
+			if (_primary != null)
+			{
+				_primary.SetMenuVisibility(false);
+				_primary.UserVisibleHint = false;
+			}
+			fragment.SetMenuVisibility(true);
+			fragment.UserVisibleHint = true;
+			_primary = fragment;
+		}
+
+		public override void FinishUpdate(ViewGroup container)
+		{
+			if (_transaction != null)
+			{
+				_transaction.CommitNowAllowingStateLoss();
+				_transaction = null;
+			}
+		}
+
+		public override bool IsViewFromObject(Android.Views.View view, Java.Lang.Object objectValue)
+		{
+			return ((Fragment)objectValue).View == view;
+		}
+	}
+
+	/// <summary>Pages that are fragments; pages out of range are detached but kept.</summary>
+	public abstract class FragmentPagerAdapter : FragmentPagerAdapterBase
+	{
+		protected FragmentPagerAdapter(FragmentManager fm) : base(fm)
+		{
+		}
 
 		public virtual long GetItemId(int position)
 		{
@@ -300,51 +337,16 @@ namespace Android.Support.V4.App
 				_transaction = _fragmentManager.BeginTransaction();
 			_transaction.Detach((Fragment)objectValue);
 		}
-
-		public override void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object objectValue)
-		{
-			var fragment = (Fragment)objectValue;
-			if (fragment == _primary)
-				return;
-			if (_primary != null)
-			{
-				_primary.SetMenuVisibility(false);
-				_primary.UserVisibleHint = false;
-			}
-			fragment.SetMenuVisibility(true);
-			fragment.UserVisibleHint = true;
-			_primary = fragment;
-		}
-
-		public override void FinishUpdate(ViewGroup container)
-		{
-			if (_transaction != null)
-			{
-				_transaction.CommitNowAllowingStateLoss();
-				_transaction = null;
-			}
-		}
-
-		public override bool IsViewFromObject(Android.Views.View view, Java.Lang.Object objectValue)
-		{
-			return ((Fragment)objectValue).View == view;
-		}
 	}
 
 	/// <summary>Pages that are fragments; pages out of range are removed.</summary>
-	public abstract class FragmentStatePagerAdapter : Android.Support.V4.View.PagerAdapter
+	public abstract class FragmentStatePagerAdapter : FragmentPagerAdapterBase
 	{
-		readonly FragmentManager _fragmentManager;
 		readonly Dictionary<int, Fragment> _fragments = new Dictionary<int, Fragment>();
-		FragmentTransaction _transaction;
-		Fragment _primary;
 
-		protected FragmentStatePagerAdapter(FragmentManager fm)
+		protected FragmentStatePagerAdapter(FragmentManager fm) : base(fm)
 		{
-			_fragmentManager = fm;
 		}
-
-		public abstract Fragment GetItem(int position);
 
 		public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
 		{
@@ -366,35 +368,6 @@ namespace Android.Support.V4.App
 				_transaction = _fragmentManager.BeginTransaction();
 			_fragments.Remove(position);
 			_transaction.Remove((Fragment)objectValue);
-		}
-
-		public override void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object objectValue)
-		{
-			var fragment = (Fragment)objectValue;
-			if (fragment == _primary)
-				return;
-			if (_primary != null)
-			{
-				_primary.SetMenuVisibility(false);
-				_primary.UserVisibleHint = false;
-			}
-			fragment.SetMenuVisibility(true);
-			fragment.UserVisibleHint = true;
-			_primary = fragment;
-		}
-
-		public override void FinishUpdate(ViewGroup container)
-		{
-			if (_transaction != null)
-			{
-				_transaction.CommitNowAllowingStateLoss();
-				_transaction = null;
-			}
-		}
-
-		public override bool IsViewFromObject(Android.Views.View view, Java.Lang.Object objectValue)
-		{
-			return ((Fragment)objectValue).View == view;
 		}
 	}
 }
