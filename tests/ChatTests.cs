@@ -155,12 +155,8 @@ namespace Zalvidor.Tests
 			Assert.Contains("== MainActivity", _app.Run("screen"));
 			Assert.Equal(Message.TypeUnmatch, _fleur.Send(HttpMethod.Get, "messages").GetProperty("results").EnumerateArray().Last().GetProperty("type").GetString());
 
-			// Until the list refreshes the chat stays, without input or the break-up item.
-			var chat = OpenChat();
-			Assert.DoesNotContain("[chat_input]", chat);
-			Assert.DoesNotContain("action_break_up_match", chat);
-			_app.Run("back");
-			_app.Run("push type=message");
+			// The chat leaves the list at once, with no push.
+			_app.Run("tap tab_layout 2");
 			var list = _app.Run("screen");
 			Assert.DoesNotContain("\"Fleur\"", list);
 			Assert.Equal(_app.Phone.Invoke(() => Chats.ActiveChats.Count) == 0, list.Contains("[chats_empty_title]"));

@@ -1,9 +1,11 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 using Android;
 using Xunit;
+using Zalvidor.Droid;
 using Zalvidor.Droid.Activities;
 using Zalvidor.Droid.Utils;
 using Zalvidor.Resources;
@@ -327,6 +329,34 @@ namespace Zalvidor.Tests
 			finally
 			{
 				_app.Run(Amsterdam);
+			}
+		}
+
+		[Fact]
+		public void TheLikedListPagesOnWithNoCheckInTwice()
+		{
+			_app.LoginAs("fb-token-thomas");
+			var thomas = _app.Locate<UserController>().CurrentUser.UUID;
+			var subscriptions = (AndroidSubscriptionService)_app.Locate<SubscriptionService>();
+			var token = Guid.NewGuid().ToString("N");
+			_app.State.MarkPurchasePaid("premium_1_month", token, DateTime.UtcNow.AddDays(30));
+			_app.State.PageSize = 1;
+			try
+			{
+				Assert.True(_app.Await(() => subscriptions.VerifyPurchase("premium_1_month", token)));
+				_app.Other("fb-token-bram").Rate(thomas, "like");
+				_app.Other("fb-token-julia").Rate(thomas, "like");
+				var liked = _app.Phone.Invoke(() => new TimelineViewModel { Filter = TimelineFilterViewModel.TimelineFilterMode.Liked });
+				_app.Await(() => liked.GetMoreItems());
+				Assert.Single(liked.TimelineItems);
+				_app.Await(() => liked.GetMoreItems());
+				Assert.Equal(2, liked.TimelineItems.Select(c => c.Profile.UserUUID).Distinct().Count());
+				Assert.Equal(2, liked.TimelineItems.Count);
+			}
+			finally
+			{
+				_app.State.PageSize = 20;
+				_app.Phone.Invoke(() => { _app.Locate<Zalvidor.Model.IDB>().PutString("SubscriptionsToken", null); subscriptions.SubscriptionExpirationTime = null; return 0; });
 			}
 		}
 

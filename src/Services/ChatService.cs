@@ -93,21 +93,32 @@ namespace Zalvidor.Services
 
         /// <summary>
         /// Puts the current user's rating of another user into that user's stored profile, if any.
+        /// A rating that ends a match ends that user's chat.
         /// </summary>
         public void UpdateProfileWithUserRating(WebRatingAction action)
         {
             var rating = action.Rating;
+            var endsMatch = false;
             Load();
             ServiceLocator.Locate<IDB>().Execute(conn =>
             {
                 var profile = Find(rating.RatedUserUUID)?.OtherProfile ?? conn.Table<Profile>().Where(p => p.UserUUID == rating.RatedUserUUID).FirstOrDefault();
                 if (profile != null)
                 {
+                    endsMatch = profile.RatingIsMutual == true && !rating.IsMutual;
                     profile.Rating = rating.Rating;
                     profile.RatingIsMutual = rating.IsMutual;
                     conn.UpdateOrInsert(profile);
                 }
             });
+
+            var chat = Find(rating.RatedUserUUID);
+            if (endsMatch && chat != null)
+            {
+                var index = _activeChats.IndexOf(chat);
+                _activeChats.RemoveAt(index);
+                ActiveChatsChangedEvent?.Invoke(_activeChats, ListChange.Remove, index, -1);
+            }
         }
 
         /// <summary>

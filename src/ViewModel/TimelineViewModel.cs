@@ -75,10 +75,10 @@ namespace Zalvidor.ViewModel
                 {
                     case TimelineFilterViewModel.TimelineFilterMode.Liked:
                         {
-                            // Only the Liked filter pages with _nextPageToken. Nothing here
-                            // updates the token from the response.
+                            // Only the Liked filter pages with _nextPageToken.
                             var listTimeline = await api.LikesYouTimeline(position, _nextPageToken, _cancellationTokenSource.Token);
                             TimelineMetadata = listTimeline.TimelineMetadata;
+                            _nextPageToken = listTimeline.NextPageToken;
                             parsedTimelineItems = listTimeline.CheckIns;
                         }
                         break;

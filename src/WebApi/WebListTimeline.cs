@@ -13,5 +13,8 @@ namespace Zalvidor.WebApi
 
 		[JsonProperty("checkIns")]
 		public WebCheckIn[] CheckIns { get; set; }
+
+		[JsonProperty("nextPageToken")]
+		public string NextPageToken { get; set; }
 	}
 }
