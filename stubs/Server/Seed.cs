@@ -16,10 +16,9 @@ public record FbAlbum(string Id, string Name, FbPhoto[] Photos);
 public record FbPhoto(string Id, string Source, string Thumbnail);
 
 /// <summary>
-/// seed.json. Times are relative to the server's start (hours ago / from now), except the
-/// subscription enforcement date.
+/// seed.json. Times are relative to the server's start (hours ago / from now).
 /// </summary>
-public record SeedFile(DateTime EnforcementDate, double RadiusKm, int HeroCheckIns, ItemLimits Limits, Product[] Products,
+public record SeedFile(double RadiusKm, int HeroCheckIns, ItemLimits Limits, Product[] Products,
 	SeedPlace[] Places, SeedEvent[] Events, SeedMember[] Members, SeedRating[] Ratings);
 
 /// <summary>
@@ -49,7 +48,7 @@ public record SeedEvent(string Source, string Id, string Name, string Subtitle, 
 /// A member who already uses the app; the profile comes from the Facebook account facebookId.
 /// </summary>
 public record SeedMember(string Id, string FacebookId, string Biography, double Lat, double Lng, string CheckInDelay,
-	string[] GenderPreference, int[] AgeRange, double SubscribedDays, SeedCheckIn[] CheckIns);
+	string[] GenderPreference, int[] AgeRange, SeedCheckIn[] CheckIns);
 
 /// <summary>
 /// Place or Event is "source/id".
