@@ -575,7 +575,7 @@ namespace Device
 			Touch(Find(name, item));
 		}
 
-		/// <summary>A finger on the view: its touch handlers, else a click on it or the nearest parent that takes clicks.</summary>
+		/// <summary>A finger on the view: its touch handlers, else a click on it or its nearest clickable parent; none, nothing.</summary>
 		static void Touch(View view)
 		{
 			if (!view.Enabled)
@@ -586,13 +586,12 @@ namespace Device
 				return;
 			for (var target = view; target != null; target = target.Parent as View)
 			{
-				if (target.HasOnClickListeners || target is CompoundButton)
+				if (target.Clickable)
 				{
 					target.PerformClick();
 					return;
 				}
 			}
-			view.PerformClick();
 		}
 
 		TextView TextView(string name)
@@ -765,7 +764,7 @@ namespace Device
 			string name = NameOf(view);
 			string id = name != null ? "[" + name + "] " : "";
 			string type = view.GetType().Name;
-			bool clickable = view.HasOnClickListeners || view.Clickable;
+			bool clickable = view.Clickable;
 			string text;
 			switch (view)
 			{

@@ -1,6 +1,7 @@
 // Stand-in for Android.Views of Xamarin.Android (Mono.Android): View and ViewGroup with their events, layout
 // params and measure specs, ContextThemeWrapper, menus, motion and key events. Views are made by
-// LayoutInflater from the app's layout XML; there are no pixels, so sizes are what measuring gives.
+// LayoutInflater from the app's layout XML; there are no pixels: a view gets its width when it is laid out in a
+// window (match_parent or a fixed width, below) and sizes are otherwise what measuring gives.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -84,7 +85,14 @@ namespace Android.Views
 			Id = NoId;
 		}
 
-		public event EventHandler Click;
+		EventHandler _click;
+
+		/// <summary>A click handler; adding one makes the view clickable, as SetOnClickListener does.</summary>
+		public event EventHandler Click
+		{
+			add { _click += value; Clickable = true; }
+			remove { _click -= value; }
+		}
 
 		public event EventHandler<TouchEventArgs> Touch;
 
@@ -247,8 +255,8 @@ namespace Android.Views
 			_onTouchListener = l;
 		}
 
-		/// <summary>Whether a tap does something: a click handler or listener is set.</summary>
-		public bool HasOnClickListeners { get { return Click != null || _onClickListener != null; } }
+		/// <summary>Whether a click handler or listener is set.</summary>
+		public bool HasOnClickListeners { get { return _click != null || _onClickListener != null; } }
 
 		/// <summary>A tap: the click handlers and listener run when the view is enabled.</summary>
 		public virtual bool PerformClick()
@@ -261,9 +269,9 @@ namespace Android.Views
 				_onClickListener.OnClick(this);
 				handled = true;
 			}
-			if (Click != null)
+			if (_click != null)
 			{
-				Click(this, EventArgs.Empty);
+				_click(this, EventArgs.Empty);
 				handled = true;
 			}
 			return handled;
@@ -334,13 +342,16 @@ namespace Android.Views
 			_layoutChangeListeners.Remove(listener);
 		}
 
-		/// <summary>Nothing is laid out on the device; listeners hear of each layout request with the view's bounds.</summary>
+		/// <summary>Lays the view out when it is in a window: a match_parent width takes the parent's (the screen's at the
+		/// root), a fixed width is that width, others keep theirs; listeners hear each request with the new and old bounds.</summary>
 		public virtual void RequestLayout()
 		{
-			if (_layoutChangeListeners.Count == 0)
-				return;
+			int oldRight = Right;
+			int width = _layoutParams == null || _layoutParams.Width == ViewGroup.LayoutParams.MatchParent ? (Parent as View)?.Width ?? Resources.DisplayMetrics.WidthPixels : _layoutParams.Width;
+			if (_attached && width >= 0)
+				MeasuredWidth = width;
 			foreach (var listener in _layoutChangeListeners.ToArray())
-				listener.OnLayoutChange(this, Left, Top, Right, Bottom, Left, Top, Right, Bottom);
+				listener.OnLayoutChange(this, Left, Top, Right, Bottom, Left, Top, oldRight, Bottom);
 		}
 
 		public void Invalidate()
@@ -367,9 +378,10 @@ namespace Android.Views
 			OnMeasure(widthMeasureSpec, heightMeasureSpec);
 		}
 
+		/// <summary>A fixed layout width is the width; otherwise the spec's size (0 when unspecified).</summary>
 		protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
 		{
-			SetMeasuredDimension(MeasureSpec.GetMode(widthMeasureSpec) == MeasureSpecMode.Unspecified ? 0 : MeasureSpec.GetSize(widthMeasureSpec),
+			SetMeasuredDimension(_layoutParams != null && _layoutParams.Width >= 0 ? _layoutParams.Width : MeasureSpec.GetMode(widthMeasureSpec) == MeasureSpecMode.Unspecified ? 0 : MeasureSpec.GetSize(widthMeasureSpec),
 				MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.Unspecified ? 0 : MeasureSpec.GetSize(heightMeasureSpec));
 		}
 
@@ -416,7 +428,10 @@ namespace Android.Views
 				return;
 			_attached = attached;
 			if (attached)
+			{
 				OnAttachedToWindow();
+				RequestLayout();
+			}
 			else
 				OnDetachedFromWindow();
 		}
