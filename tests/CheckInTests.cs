@@ -38,7 +38,9 @@ namespace Zalvidor.Tests
 			{
 				var places = _app.Screen("tap checkin_button");
 				_app.Run("tap check_in_place " + AppFixture.ItemWith(places, "Museumstraat 1"));
-				_app.Run("tap moodImage");
+				Assert.Contains("[selectedMoodText] TextView \"Blij\"", _app.Screen("tap moodImage"));
+				_app.Run("tap moreMoodsButton");
+				_app.Run("tap moodRoot 5");
 				_app.Run("type messageInput Naar de Nachtwacht");
 				_app.Run("tap takePictureButton");
 				Assert.Contains("[photoThumb]", _app.Run("screen"));
@@ -58,7 +60,7 @@ namespace Zalvidor.Tests
 			var uuid = _app.Locate<UserController>().CurrentUser.UUID;
 			var checkIn = _app.Other("fb-token-daan").Send(HttpMethod.Get, "users/" + uuid + "/check_ins").GetProperty("results")[0];
 			Assert.Equal("Naar de Nachtwacht", checkIn.GetProperty("message").GetString());
-			Assert.Equal(Mood.AllMoods[0].Id, checkIn.GetProperty("mood").GetString());
+			Assert.Equal(Mood.AllMoods[4].Id, checkIn.GetProperty("mood").GetString());
 			var thumbnail = checkIn.GetProperty("image").GetProperty("thumbnail").GetProperty("url").GetString();
 			Assert.True(new HttpClient().GetAsync(thumbnail).Result.IsSuccessStatusCode);
 		}
