@@ -163,15 +163,17 @@ namespace Zalvidor.Tests
 			{
 				// On Facebook, Fleur changes her job and her name.
 				work[0] = old with { Position = "Wijnimporteur" };
-				_app.Phone.Invoke(() => Xamarin.Facebook.Profile.CurrentProfile = new Xamarin.Facebook.Profile("10010", "Fleur", "Fleur Bos-Visser"));
+				_app.Run("facebook-profile 'Floor Bos'");
 				_app.Run("wait 1");
 				_app.Run("tap tab_layout 3");
 				Assert.Contains("Wijnimporteur", _app.Run("screen"));
+				Assert.Equal("Floor", _app.Locate<UserController>().CurrentProfile.FirstName);
 				Assert.False(_app.Locate<UserController>().CurrentUser.FacebookUpdateRequired);
 			}
 			finally
 			{
 				work[0] = old;
+				_app.Run("facebook-profile 'Fleur Bos'");
 				_app.Run("tap tab_layout 1");
 			}
 		}

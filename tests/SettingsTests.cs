@@ -91,7 +91,8 @@ namespace Zalvidor.Tests
 			foreach (var (row, url) in new[] { ("terms_conditions", Strings.TermsConditionsUrl), ("privacy_policy", Strings.PrivacyPolicyUrl), ("contact", Strings.ContactUrl), ("FAQ", Strings.FAQUrl) })
 			{
 				_app.Run("tap settings_row_" + row);
-				Assert.Contains("act=android.intent.action.VIEW dat=" + url + " ", _app.Run("screen"));
+				Assert.Contains("== other app: Intent { act=android.intent.action.VIEW dat=" + url + " } ==", _app.Run("screen"));
+				_app.Run("back");
 			}
 		}
 

@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Android;
 using Xunit;
 using Zalvidor.Droid;
-using Zalvidor.Droid.Fragments;
 using Zalvidor.Model;
 using Zalvidor.Resources;
 using Zalvidor.Services;
@@ -97,14 +95,12 @@ namespace Zalvidor.Tests
 				_app.Run("tap tab_layout 4");
 				Assert.DoesNotContain("[settings_row_subscriptions_start]", _app.Run("screen"));
 				_app.Run("tap settings_row_subscriptions_feature_likes");
-				var screen = _app.Run("screen");
-				Assert.Contains("== MainActivity", screen);
-				Assert.Contains("https://play.google.com/store/account/subscriptions", screen);
+				Assert.Contains("== other app: Intent { act=android.intent.action.VIEW dat=https://play.google.com/store/account/subscriptions } ==", _app.Run("screen"));
 
-				// Cancelled in Play: on return the stored purchase is verified again.
+				// Cancelled in Play: back in the app the stored purchase is verified again.
 				_app.State.MarkPurchasePaid("premium_1_month", token, DateTime.UtcNow.AddMinutes(-1));
-				_app.Phone.Invoke(() => { ((Android.Support.V4.App.FragmentActivity)DeviceRuntime.TopActivity).SupportFragmentManager.Fragments.OfType<SettingsFragment>().Single().OnResume(); return 0; });
-				_app.Run("wait 1");
+				_app.Run("back");
+				Assert.Contains("== MainActivity", _app.Run("screen"));
 				Assert.False(service.HasActiveSubscription);
 			}
 			finally

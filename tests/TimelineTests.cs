@@ -223,7 +223,7 @@ namespace Zalvidor.Tests
 			Start();
 			OpenProfile("u-lars");
 			_app.Run("tap check_in_place 2");
-			Assert.Matches("-- other app: Intent \\{ act=android.intent.action.VIEW dat=geo:52\\.\\d+,4\\.\\d+\\?q=52\\.\\d+,4\\.\\d+\\(.+\\) \\}", _app.Run("screen"));
+			Assert.Matches("== other app: Intent \\{ act=android.intent.action.VIEW dat=geo:52\\.\\d+,4\\.\\d+\\?q=52\\.\\d+,4\\.\\d+\\(.+\\) \\}", _app.Run("screen"));
 			BackToTimeline();
 		}
 

@@ -1,6 +1,7 @@
 // The phone stand-in: plays the Android phone the app runs on. It owns the app's main thread, starts the app
 // through the Android stand-in's DeviceRuntime, carries out a person's actions (tap, type, back, menu, ...) and
-// the phone's own events (location, push, boot, time passing), and prints what the screen shows. The console
+// the phone's own events (location, push, boot, time passing, a Facebook profile change: facebook-profile NAME),
+// and prints what the screen shows; while another app is in front, back leaves it and taps are refused. The console
 // program (Program.cs) and tests drive it through Phone.Start and Phone.Run.
 using System;
 using System.Collections.Concurrent;
@@ -67,7 +68,6 @@ namespace Device
 		readonly List<Exception> _crashes = new List<Exception>();
 		readonly Thread _thread;
 		string _accountId;
-		int _intentsShown;
 		volatile bool _quit;
 
 		Phone(PhoneOptions options)
@@ -285,6 +285,8 @@ namespace Device
 			var words = Words(line);
 			if (words.Count == 0)
 				return;
+			if (DeviceRuntime.OtherAppIntents.Count > 0 && new[] { "tap", "type", "key", "menu", "refresh", "drag" }.Contains(words[0].ToLowerInvariant()))
+				throw new DeviceException("another app is in front (back leaves it)");
 			switch (words[0].ToLowerInvariant())
 			{
 				case "screen":
@@ -343,19 +345,32 @@ namespace Device
 					DeviceRuntime.Boot();
 					break;
 				case "launch":
-					// The app icon: starts the app when it shows no screen, else its screens are already in front.
+					// The app icon: starts the app when it shows no screen, else brings its screens in front of other apps.
 					if (DeviceRuntime.Activities.Count == 0)
 						DeviceRuntime.LaunchMainActivity();
+					else
+						DeviceRuntime.OtherAppIntents.ForEach(other => DeviceRuntime.Back());
 					break;
 				case "wait":
 					Need(words, 2, "wait SECONDS");
 					DeviceRuntime.RunFor(TimeSpan.FromSeconds(Number(words[1])));
 					break;
+				case "facebook-profile":
+					// The person changes their name on Facebook: Facebook's side of the accounts (kept by the backend
+					// replacement) takes it, then the SDK gives the app the profile again.
+					var token = AccessToken.CurrentAccessToken ?? throw new DeviceException("no Facebook account is signed in");
+					string name = Rest(line, 1);
+					if (name.Length == 0)
+						throw new DeviceException("usage: facebook-profile NAME");
+					using (var http = new System.Net.Http.HttpClient())
+						System.Net.Http.Json.HttpClientJsonExtensions.PutAsJsonAsync(http, Environment.GetEnvironmentVariable("ZALVIDOR_API_URL") + "facebook/me", new { accessToken = token.Token, name }).GetAwaiter().GetResult().EnsureSuccessStatusCode();
+					Profile.CurrentProfile = new Profile(token.UserId, name.Split(' ')[0], name);
+					break;
 				case "quit":
 					_quit = true;
 					break;
 				default:
-					throw new DeviceException("unknown command " + words[0] + " (screen, tap, type, key, back, menu, refresh, drag, location, push, notification, boot, launch, wait, quit)");
+					throw new DeviceException("unknown command " + words[0] + " (screen, tap, type, key, back, menu, refresh, drag, location, push, notification, boot, launch, wait, facebook-profile, quit)");
 			}
 		}
 
@@ -685,8 +700,9 @@ namespace Device
 
 		void Screen(StringBuilder output)
 		{
-			var activity = DeviceRuntime.TopActivity;
-			output.AppendLine(activity != null ? "== " + activity.GetType().Name + " ==" : "== (no app screen) ==");
+			var otherApp = DeviceRuntime.OtherAppIntents.LastOrDefault();
+			var activity = otherApp == null ? DeviceRuntime.TopActivity : null;
+			output.AppendLine(otherApp != null ? "== other app: " + otherApp + " ==" : activity != null ? "== " + activity.GetType().Name + " ==" : "== (no app screen) ==");
 			if (activity != null)
 			{
 				try
@@ -701,7 +717,7 @@ namespace Device
 				}
 				Describe(activity.ContentView, output, 0);
 			}
-			foreach (var dialog in DeviceRuntime.Dialogs)
+			foreach (var dialog in otherApp == null ? DeviceRuntime.Dialogs : new Dialog[0])
 			{
 				var head = new StringBuilder("-- dialog");
 				if (dialog.Title != null)
@@ -726,8 +742,6 @@ namespace Device
 				var notification = DeviceRuntime.Notifications[i].Notification;
 				output.AppendLine("-- notification " + (i + 1) + ": " + Quote(notification.ContentTitle) + " " + Quote(notification.BigText ?? notification.ContentText));
 			}
-			for (; _intentsShown < DeviceRuntime.OtherAppIntents.Count; _intentsShown++)
-				output.AppendLine("-- other app: " + DeviceRuntime.OtherAppIntents[_intentsShown]);
 		}
 
 		static void Describe(View view, StringBuilder output, int indent)

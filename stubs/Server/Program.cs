@@ -1,5 +1,6 @@
 // Backend replacement (stands in for the app's own REST backend that src/WebApi/DefaultWebApi.cs calls):
-// an ASP.NET Core minimal API on the framework's own server, with every route DefaultWebApi uses.
+// an ASP.NET Core minimal API on the framework's own server, with every route DefaultWebApi uses, and
+// PUT /facebook/me, Facebook's side of a name change (the phone's facebook-profile command).
 // Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:5080
 // Settings (command line --Name value, or environment): SeedFile, AccountsFile, TokenLifetimeSeconds.
 using System.Globalization;
@@ -22,6 +23,7 @@ public static class Program
 	record ReportBody(string Type, string Description);
 	record MessageBody(string Content);
 	record AndroidTokenBody(string SubscriptionId, string Token);
+	record FacebookNameBody(string AccessToken, string Name);
 
 	public static void Main(string[] args) => Build(args).Run();
 
@@ -47,7 +49,7 @@ public static class Program
 			try
 			{
 				var isFile = c.Request.Path.StartsWithSegments("/uploads") || (HttpMethods.IsGet(c.Request.Method) && c.Request.Path.StartsWithSegments("/images"));
-				if (!isFile && (!int.TryParse(c.Request.Query["v"], out var v) || v < State.ApiVersion))
+				if (!isFile && !c.Request.Path.StartsWithSegments("/facebook") && (!int.TryParse(c.Request.Query["v"], out var v) || v < State.ApiVersion))
 					throw new ApiException(400, "AppUpdateRequired", "This version of the app is no longer supported.");
 				await next(c);
 			}
@@ -174,6 +176,13 @@ public static class Program
 		});
 		app.MapPost("/subscriptions/purchase/ios", c => Authorized(c, state, (s, me) =>
 			throw new ApiException(402, "ActiveSubscriptionRequired", "The purchase could not be verified.")));
+
+		// Facebook's side, not the app's backend.
+		app.MapPut("/facebook/me", async c =>
+		{
+			var body = await Body<FacebookNameBody>(c);
+			Locked(state, () => state.RenameFacebookAccount(body.AccessToken, body.Name));
+		});
 
 		app.MapFallback(c => throw new ApiException(404, "UnknownError", "No such endpoint."));
 		return app;

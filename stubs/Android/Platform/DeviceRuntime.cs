@@ -24,8 +24,11 @@
 //   Toasts                 texts of toasts shown; the device clears it after printing.
 //   Notifications          posted notifications (tag, id, Notification); TapNotification(index) sends the
 //                          content intent and removes an auto-cancel one.
-//   OtherAppIntents        intents handed to other apps (ACTION_VIEW of a URL, store, maps); nothing runs them.
-//   Back()                 the back key: cancels the top dialog if cancelable, else the top activity's OnBackPressed.
+//   OtherAppIntents        other apps in front of the app, as the intents handed to them (ACTION_VIEW of a URL,
+//                          store, maps); nothing runs them. The app's top activity is paused and stopped while one
+//                          is in front; an activity the app starts comes in front of them all.
+//   Back()                 the back key: leaves the last other app (the app's top activity resumes when none is left),
+//                          else cancels the top dialog if cancelable, else the top activity's OnBackPressed.
 //   SelectMenuItem(itemId) taps an options menu item of the top activity (Activity.OptionsMenu lists them).
 //   SendBroadcast(intent)  delivers to the app's receivers; Boot() sends BOOT_COMPLETED.
 //   Alarms                 pending alarms (elapsed-realtime due time, PendingIntent); fired by the looper when due.
@@ -399,6 +402,14 @@ namespace Android
 			if (intent.ComponentType == null)
 			{
 				OtherAppIntents.Add(intent);
+				Post(() =>
+				{
+					var top = TopActivity;
+					if (top?.State == ActivityState.Resumed)
+						top.PerformPause();
+					if (top?.State == ActivityState.Paused)
+						top.PerformStop();
+				});
 				return;
 			}
 			Post(() => Launch(caller, intent, requestCode));
@@ -410,6 +421,7 @@ namespace Android
 			var launchMode = type.GetCustomAttribute<ActivityAttribute>()?.LaunchMode ?? Android.Content.PM.LaunchMode.Multiple;
 			var top = TopActivity;
 			var toFinish = new List<Activity>();
+			OtherAppIntents.Clear();
 
 			if ((intent.Flags & ActivityFlags.ClearTask) != 0)
 			{
@@ -438,13 +450,7 @@ namespace Android
 							activity.PerformPause();
 						_activities.Remove(activity);
 					}
-					if (existing.State == ActivityState.Stopped)
-					{
-						existing.PerformRestart();
-						existing.PerformStart();
-					}
-					if (existing.State != ActivityState.Resumed)
-						existing.PerformResume();
+					Resume(existing);
 					foreach (var activity in toFinish.AsEnumerable().Reverse())
 						StopAndDestroy(activity);
 					return;
@@ -519,17 +525,21 @@ namespace Android
 					caller.PerformActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
 				var next = TopActivity;
 				if (wasTop && next != null)
-				{
-					if (next.State == ActivityState.Stopped)
-					{
-						next.PerformRestart();
-						next.PerformStart();
-					}
-					if (next.State != ActivityState.Resumed)
-						next.PerformResume();
-				}
+					Resume(next);
 				StopAndDestroy(activity);
 			});
+		}
+
+		/// <summary>An activity coming back in front: a stopped one restarts and starts, then it resumes.</summary>
+		static void Resume(Activity activity)
+		{
+			if (activity.State == ActivityState.Stopped)
+			{
+				activity.PerformRestart();
+				activity.PerformStart();
+			}
+			if (activity.State != ActivityState.Resumed)
+				activity.PerformResume();
 		}
 
 		/// <summary>Gives an activity a result for one of its requests, as when another screen returns.</summary>
@@ -551,6 +561,13 @@ namespace Android
 		{
 			Post(() =>
 			{
+				if (OtherAppIntents.Count > 0)
+				{
+					OtherAppIntents.RemoveAt(OtherAppIntents.Count - 1);
+					if (OtherAppIntents.Count == 0 && TopActivity != null)
+						Resume(TopActivity);
+					return;
+				}
 				var dialog = TopDialog;
 				if (dialog != null)
 				{
