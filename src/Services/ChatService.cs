@@ -100,9 +100,10 @@ namespace Zalvidor.Services
             var rating = action.Rating;
             var endsMatch = false;
             Load();
+            var chat = Find(rating.RatedUserUUID);
             ServiceLocator.Locate<IDB>().Execute(conn =>
             {
-                var profile = Find(rating.RatedUserUUID)?.OtherProfile ?? conn.Table<Profile>().Where(p => p.UserUUID == rating.RatedUserUUID).FirstOrDefault();
+                var profile = chat?.OtherProfile ?? conn.Table<Profile>().Where(p => p.UserUUID == rating.RatedUserUUID).FirstOrDefault();
                 if (profile != null)
                 {
                     endsMatch = profile.RatingIsMutual == true && !rating.IsMutual;
@@ -112,13 +113,8 @@ namespace Zalvidor.Services
                 }
             });
 
-            var chat = Find(rating.RatedUserUUID);
             if (endsMatch && chat != null)
-            {
-                var index = _activeChats.IndexOf(chat);
-                _activeChats.RemoveAt(index);
-                ActiveChatsChangedEvent?.Invoke(_activeChats, ListChange.Remove, index, -1);
-            }
+                End(chat, true);
         }
 
         /// <summary>
@@ -301,11 +297,7 @@ namespace Zalvidor.Services
                 case Message.TypeSuperLikeIgnored:
                 case Message.TypeUserDeleted:
                     if (chat != null)
-                    {
-                        _activeChats.RemoveAt(index);
-                        if (raise)
-                            ActiveChatsChangedEvent?.Invoke(_activeChats, ListChange.Remove, index, -1);
-                    }
+                        End(chat, raise);
                     break;
             }
 
@@ -330,6 +322,17 @@ namespace Zalvidor.Services
                     ChatMessageAddedEvent?.Invoke(chat, message);
                     break;
             }
+        }
+
+        /// <summary>
+        /// The chat leaves the active chats.
+        /// </summary>
+        void End(Chat chat, bool raise)
+        {
+            var index = _activeChats.IndexOf(chat);
+            _activeChats.RemoveAt(index);
+            if (raise)
+                ActiveChatsChangedEvent?.Invoke(_activeChats, ListChange.Remove, index, -1);
         }
 
         void SetUnreadMessageCount(Chat chat, int count, bool raise)
