@@ -69,6 +69,17 @@ namespace Zalvidor.Tests
 			throw new Xunit.Sdk.XunitException("No list item shows " + text + ":\n" + screen);
 		}
 
+		/// <summary>The phone forgets the subscription, so other members start without one.</summary>
+		public void EndSubscription()
+		{
+			Phone.Invoke(() =>
+			{
+				ServiceLocator.Locate<Zalvidor.Model.IDB>().PutString("SubscriptionsToken", null);
+				ServiceLocator.Locate<SubscriptionService>().SubscriptionExpirationTime = null;
+				return 0;
+			});
+		}
+
 		/// <summary>A service of the running app, as the app locates it.</summary>
 		public T Locate<T>()
 		{

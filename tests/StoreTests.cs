@@ -199,15 +199,9 @@ namespace Zalvidor.Tests
 			return _app.Locate<IDB>();
 		}
 
-		/// <summary>The phone forgets the subscription, so other members start without one.</summary>
 		void EndSubscription()
 		{
-			_app.Phone.Invoke(() =>
-			{
-				Db().PutString("SubscriptionsToken", null);
-				_app.Locate<SubscriptionService>().SubscriptionExpirationTime = null;
-				return 0;
-			});
+			_app.EndSubscription();
 			CloseStore();
 		}
 

@@ -340,6 +340,7 @@ namespace Zalvidor.Tests
 			var subscriptions = (AndroidSubscriptionService)_app.Locate<SubscriptionService>();
 			var token = Guid.NewGuid().ToString("N");
 			_app.State.MarkPurchasePaid("premium_1_month", token, DateTime.UtcNow.AddDays(30));
+			var pageSize = _app.State.PageSize;
 			_app.State.PageSize = 1;
 			try
 			{
@@ -355,8 +356,8 @@ namespace Zalvidor.Tests
 			}
 			finally
 			{
-				_app.State.PageSize = 20;
-				_app.Phone.Invoke(() => { _app.Locate<Zalvidor.Model.IDB>().PutString("SubscriptionsToken", null); subscriptions.SubscriptionExpirationTime = null; return 0; });
+				_app.State.PageSize = pageSize;
+				_app.EndSubscription();
 			}
 		}
 
