@@ -88,7 +88,7 @@ namespace Zalvidor.Droid
 							.SetSmallIcon(Resource.Drawable.ic_notification)
 							.SetStyle(new NotificationCompat.BigTextStyle().BigText(message))
 							.SetColor(ContextCompat.GetColor(context, Resource.Color.ZalvidorSalmon))
-							.SetContentTitle(Strings.AppName)
+							.SetContentTitle(title ?? Strings.AppName)
 							.SetContentText(message)
 							.SetTicker(message)
 							.SetAutoCancel(true)

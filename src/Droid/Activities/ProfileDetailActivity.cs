@@ -57,9 +57,7 @@ namespace Zalvidor.Droid.Activities
             }
             else
             {
-                // The request code argument is not passed on, so the default ChatRequest is always
-                // used.
-                base.ShowChat(webProfile);
+                base.ShowChat(webProfile, requestCode);
             }
         }
 

@@ -335,9 +335,9 @@ namespace Zalvidor.Droid.Activities
 			// --------------------------------------------------------------------------------------
 			private void OnServiceConnected()
 			{
-				// SetResult throws if the source is already completed, so a second connect
-				// callback on the same connection would fail.
-				_serviceConnectionConnectCompletionSource.SetResult(true);
+				// A second connect callback on the same connection, after a reconnect, finds the
+				// source already completed and leaves it so.
+				_serviceConnectionConnectCompletionSource.TrySetResult(true);
 			}
 
 			private void OnServiceDisconnected()

@@ -25,8 +25,7 @@ namespace Zalvidor.Droid.Adapters
             _searchButtonAction = searchButtonAction;
             _isSearchedPlaces = isSearchedPlaces;
             _checkInActivity = checkInActivity;
-            // Created once and only ever appended to, so calling initData again through
-            // ChangeListType adds the new positions on top of the old ones.
+            // Created once; ChangeListType clears it before initData records the new positions.
             _dividerIndices = new List<int>();
             _earlierTodaySuggestedPlace = earlierTodaySuggestedPlace;
             _suggestedPlaces = suggestedPlaces;
@@ -129,6 +128,7 @@ namespace Zalvidor.Droid.Adapters
         public void ChangeListType(CheckInPlacesType type)
         {
             _placesType = type;
+            _dividerIndices.Clear();
             initData();
         }
 

@@ -119,7 +119,7 @@ namespace Zalvidor.Droid.Fragments
 
 			// Tracks whether the user is at the bottom, so new messages and layout changes only
 			// scroll when already at the end and never pull the user away from older messages.
-			_recyclerView.ViewTreeObserver.ScrollChanged += (sender, e) => _scrolledToEnd = IsLastItemVisible();
+			_recyclerView.ViewTreeObserver.ScrollChanged += OnScrollChanged;
 			ScrollToEnd();
 			_recyclerView.AddOnLayoutChangeListener(this);
 			ViewModel.MarkChatAsRead();
@@ -228,6 +228,7 @@ namespace Zalvidor.Droid.Fragments
 			// was open do not count as unread.
 			ViewModel.MarkChatAsRead();
 			_chatInput.TextChanged -= OnTextChanged;
+			_recyclerView.ViewTreeObserver.ScrollChanged -= OnScrollChanged;
 			base.OnDestroyView();
 		}
 
@@ -262,7 +263,8 @@ namespace Zalvidor.Droid.Fragments
 					// The new message is the last item; the one before it is redrawn too, so its
 					// appearance can change now that it is no longer last.
 					_adapter.NotifyItemInserted(ViewModel.Messages.Count - 1);
-					_adapter.NotifyItemChanged(ViewModel.Messages.Count - 2);
+					if (ViewModel.Messages.Count > 1)
+						_adapter.NotifyItemChanged(ViewModel.Messages.Count - 2);
 					if (_scrolledToEnd)
 					{
 						ScrollToEnd();
@@ -410,6 +412,11 @@ namespace Zalvidor.Droid.Fragments
 		void OnTextChanged(object sender, TextChangedEventArgs e)
 		{
 			_sendButton.Enabled = ViewModel.CanSendMessage(e.Text.ToString());
+		}
+
+		void OnScrollChanged(object sender, EventArgs e)
+		{
+			_scrolledToEnd = IsLastItemVisible();
 		}
 
 		void DisableChat()

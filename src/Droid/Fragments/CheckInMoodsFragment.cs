@@ -159,7 +159,7 @@ namespace Zalvidor.Droid.Fragments
 
 				_textView.Text = _mood.Text;
 				_textView.SetTextColor(_mood.Color);
-				_iconView.SetImageDrawable(_mood.GetIcon(_checkInActivity, Mood.IconSize.Small));
+				_iconView.SetImageDrawable(_mood.GetIcon(_checkInActivity, Mood.IconSize.Large));
 			}
 
 			[InjectOnClick(Resource.Id.moodRoot)]

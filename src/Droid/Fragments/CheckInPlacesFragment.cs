@@ -217,7 +217,7 @@ namespace Zalvidor.Droid.Fragments
 						if (IsActive)
 						{
 							_progressBar.Visibility = ViewStates.Gone;
-							_listTypeTabLayout.Visibility = ViewStates.Visible;
+							ViewUtils.ShowView(_listTypeTabLayout, _placesAdapter != null);
 						}
 					}
 				}

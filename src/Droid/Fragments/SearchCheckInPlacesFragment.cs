@@ -181,10 +181,10 @@ namespace Zalvidor.Droid.Fragments {
             ViewModel = GetViewModelFromSavedState<CheckInPlacesSearchViewModel>(savedInstanceState);
             ViewModel.SearchCompletedEvent += OnSearchCompleted;
 
-            // Arguments fill the centre only when the saved view model has none. GetDouble returns
-            // 0 for a missing key, so a fragment created with a null position starts at 0,0.
+            // Arguments fill the centre only when the saved view model has none. A fragment created
+            // with a null position has no coordinates in them and starts with no centre.
             if (!ViewModel.Latitude.HasValue || !ViewModel.Longitude.HasValue) {
-                if (Arguments != null) {
+                if (Arguments != null && Arguments.ContainsKey(LatitudeArg)) {
                     ViewModel.Latitude = Arguments.GetDouble(LatitudeArg);
                     ViewModel.Longitude = Arguments.GetDouble(LongitudeArg);
                 }

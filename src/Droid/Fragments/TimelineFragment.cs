@@ -452,7 +452,7 @@ namespace Zalvidor.Droid.Fragments
 			{
 				_hasUserReleasedScrolling = false;
 			}
-			else if (e.Action == MotionEventActions.Up)
+			else if (e.Action == MotionEventActions.Up || e.Action == MotionEventActions.Cancel)
 			{
 				_hasUserReleasedScrolling = true;
 			}

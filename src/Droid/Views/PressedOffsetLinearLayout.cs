@@ -89,10 +89,17 @@ namespace Zalvidor.Droid.Views
         }
 
         /// <summary>
-        /// This only stores the values. Padding changes on the next press or release.
+        /// This stores the values, after taking an offset applied by a press off the padding. Padding
+        /// changes on the next press.
         /// </summary>
         public void SetOffsetsPx(int offsetLeftPx, int offsetTopPx, int offsetRightPx, int offsetBottomPx)
         {
+            if (_isOffsetApplied)
+            {
+                _isOffsetApplied = false;
+                SetPadding(PaddingLeft - _offsetLeftpPx, PaddingTop - _offsetTopPx,
+                    PaddingRight - _offsetRightPx, PaddingBottom - _offsetBottomPx);
+            }
             _offsetLeftpPx = offsetLeftPx;
             _offsetTopPx = offsetTopPx;
             _offsetRightPx = offsetRightPx;

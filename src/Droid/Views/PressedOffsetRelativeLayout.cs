@@ -93,10 +93,17 @@ namespace Zalvidor.Droid.Views
 		/// </summary>
 		public void SetOffsetsPx(int offsetHorizontalPx, int offsetVerticalPx) => SetOffsetsPx(offsetHorizontalPx, offsetVerticalPx, -offsetHorizontalPx, -offsetVerticalPx);
 		/// <summary>
-		/// Only stores the offsets. They take effect on the next change of the pressed state.
+		/// Takes an offset applied by a press off the padding, then stores the offsets. They take
+		/// effect on the next press.
 		/// </summary>
 		public void SetOffsetsPx(int offsetLeftPx, int offsetTopPx, int offsetRightPx, int offsetBottomPx)
 		{
+            if (_isOffsetApplied)
+            {
+                _isOffsetApplied = false;
+                SetPadding(PaddingLeft - _offsetLeftpPx, PaddingTop - _offsetTopPx,
+                    PaddingRight - _offsetRightPx, PaddingBottom - _offsetBottomPx);
+            }
             _offsetLeftpPx = offsetLeftPx;
             _offsetTopPx = offsetTopPx;
             _offsetRightPx = offsetRightPx;

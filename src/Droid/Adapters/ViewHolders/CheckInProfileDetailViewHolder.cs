@@ -94,9 +94,12 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
         {
             var location = CheckInItem.Name;
             // Names longer than 15 characters are cut to 15 and followed by an ellipsis entity: a
-            // 20-character name shows 15 characters and the ellipsis.
+            // 20-character name shows 15 characters and the ellipsis. The name itself is escaped,
+            // so it shows as plain text.
             if (location.Length > 15)
-                location = location.Substring(0, 15) + "&hellip;";
+                location = HttpUtility.HtmlEncode(location.Substring(0, 15)) + "&hellip;";
+            else
+                location = HttpUtility.HtmlEncode(location);
 
             // The arrow is added only when coordinates exist, which matches the condition for the
             // map tap in OnCheckInPlaceClicked.
@@ -237,7 +240,7 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
                 var context = CheckInPlace.Context;
                 // The invariant culture keeps a dot as the decimal separator in coordinates; the
                 // name is encoded because it is placed inside the URI.
-                var uri = Android.Net.Uri.Parse(string.Format(CultureInfo.InvariantCulture, "geo:{0},{1}?q={0},{1}({2})", CheckInItem.GenericPlace.Coordinate.Latitude, CheckInItem.GenericPlace.Coordinate.Longitude, HttpUtility.UrlPathEncode(CheckInItem.GenericPlace.Name)));
+                var uri = Android.Net.Uri.Parse(string.Format(CultureInfo.InvariantCulture, "geo:{0},{1}?q={0},{1}({2})", CheckInItem.GenericPlace.Coordinate.Latitude, CheckInItem.GenericPlace.Coordinate.Longitude, Uri.EscapeDataString(CheckInItem.GenericPlace.Name)));
                 var intent = new Intent(Intent.ActionView, uri);
 
                 // Starts the map only if some app can handle a geo URI, which avoids a crash when

@@ -76,7 +76,7 @@ namespace Zalvidor.Droid.GalviLor.AdapterViews
 				if (_sizeRes == 0)
 					ResolveSizeTo(0);
 				else
-					_sizeResolved = oldSizeRes == _sizeRes;
+					_sizeResolved = _sizeResolved && oldSizeRes == _sizeRes;
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace Zalvidor.Droid.GalviLor.AdapterViews
 				if (_colorRes == 0)
 					ResolveColorTo(Color.Transparent);
 				else
-					_colorResolved = oldColorRes == _colorRes;
+					_colorResolved = _colorResolved && oldColorRes == _colorRes;
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace Zalvidor.Droid.GalviLor.AdapterViews
 				if (_drawableRes == 0)
 					ResolveDrawableTo(null);
 				else 
-					_drawableResolved = oldDrawableRes == _drawableRes;
+					_drawableResolved = _drawableResolved && oldDrawableRes == _drawableRes;
 			}
 		}
 
