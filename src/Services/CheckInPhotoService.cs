@@ -202,8 +202,9 @@ namespace Zalvidor.Services
                 // Save partly uploaded image as JSON
                 string json = JsonConvert.SerializeObject(webImage, new ISO8601JsonConverter());
                 // The progress so far is saved and the exception is passed on. Calling UploadPhoto
-                // again for the same photo picks up from this file.
+                // again for the same photo picks up from this file; DeletePhoto removes it.
                 File.WriteAllText(metadataPath, json, new UTF8Encoding(encoderShouldEmitUTF8Identifier: false, throwOnInvalidBytes: true));
+                photo.IsUploading = false;
                 throw e;
             }
 

@@ -389,11 +389,11 @@ namespace Zalvidor.Services
 				if (forceUpdate || isTooLong && distance > 10)
 				{
 					// The stored time uses local DateTime.Now, matching the local comparison
-					// above.
+					// above. It is stored only after the upload, so a failed one is sent again.
+					await ServiceLocator.Locate<IWebApi>().UpdateUserLocation(position);
 					ServiceLocator.Locate<IDB>().PutDateTime(UserLocationUpdateTimeKey, DateTime.Now);
 					ServiceLocator.Locate<IDB>().PutDouble(UserLocationUpdateLatKey, position.Latitude);
 					ServiceLocator.Locate<IDB>().PutDouble(UserLocationUpdateLngKey, position.Longitude);
-					await ServiceLocator.Locate<IWebApi>().UpdateUserLocation(position);
 				}
 			}
 			catch (Exception)

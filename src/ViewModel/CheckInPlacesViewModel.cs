@@ -278,11 +278,10 @@ namespace Zalvidor.ViewModel
             }
 
             // When CancelPlacesRequest runs during the load, it has already disposed this source
-            // and set the field to null. The check is reached only if the source is still
-            // assigned.
-            if (_cancellationTokenSource.IsCancellationRequested)
+            // and set the field to null, which counts as cancelled too.
+            if (_cancellationTokenSource?.IsCancellationRequested != false)
             {
-                _cancellationTokenSource.Dispose();
+                _cancellationTokenSource?.Dispose();
                 _cancellationTokenSource = null;
                 // A cancelled load surfaces as a plain exception, so callers must treat any
                 // exception here as cancellation or failure.
