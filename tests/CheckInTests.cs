@@ -173,6 +173,22 @@ namespace Zalvidor.Tests
 		}
 
 		[Fact]
+		public void PhotoWithinTheFullscreenSizeIsStillWritten()
+		{
+			var service = _app.Locate<CheckInPhotoService>();
+			_app.Phone.Invoke(() => MediaImplementation.DevicePicture = Picture(1200, 900));
+			try
+			{
+				var photo = _app.Await(() => service.TakePhoto());
+				Assert.True(File.Exists(service.GetPhotoPath(photo, CheckInPhotoSize.Fullscreen)));
+			}
+			finally
+			{
+				_app.Phone.Invoke(() => MediaImplementation.DevicePicture = null);
+			}
+		}
+
+		[Fact]
 		public void MapSearchSkipsCentresWithin150MetresOfTheLastSearch()
 		{
 			var completed = new List<bool>();
@@ -207,11 +223,11 @@ namespace Zalvidor.Tests
 			_app.Run("tap tab_layout 1");
 		}
 
-		/// <summary>A camera picture: the header of a 1600 x 1200 JPEG.</summary>
-		static string Picture()
+		/// <summary>A camera picture: the header of a JPEG, 1600 x 1200 unless told.</summary>
+		static string Picture(int width = 1600, int height = 1200)
 		{
 			var path = Path.Combine(Path.GetTempPath(), "checkin-test-picture.jpg");
-			File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF, 0xC0, 0x00, 0x11, 0x08, 0x04, 0xB0, 0x06, 0x40, 0x03, 0, 0, 0, 0, 0xFF, 0xD9 });
+			File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF, 0xC0, 0x00, 0x11, 0x08, (byte)(height >> 8), (byte)height, (byte)(width >> 8), (byte)width, 0x03, 0, 0, 0, 0, 0xFF, 0xD9 });
 			return path;
 		}
 	}

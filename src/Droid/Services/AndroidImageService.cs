@@ -188,7 +188,9 @@ namespace Zalvidor.Droid.Services
 				(int)Java.Lang.Math.Round(cropHeightScale * sourceBitmap.Height),
 				matrix, true);
 
-			sourceBitmap.Recycle();
+			// CreateBitmap returns the source itself when there is nothing to crop, scale or
+			// rotate, and that bitmap must not be recycled before it is written.
+			if (targetBitmap != sourceBitmap) sourceBitmap.Recycle();
 
 			// Save the resulting image as JPEG
 			using(var fs = File.Create(outputPath))

@@ -104,9 +104,11 @@ namespace Android.Graphics
 			return new Bitmap(width, height, config, null, null);
 		}
 
-		/// <summary>The part (x, y, width, height) of the source, transformed by the matrix.</summary>
+		/// <summary>The part (x, y, width, height) of the source, transformed by the matrix; the whole source untransformed is the source itself.</summary>
 		public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
 		{
+			if (x == 0 && y == 0 && width == source.Width && height == source.Height && (m == null || (m.ScaleX == 1f && m.ScaleY == 1f && m.Rotation == 0f)))
+				return source;
 			var w = width * (m?.ScaleX ?? 1f);
 			var h = height * (m?.ScaleY ?? 1f);
 			var quarterTurns = m == null ? 0 : (int)System.Math.Round(m.Rotation / 90f);
@@ -129,6 +131,8 @@ namespace Android.Graphics
 		/// <summary>Writes the picture: the encoded bytes it was decoded from (nothing is re-encoded here).</summary>
 		public bool Compress(CompressFormat format, int quality, Stream stream)
 		{
+			if (IsRecycled)
+				throw new Java.Lang.IllegalStateException("Can't compress a recycled bitmap");
 			if (_encoded == null)
 				return false;
 			stream.Write(_encoded, 0, _encoded.Length);
