@@ -137,11 +137,17 @@ namespace Zalvidor.Tests
 			}
 		}
 
-		[Fact]
-		public void WithoutThePhotoPermissionTheEditorOffersLogout()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void WithoutThePhotoPermissionOrItsAnswerTheEditorOffersLogout(bool tokenExpired)
 		{
 			var accounts = JsonNode.Parse(File.ReadAllText(Xamarin.Facebook.FacebookSdk.AccountsFile));
-			accounts.AsArray().First(a => (string)a["token"] == Token)["permissions"]["user_photos"] = "declined";
+			var account = accounts.AsArray().First(a => (string)a["token"] == Token);
+			if (tokenExpired)
+				account["token"] = "fb-token-expired";
+			else
+				account["permissions"]["user_photos"] = "declined";
 			var file = Path.GetTempFileName();
 			File.WriteAllText(file, accounts.ToJsonString());
 			var original = Xamarin.Facebook.FacebookSdk.AccountsFile;
@@ -151,7 +157,8 @@ namespace Zalvidor.Tests
 				var popup = _app.Screen("tap tab_layout 3", "tap deck_card_edit_pictures_container");
 				Assert.Contains(Strings.NoFacebookPhotosDialogTitle, popup);
 				Assert.Contains("[" + Strings.NoFacebookPhotosDialogLogout + "]", popup);
-				Assert.Contains("[list_view] list, 0 items", _app.Screen("tap " + Strings.NoFacebookPhotosDialogCancel, "tap edit_pictures_add_button"));
+				if (!tokenExpired)
+					Assert.Contains("[list_view] list, 0 items", _app.Screen("tap " + Strings.NoFacebookPhotosDialogCancel, "tap edit_pictures_add_button"));
 			}
 			finally
 			{

@@ -193,11 +193,11 @@ namespace Zalvidor.Droid.Services
 
 		/// <summary>
 		/// Access counts only when an entry says user_photos with status granted. An empty data
-		/// array or any other status calls OnNoPhotoAccess.
+		/// array, any other status or a failed request without an answer calls OnNoPhotoAccess.
 		/// </summary>
 		public void OnCompleted(GraphResponse response) {
-			var data = response.JSONObject.GetJSONArray("data");
-			for(int i = 0; i < data.Length(); ++i) {
+			var data = response.JSONObject?.GetJSONArray("data");
+			for(int i = 0; data != null && i < data.Length(); ++i) {
 				var permission = data.GetJSONObject(i);
 				var name = permission.GetString("permission");
 				var status = permission.GetString("status");
