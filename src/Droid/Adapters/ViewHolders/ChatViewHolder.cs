@@ -64,7 +64,7 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
             this.BindProfileImage();
 
             this.UnreadBadge.Visibility = (Chat.HasUnreadMessages) ? ViewStates.Visible : ViewStates.Gone;
-            this.ProfileName.Text = Chat.OtherProfile.FirstName;
+            this.ProfileName.Text = Chat.OtherProfile?.FirstName;
 
             String lastMessageText = null;
             TypefaceStyle style = TypefaceStyle.Normal;
