@@ -100,7 +100,7 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
 
             // The arrow is added only when coordinates exist, which matches the condition for the
             // map tap in OnCheckInPlaceClicked.
-            var arrow = CheckInItem.GenericPlace.Coordinate != null ? string.Format("&nbsp;<img src=\"{0}\"/>", GetArrowName()) : "";
+            var arrow = CheckInItem.GenericPlace?.Coordinate != null ? string.Format("&nbsp;<img src=\"{0}\"/>", GetArrowName()) : "";
 
             // Html.FromHtml asks GetDrawable for the img source, which is the arrow name.
             CheckInPlace.SetText(Html.FromHtml(location + arrow, this, null),
