@@ -226,7 +226,7 @@ namespace Zalvidor.Droid
 			}
 			PendingIntent pendingIntent = PendingIntent.GetActivity(this, 0, intent,
 				PendingIntentFlags.OneShot);
-			NotificationCompat.Builder builder = new NotificationCompat.Builder(this)
+			NotificationCompat.Builder builder = new NotificationCompat.Builder(this, GetString(Resource.String.NotificationChannelId))
 				.SetDefaults(NotificationCompat.DefaultAll)
 				.SetCategory(Notification.CategoryMessage)
 				.SetSmallIcon(Resource.Drawable.ic_zalvidor_notification)
