@@ -78,8 +78,9 @@ namespace Zalvidor.Droid
 						{
 							intent.PutExtra(MainActivity.ACTION, (int)action.Value);
 						}
-						// OneShot lets the content intent be used only once.
-						var pendingIntent = PendingIntent.GetActivity(context, 0, intent, PendingIntentFlags.OneShot);
+						// OneShot lets the content intent be used only once. The request code differs
+						// per tag and id, so each notification keeps its own extras.
+						var pendingIntent = PendingIntent.GetActivity(context, (notificationTag + notificationId).GetHashCode(), intent, PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
 
 						var channelId = context.GetString(Resource.String.NotificationChannelId);
 						var notificationBuilder = new NotificationCompat.Builder(context, channelId)

@@ -224,8 +224,10 @@ namespace Zalvidor.Droid
 			{
 				intent.PutExtra("Zalvidor.Droid.Activities.MainActivity.Id", id);
 			}
-			PendingIntent pendingIntent = PendingIntent.GetActivity(this, 0, intent,
-				PendingIntentFlags.OneShot);
+			// The request code differs per tag and id, so each notification keeps its own extras
+			// instead of getting the pending intent of an earlier one back.
+			PendingIntent pendingIntent = PendingIntent.GetActivity(this, (notificationTag + notificationId).GetHashCode(), intent,
+				PendingIntentFlags.OneShot | PendingIntentFlags.UpdateCurrent);
 			NotificationCompat.Builder builder = new NotificationCompat.Builder(this, GetString(Resource.String.NotificationChannelId))
 				.SetDefaults(NotificationCompat.DefaultAll)
 				.SetCategory(Notification.CategoryMessage)
