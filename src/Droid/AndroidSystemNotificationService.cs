@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
@@ -100,8 +101,10 @@ namespace Zalvidor.Droid
 						// The notification is built and posted only inside this callback. It
 						// appears once the picture has loaded or failed, and without a large icon
 						// when there is no bitmap.
-						var target = new Target((Bitmap bitmap) =>
+						Target target = null;
+						target = new Target((Bitmap bitmap) =>
 						{
+							_loadingTargets.Remove(target);
 							if (bitmap != null)
 							{
 								var largeIconSize = context.Resources.GetDimensionPixelSize(Android.Resource.Dimension.NotificationLargeIconWidth);
@@ -121,6 +124,9 @@ namespace Zalvidor.Droid
 						}
 						else
 						{
+							// Picasso holds the target only weakly, so it is kept until the picture
+							// has loaded or failed.
+							_loadingTargets.Add(target);
 							Picasso.With(context).Load(pictureUrl).Into(target);
 						}
 					}
@@ -176,5 +182,10 @@ namespace Zalvidor.Droid
         /// Holds only the most recently scheduled alarm.
         /// </summary>
         private PendingIntent _alarmPendingIntent;
+
+        /// <summary>
+        /// Targets whose notification waits for its picture.
+        /// </summary>
+        private readonly List<Target> _loadingTargets = new List<Target>();
     }
 }
