@@ -173,10 +173,12 @@ namespace Zalvidor.Droid.Adapters
 
         /// <summary>
         /// Subclasses call this to queue the first request, or to resume from the restored cursor.
+        /// Restored items without a cursor were the last page, so nothing is queued then.
         /// </summary>
         protected void OnCreate()
         {
-            _nextRequest = CreateRequest(_nextAfterToken);
+            if (_nextAfterToken != null || _items.Count == 0)
+                _nextRequest = CreateRequest(_nextAfterToken);
         }
 
         private GraphRequest CreateRequest(string after)
