@@ -198,7 +198,7 @@ namespace Zalvidor.Droid.Activities
             int entryCount = SupportFragmentManager.BackStackEntryCount;
 
             int i = 0;            
-            while ((entryCount > i) || (!popInclusive && i < 1))
+            while ((entryCount > i) && (popInclusive || transactionName != null || i < 1))
             {
                 var checkFE = SupportFragmentManager.GetBackStackEntryAt(SupportFragmentManager.BackStackEntryCount - (1 + i));
 
