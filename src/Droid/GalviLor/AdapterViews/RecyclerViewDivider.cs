@@ -215,17 +215,17 @@ namespace Zalvidor.Droid.GalviLor.AdapterViews
 					if (orientation == RecyclerView.Vertical)
 					{
 						// The divider sits just above the top margin, in the gap opened by
-						// GetItemOffsets.
-						bottom = top - layoutParams.TopMargin;
+						// GetItemOffsets; with reverse layout that gap is below the bottom margin.
+						bottom = reverse ? bottom + layoutParams.BottomMargin + _size : top - layoutParams.TopMargin;
 						top = bottom - _size;
 					}
 					else
 					{
-						right = left - layoutParams.LeftMargin;
+						right = reverse ? right + layoutParams.RightMargin + _size : left - layoutParams.LeftMargin;
 						left = right - _size;
 					}
 
-					DrawDivider(c, left, top, right, bottom, reverse);
+					DrawDivider(c, left, top, right, bottom);
 				}
 
 				// draw after last item
@@ -238,28 +238,23 @@ namespace Zalvidor.Droid.GalviLor.AdapterViews
 
 					if (orientation == RecyclerView.Vertical)
 					{
-						top = bottom + layoutParams.BottomMargin;
+						top = reverse ? top - layoutParams.TopMargin - _size : bottom + layoutParams.BottomMargin;
 						bottom = top + _size;
 					}
 					else
 					{
-						left = right + layoutParams.RightMargin;
+						left = reverse ? left - layoutParams.LeftMargin - _size : right + layoutParams.RightMargin;
 						right = left + _size;
 					}
 
-					DrawDivider(c, left, top, right, bottom, reverse);
+					DrawDivider(c, left, top, right, bottom);
 				}
 			}
 		}
 
-		private void DrawDivider(Canvas c, int left, int top, int right, int bottom, bool reverse)
+		private void DrawDivider(Canvas c, int left, int top, int right, int bottom)
 		{
-			// With reverse layout the corners are swapped, in step with the swapped offsets.
-			if (!reverse)
-				_rect.Set(left, top, right, bottom);
-			else
-				_rect.Set(right, bottom, left, top);
-			
+			_rect.Set(left, top, right, bottom);
 
 			if (_drawable == null)
 			{
