@@ -9,7 +9,8 @@ using Zalvidor.WebApi;
 namespace Zalvidor.Tests
 {
 	/// <summary>
-	/// Rules of the shared core that the jobs rest on: durations, settings, distances, tokens.
+	/// Rules of the shared core that the jobs rest on: durations, timestamps, joined strings,
+	/// settings, distances, tokens, the local database.
 	/// </summary>
 	public class CoreRulesTests
 	{
@@ -23,8 +24,50 @@ namespace Zalvidor.Tests
 			Assert.Equal("PT1H30M", ISO8601DurationFormat.ToString(d));
 			Assert.Equal("P2W", ISO8601DurationFormat.ToString(ISO8601DurationFormat.Parse("P2W")));
 			Assert.Equal("P3DT", ISO8601DurationFormat.ToString(ISO8601DurationFormat.Parse("P3DT")));
+			Assert.Equal(3, ISO8601DurationFormat.Parse("P3D").Days);
 			Assert.Throws<FormatException>(() => ISO8601DurationFormat.Parse("PT"));
 			Assert.Throws<FormatException>(() => ISO8601DurationFormat.Parse("P1DT2"));
+		}
+
+		[Fact]
+		public void TimestampFractionThatRoundsToAWholeSecondCarriesOver()
+		{
+			Assert.Equal(new DateTime(2025, 1, 1), ISO8601DateFormat.Parse("2024-12-31T23:59:59.9996Z"));
+		}
+
+		[Fact]
+		public void JoinedStringsSplitBackWithTheirBarsAndBackslashes()
+		{
+			var parts = new[] { "a|b", "c\\d", "", "e\\|" };
+			Assert.Equal(parts, ProfileUtils.SplitString(ProfileUtils.JoinStrings(parts)));
+		}
+
+		[Fact]
+		public void CheckInWithNeitherPlaceNorEventHasAnEmptyLocation()
+		{
+			Assert.Equal("", new WebCheckIn().Location);
+		}
+
+		[Fact]
+		public void DatabaseMovedToAnotherFileCreatesItsTablesThere()
+		{
+			var db = new FileDB(System.IO.Path.GetTempFileName());
+			db.MoveTo(System.IO.Path.GetTempFileName());
+			db.PutString("key", "value");
+			Assert.Equal("value", db.GetString("key", null));
+		}
+
+		class FileDB : BaseDB
+		{
+			public FileDB(string path)
+			{
+				SetPath(path);
+			}
+
+			public void MoveTo(string path)
+			{
+				SetPath(path);
+			}
 		}
 
 		[Fact]

@@ -84,15 +84,16 @@ namespace GalviLor
 	            if (m.Groups[7].Success) // Milliseconds are optional
 	            {
 	                // The fraction digits are read as a decimal fraction, so ".5" gives 500 ms and
-	                // ".1236" gives 124 ms. Nine or more nines round to 1000, which makes the
-	                // DateTime constructor throw.
+	                // ".1236" gives 124 ms. ".9995" rounds to 1000, which carries into the next
+	                // second when added below.
 	                milliseconds = (int) Math.Round(double.Parse("0." + m.Groups[7], CultureInfo.InvariantCulture)*1000, 0,
 	                    MidpointRounding.AwayFromZero);
 	            }
 
 	            // Built as Utc first, then shifted by the offset. Building in local time would
 	            // apply the zone twice.
-	            DateTime dt = new DateTime(year, month, day, hours, minutes, seconds, milliseconds, DefaultCalendar, DateTimeKind.Utc);
+	            DateTime dt = new DateTime(year, month, day, hours, minutes, seconds, 0, DefaultCalendar, DateTimeKind.Utc);
+	            dt = DefaultCalendar.AddMilliseconds(dt, milliseconds);
 				
 				// The local default uses the base offset only, so daylight saving is ignored for
 				// strings without a zone.

@@ -9,9 +9,9 @@ namespace GalviLor
     {
         /// <summary>
         /// Groups are in integral/fraction pairs: 1-2 Y, 3-4 M, 5-6 D, 7-8 H, 9-10 M, 11-12 S. The
-        /// T is required, so "P1D" fails here and is then rejected by the week pattern too.
+        /// T and the time part are optional together, so "P1D" and "P1DT" both match.
         /// </summary>
-        private static readonly Regex DefaultPattern = new Regex(@"^P(?:([0-9]*)(?:(?:\.|,)([0-9]*))?Y)?(?:([0-9]*)(?:(?:\.|,)([0-9]*))?M)?(?:([0-9]*)(?:(?:\.|,)([0-9]*))?D)?T(?:([0-9]*)(?:(?:\.|,)([0-9]*))?H)?(?:([0-9]*)(?:(?:\.|,)([0-9]*))?M)?(?:([0-9]*)(?:(?:\.|,)([0-9]*))?S)?$", RegexOptions.CultureInvariant);
+        private static readonly Regex DefaultPattern = new Regex(@"^P(?:([0-9]*)(?:(?:\.|,)([0-9]*))?Y)?(?:([0-9]*)(?:(?:\.|,)([0-9]*))?M)?(?:([0-9]*)(?:(?:\.|,)([0-9]*))?D)?(?:T(?:([0-9]*)(?:(?:\.|,)([0-9]*))?H)?(?:([0-9]*)(?:(?:\.|,)([0-9]*))?M)?(?:([0-9]*)(?:(?:\.|,)([0-9]*))?S)?)?$", RegexOptions.CultureInvariant);
         /// <summary>
         /// Weeks cannot be mixed with other components.
         /// </summary>

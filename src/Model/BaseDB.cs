@@ -53,8 +53,8 @@ namespace Zalvidor.Model
                                                              SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create |
                                                                  SQLiteOpenFlags.NoMutex);
 
-                // Tables are created once per BaseDB instance, on the first connection opened,
-                // guarded by lock(this).
+                // Tables are created once per path, on the first connection opened, guarded by
+                // lock(this).
                 if (!_tablesCreated)
                 {
                     CreateTables(conn);
@@ -312,6 +312,8 @@ namespace Zalvidor.Model
             }
 
             _path = path;
+            // A new file needs its own tables.
+            _tablesCreated = false;
 
             if (_path != null)
             {

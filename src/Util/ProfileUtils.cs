@@ -51,10 +51,7 @@ namespace Zalvidor.Util
 
 					escaped = false;
 				}
-
-				// An escaped character was already appended above, but it is examined again here,
-				// so an escaped '\' or '|' is also handled as an unescaped one.
-				if (ch == '\\')
+				else if (ch == '\\')
 					escaped = true;
 
 				else if (ch == '|')

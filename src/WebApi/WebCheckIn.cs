@@ -124,8 +124,8 @@ namespace Zalvidor.WebApi
 
 		public string Location
 		{
-			// Throws NullReferenceException when the check-in has neither a place nor an event.
-			get { return GenericPlace.Name; }
+			// Empty, as Name, when the check-in has neither a place nor an event.
+			get { return GenericPlace == null ? string.Empty : GenericPlace.Name; }
 		}
 
 		public string PublishTime
