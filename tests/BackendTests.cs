@@ -55,11 +55,25 @@ namespace Zalvidor.Tests
 				var user = _app.Await(() => _app.Locate<IWebApi>().GetCurrentUser());
 				Assert.Equal(_app.Locate<UserController>().CurrentUser.UUID, user.UUID);
 				Assert.NotEqual(before, db.GetString("DefaultWebApi.AccessToken"));
+
+				// A call answered without a body refreshes an expired token too.
+				before = db.GetString("DefaultWebApi.AccessToken");
+				_app.State.ClockOffset = TimeSpan.FromHours(4);
+				_app.Await(() => _app.Locate<IWebApi>().UpdateUserLocation(_dam));
+				Assert.NotEqual(before, db.GetString("DefaultWebApi.AccessToken"));
 			}
 			finally
 			{
 				_app.State.ClockOffset = TimeSpan.Zero;
 			}
+		}
+
+		[Fact]
+		public void ServerErrorOfACallWithoutAnAnswerIsThrown()
+		{
+			_app.LoginAs("fb-token-eva");
+			var error = Assert.Throws<WebApiServerException>(() => _app.Await(() => _app.Locate<IWebApi>().DeleteCheckIn("bestaat-niet", _dam)));
+			Assert.Equal(404, error.Status);
 		}
 
 		[Fact]

@@ -524,9 +524,9 @@ namespace Zalvidor.WebApi
                             }
                         }
 
-                        // When TResponse is string, the raw body is returned whatever the status
-                        // code or content type, so a non-2xx status raises nothing here.
-                        if (typeof(string).IsAssignableFrom(typeof(TResponse)))
+                        // When TResponse is string, a 2xx raw body is returned whatever the
+                        // content type; an error status goes on to the branches below.
+                        if (typeof(string).IsAssignableFrom(typeof(TResponse)) && response.IsSuccessStatusCode)
                         {
                             return (TResponse)(object)await response.Content.ReadAsStringAsync();
                         }
@@ -558,8 +558,9 @@ namespace Zalvidor.WebApi
                         }
                         else
                         {
-                            // A response that is not JSON (and not requested as string) always
-                            // throws, even with a 2xx status. The body is kept in the exception.
+                            // A response that is not JSON (and not a 2xx requested as string)
+                            // always throws, even with a 2xx status. The body is kept in the
+                            // exception.
                             var content = await response.Content.ReadAsStringAsync();
                             throw new WebApiUnexpectedResponseException((int)response.StatusCode, content);
                         }
