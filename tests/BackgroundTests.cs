@@ -154,6 +154,28 @@ namespace Zalvidor.Tests
 		}
 
 		[Fact]
+		public void AskingForLocationOnlyTheFirstTimeAnswersFalseAfterADenial()
+		{
+			Start();
+			try
+			{
+				_app.Phone.Invoke(() => PermissionsImplementation.DeviceGrantsLocation = false);
+				_app.Phone.Invoke(() => PermissionsImplementation.Current.RequestPermissionsAsync(Permission.Location));
+				_app.Run("wait 1");
+				var asked = new TaskCompletionSource<bool>();
+				_app.Phone.Invoke(() => { new SettingsViewModel().TriggerAskPermissionForLocation(asked); return 0; });
+				Assert.True(asked.Task.Wait(TimeSpan.FromSeconds(5)));
+				Assert.False(asked.Task.Result);
+			}
+			finally
+			{
+				_app.Phone.Invoke(() => PermissionsImplementation.DeviceGrantsLocation = true);
+				_app.Phone.Invoke(() => PermissionsImplementation.Current.RequestPermissionsAsync(Permission.Location));
+				_app.Run("wait 1");
+			}
+		}
+
+		[Fact]
 		public void FacebookProfileChangeIsSentAndShownOnTheOwnProfile()
 		{
 			Start();
@@ -257,6 +279,38 @@ namespace Zalvidor.Tests
 			{
 				SetTimeZone(zone);
 			}
+		}
+
+		[Fact]
+		public void ARestoredPositionKeepsItsTimeAndAnImmediateRequestAnswersTheNewFix()
+		{
+			Start();
+			ResetSuggestions();
+			var zone = Environment.GetEnvironmentVariable("TZ");
+			SetTimeZone("Europe/Amsterdam");
+			try
+			{
+				_app.Run("location 52.3610 4.9050");
+				var restored = _app.Phone.Invoke(() => new LocationService().CurrentPosition);
+				Assert.InRange(DateTimeOffset.UtcNow - restored.Timestamp, TimeSpan.Zero, TimeSpan.FromMinutes(1));
+			}
+			finally
+			{
+				SetTimeZone(zone);
+			}
+
+			// The phone is 2 km on; the stored position and the last upload are older.
+			_app.Run("location 52.3800 4.9200");
+			UploadedLongAgo();
+			Db(db =>
+			{
+				db.PutDouble("last_position_lat", 52.361);
+				db.PutLong("last_position_time", DateTime.UtcNow.AddMinutes(-10).Ticks);
+				db.PutDouble("LocationService.UserLocationUpdateLat", 52.361);
+				return 0;
+			});
+			var fix = _app.Await(() => new LocationService().RequestPositionImmediate());
+			Assert.Equal(52.38, fix.Latitude);
 		}
 
 		[Fact]

@@ -106,9 +106,8 @@ namespace Zalvidor.Services
 							__position.Latitude = lat;
 							__position.Longitude = lng;
 							var time = _db.GetLong(DB_KEY_LAST_POSITION_TIMESTAMP, 0);
-							// The setter stores UTC ticks, so the rebuilt DateTime has Kind
-							// Unspecified but holds a UTC value.
-							__position.Timestamp = new DateTime(time);
+							// The setter stores UTC ticks, so the rebuilt DateTime is of Kind Utc.
+							__position.Timestamp = new DateTime(time, DateTimeKind.Utc);
 						}
 					});
 				}
@@ -169,7 +168,7 @@ namespace Zalvidor.Services
 				    Geolocator.IsGeolocationEnabled)
 				{
 					Geolocator.DesiredAccuracy = LOCATION_DESIRED_ACCURACY_BACKGROUND;
-					Geolocator.PositionChanged += Geolocator_PositionChanged;
+					Geolocator.PositionChanged += OnGeolocatorPositionChanged;
 
 					var listenerSettings = new ListenerSettings();
 					listenerSettings.AllowBackgroundUpdates = true;
@@ -194,7 +193,7 @@ namespace Zalvidor.Services
 		{
 			try
 			{
-				Geolocator.PositionChanged -= Geolocator_PositionChanged;
+				Geolocator.PositionChanged -= OnGeolocatorPositionChanged;
 				await Geolocator.StopListeningAsync();
 			}
 			catch (System.Exception)
@@ -328,10 +327,14 @@ namespace Zalvidor.Services
 		}
 
 		/// <summary>
-		/// Called from the geolocator event. As async void, exceptions are not observed by the
-		/// caller.
+		/// The geolocator event; as async void, exceptions are not observed by the caller.
 		/// </summary>
-		protected async void Geolocator_PositionChanged(object sender, PositionEventArgs e)
+		async void OnGeolocatorPositionChanged(object sender, PositionEventArgs e) => await Geolocator_PositionChanged(sender, e);
+
+		/// <summary>
+		/// Completes once the position is stored or dropped, so RequestPositionImmediate can await it.
+		/// </summary>
+		protected async Task Geolocator_PositionChanged(object sender, PositionEventArgs e)
 		{
 			if (_isBusy)
 				return;

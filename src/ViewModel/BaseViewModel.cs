@@ -41,16 +41,24 @@ namespace Zalvidor.ViewModel {
 
         /// <summary>
         /// With onlyIfFirstRequest, the request runs only when the rationale check returns false.
-        /// When it is skipped, tcs is never completed. When it runs, tcs gets true whether or not
-        /// access was granted.
+        /// When it is skipped, tcs gets false, and a failing check or request is set on tcs. When
+        /// it runs, tcs gets true whether or not access was granted.
         /// </summary>
         public async void TriggerAskPermissionForLocation(TaskCompletionSource<bool> tcs, bool onlyIfFirstRequest = true, Action onPermissionGranted = null) {
-            if (!onlyIfFirstRequest || !(await PerformedFirstLocationRequest())) {
-                await PermissionsImplementation.Current.RequestPermissionsAsync(Permission.Location);
-                var granted = await IsLocationPermissionGranted();
-                tcs.SetResult(true);
-                if (granted && onPermissionGranted != null) {
-                    onPermissionGranted();
+            try {
+                if (!onlyIfFirstRequest || !(await PerformedFirstLocationRequest())) {
+                    await PermissionsImplementation.Current.RequestPermissionsAsync(Permission.Location);
+                    var granted = await IsLocationPermissionGranted();
+                    tcs.SetResult(true);
+                    if (granted && onPermissionGranted != null) {
+                        onPermissionGranted();
+                    }
+                } else {
+                    tcs.SetResult(false);
+                }
+            } catch (Exception e) {
+                if (!tcs.TrySetException(e)) {
+                    throw;
                 }
             }
         }
