@@ -147,6 +147,18 @@ namespace Zalvidor.Tests
 		}
 
 		[Fact]
+		public void RatingAnotherMemberLeavesTheShownProfilesRating()
+		{
+			Start();
+			var thomas = Profile("u-thomas");
+			var shown = thomas.UserRating;
+			var detail = _app.Phone.Invoke(() => new ProfileDetailViewModel(thomas));
+			var noah = Profile("u-noah");
+			_app.Await(() => detail.RateUser(noah, Rating.Dislike));
+			Assert.Same(shown, thomas.UserRating);
+		}
+
+		[Fact]
 		public void UnlikeAndBreakUpFromTheProfileMenuAfterConfirming()
 		{
 			Start();
@@ -330,6 +342,31 @@ namespace Zalvidor.Tests
 			{
 				_app.Run(Amsterdam);
 			}
+		}
+
+		[Fact]
+		public void ALeftMainScreenLeavesNoTimelineListeningForMatches()
+		{
+			Start();
+			var chats = _app.Locate<ChatService>();
+			var field = typeof(ChatService).GetField(nameof(ChatService.ReceivedMatchEvent), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			Func<int> listening = () => _app.Phone.Invoke(() => ((Delegate)field.GetValue(chats)).GetInvocationList().Count(d => d.Target is MultipleTimelinesViewModel));
+			var before = listening();
+			_app.Run("back");
+			_app.Run("launch");
+			Start();
+			Assert.Equal(before, listening());
+		}
+
+		[Fact]
+		public void AServerErrorOtherThanNoneNearbyReachesTheTimelinesErrorHandler()
+		{
+			Start();
+			var hero = _app.Phone.Invoke(() => new TimelineViewModel { Filter = TimelineFilterViewModel.TimelineFilterMode.Hero });
+			Exception error = null;
+			hero.ExceptionHandler += e => error = e;
+			Assert.False(_app.Await(() => hero.GetMoreItems()));
+			Assert.Equal(ErrorCodes.ActiveSubscriptionRequired, Assert.IsType<WebApiServerException>(error).ErrorCode);
 		}
 
 		[Fact]

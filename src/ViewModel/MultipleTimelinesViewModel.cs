@@ -156,7 +156,7 @@ namespace Zalvidor.ViewModel
 
 		/// <summary>
 		/// Detaching here only runs once the object is collected. While ChatService holds
-		/// OnMatchEventReceived, it keeps this instance reachable.
+		/// OnMatchEventReceived, it keeps this instance reachable, so OnDestroy detaches from it.
 		/// </summary>
 		~MultipleTimelinesViewModel()
 		{
@@ -194,6 +194,12 @@ namespace Zalvidor.ViewModel
 		public void OnStop()
 		{
 			ActiveTimelineViewModel.OnStop();
+		}
+
+		public void OnDestroy()
+		{
+			ServiceLocator.Locate<ChatService>().ReceivedMatchEvent -= OnMatchEventReceived;
+			ServiceLocator.Locate<ChatService>().ReceivedUnMatchEvent -= OnUnmatchEventReceived;
 		}
 
 		public void CancelRequest()

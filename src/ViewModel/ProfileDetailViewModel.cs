@@ -69,10 +69,10 @@ namespace Zalvidor.ViewModel
 
         void OnUserRated(WebProfile profile, WebRatingAction action)
         {
-            if (Profile != null)
+            if (Profile != null && Profile.UserUUID == profile.UserUUID)
             {
-                // Keeps the displayed rating in step with a rating made elsewhere. Nothing changes
-                // before a profile is set.
+                // Keeps the displayed rating in step with a rating of the same member made
+                // elsewhere. Nothing changes before a profile is set.
                 Profile.UserRating = action.Rating;
             }
         }

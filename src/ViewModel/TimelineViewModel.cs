@@ -116,6 +116,10 @@ namespace Zalvidor.ViewModel
                 {
                     parsedTimelineItems = new WebCheckIn[0];
                 }
+                else
+                {
+                    throw;
+                }
             }
 
             return parsedTimelineItems;

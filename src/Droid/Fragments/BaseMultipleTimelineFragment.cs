@@ -151,6 +151,7 @@ namespace Zalvidor.Droid.Fragments
             // Cancels only when the fragment itself is destroyed, not when just its view is.
             // Cancelled-request errors are then ignored by HandleException.
             ViewModel.CancelRequest();
+            ViewModel.OnDestroy();
         }
 
         #endregion Lifecycle Event Handling
