@@ -179,6 +179,23 @@ namespace Zalvidor.Tests
 			Assert.True(moved.HasChanges());
 			moved.MovePicture(1, 0);
 			Assert.False(moved.HasChanges());
+
+			// The picture is found by its ID, whichever copy of it is passed.
+			moved.DeletePicture(WebImage.FromURLs("p200", "t", "f", "o"));
+			Assert.Equal(new[] { "p201" }, moved.Pictures.Select(p => p.ID));
+		}
+
+		[Fact]
+		public void AProfileUpdateAnsweredAfterALogoutIsDropped()
+		{
+			var controller = _app.Locate<UserController>();
+			_app.Await(async () =>
+			{
+				var update = controller.UpdateProfileBiography("Net uitgelogd.");
+				await controller.Logout(false);
+				await update;
+			});
+			Assert.Null(controller.CurrentProfile);
 		}
 
 		/// <summary>Two of the member's check-ins at a place, the first two hours ago (one an hour is allowed).</summary>

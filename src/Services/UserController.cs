@@ -434,11 +434,7 @@ namespace Zalvidor.Services
                 {
                     try
                     {
-                        var task = Logout(false);
-                        if (!task.IsCompleted)
-                        {
-                            task.RunSynchronously();
-                        }
+                        await Logout(false);
                     }
                     catch (Exception) // Ignore errors, UX can continue as usual
                     {
@@ -705,6 +701,12 @@ namespace Zalvidor.Services
 
         private void UpdateDatabaseWithWebProfile(WebProfile webProfile)
         {
+            // A logout or another login while the request ran leaves the answer for no one here.
+            if (_currentUser == null || _currentUser.UUID != webProfile.UserUUID)
+            {
+                return;
+            }
+
             ServiceLocator.Locate<IDB>().Execute(conn =>
             {
                 var profile = conn.Table<Profile>().Where(row => row.UserUUID == webProfile.UserUUID).FirstOrDefault();

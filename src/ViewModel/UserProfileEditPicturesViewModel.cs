@@ -67,9 +67,7 @@ namespace Zalvidor.ViewModel {
             var index = Pictures.FindIndex(webImage => webImage.ID == image.ID);
             if (index != -1) {
                 WillUpdate();
-                // Remove uses default equality on the instance, while the index came from an ID
-                // match; the two agree only when the same instance is passed.
-                Pictures.Remove(image);
+                Pictures.RemoveAt(index);
                 var deleteIndices = new List<int> {index};
                 RemovedIndices(deleteIndices);
                 DidUpdate();
@@ -137,7 +135,7 @@ namespace Zalvidor.ViewModel {
 
                 Profile = ProfileUtils.ToWebProfile(userController.CurrentProfile);
 
-                var inMemoryColection = Profile.Pictures;
+                var inMemoryColection = Profile.Pictures ?? new WebImage[0];
 
                 var indicesToUpdate = new List<int>();
                 var indicesToInsert = new List<int>();
@@ -167,7 +165,7 @@ namespace Zalvidor.ViewModel {
                 WillUpdate();
                 // The local list is swapped before listeners are told, so handlers read the new
                 // contents.
-                Pictures = new List<WebImage>(Profile.Pictures);
+                Pictures = new List<WebImage>(inMemoryColection);
                 UpdatedIndices(indicesToUpdate);
                 AddedIndices(indicesToInsert);
                 RemovedIndices(indicesToDelete);
