@@ -163,6 +163,31 @@ namespace Zalvidor.Tests
 		}
 
 		[Fact]
+		public void WithNoStoredGenderPreferenceSwitchingOneOnSendsIt()
+		{
+			var daan = _app.Other("fb-token-daan");
+			var before = daan.Send(HttpMethod.Get, "settings");
+			try
+			{
+				SettingsTab("fb-token-daan");
+				var settings = _app.Phone.Invoke(() =>
+				{
+					_app.Locate<UserController>().CurrentUser.SettingGenderPreference = null;
+					var vm = new SettingsViewModel();
+					vm.SetLookingForWomen(true);
+					return vm;
+				});
+				_app.Run("");
+				Assert.True(settings.LookingForWomen);
+				Assert.Equal("[\"female\"]", daan.Send(HttpMethod.Get, "settings").GetProperty("genderPreference").GetRawText());
+			}
+			finally
+			{
+				daan.Send(HttpMethod.Put, "settings", before);
+			}
+		}
+
+		[Fact]
 		public void AFailedUpdateRollsBackEveryPendingChangeAndReportsIt()
 		{
 			SettingsTab("fb-token-daan");

@@ -264,7 +264,10 @@ namespace Zalvidor.ViewModel
 			}
 			string[] newList;
 			if (looking) {
-				// Add to list
+				// Add to list; no stored preference counts as an empty one
+				if (_settings.GenderPreference == null) {
+					_settings.GenderPreference = new string[0];
+				}
 				newList = new string[_settings.GenderPreference.Length + 1];
 				Array.Copy (_settings.GenderPreference, newList, _settings.GenderPreference.Length);
 				newList [newList.Length - 1] = gender;
