@@ -189,6 +189,12 @@ namespace Zalvidor.Tests
 			}
 			// 111 m from the first search: skipped; 222 m: searched again.
 			Assert.Equal(new[] { true, false, true }, completed);
+
+			// Moved 55 m while a search runs: that one is cancelled, so the new centre is searched.
+			completed.Clear();
+			_app.Phone.Invoke(() => { search.CenterOfMapUpdated(52.3700, 4.8852, false); search.CenterOfMapUpdated(52.3705, 4.8852, false); return 0; });
+			_app.Run("wait 1");
+			Assert.Equal(new[] { false, true }, completed.OrderBy(c => c));
 		}
 
 		/// <summary>Back to the timeline tab of the main screen.</summary>

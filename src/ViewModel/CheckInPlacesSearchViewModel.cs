@@ -197,9 +197,6 @@ namespace Zalvidor.ViewModel
 							}
 							return;
 						}
-						// Recorded before the request is sent.
-						_lastSearchedLatitude = Latitude.Value;
-						_lastSearchedLongitude = Longitude.Value;
 						var response = await ServiceLocator.Locate<IWebApi>().SearchPlaces(Latitude.Value, Longitude.Value, cancellationTokenSource.Token);
 						// A response for a search that was cancelled meanwhile is dropped, so it
 						// cannot overwrite newer results.
@@ -207,6 +204,10 @@ namespace Zalvidor.ViewModel
 						{
 							Places = response.SearchResults.Results;
 							newResults = true;
+							// Recorded only once results arrive, so a cancelled or failed search
+							// does not make the next one look too close.
+							_lastSearchedLatitude = Latitude.Value;
+							_lastSearchedLongitude = Longitude.Value;
 						}
 					}
 				}
