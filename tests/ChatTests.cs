@@ -1,10 +1,13 @@
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Android;
 using Xunit;
 using Zalvidor.Droid.Activities;
+using Zalvidor.Droid.Fragments;
 using Zalvidor.Model;
+using Zalvidor.Resources;
 using Zalvidor.Services;
 using Zalvidor.ViewModel;
 using Zalvidor.WebApi;
@@ -139,6 +142,37 @@ namespace Zalvidor.Tests
 			Assert.DoesNotContain("!! crash", screen);
 			Assert.Contains("== MainActivity", screen);
 			Assert.NotNull(_app.Phone.Invoke(() => Chats.GetChat(_fleur.UserUUID)));
+		}
+
+		[Fact]
+		public void AlertsAboutAMemberWithoutAStoredProfileShowAndTheirTapKeepsTheAppRunning()
+		{
+			// On the chat tab, once earlier alerts have gone.
+			_app.Run("tap tab_layout 2");
+			_app.Run("wait 6");
+			Message Of(string type) => new Message { Type = type, FromUserUUID = "u-nobody", MyUserUUID = Lars, OtherUserUUID = "u-nobody" };
+			// The chat tab's own handler of each chat event.
+			string Alert(string handler, params object[] args)
+			{
+				_app.Phone.Invoke(() => typeof(BaseFragment).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(((MainActivity)DeviceRuntime.TopActivity).SupportFragmentManager.Fragments.OfType<ChatOverviewFragment>().Single(), args));
+				var screen = _app.Run("screen");
+				return screen + _app.Run("tap in_app_notification") + _app.Run("screen");
+			}
+
+			var alerts = new[]
+			{
+				Alert("OnReceivedMatch", Of(Message.TypeMatch), null),
+				Alert("OnReceivedSuperLike", Of(Message.TypeSuperLike), null),
+				Alert("OnReceivedSuperLikeIgnored", Of(Message.TypeSuperLikeIgnored), null),
+				Alert("OnChatMessageAdded", new Chat { OtherUserUUID = "u-nobody" }, Of(Message.TypeDirect)),
+			};
+			Assert.Contains(Strings.MatchNotificationText, alerts[0]);
+			Assert.Contains(string.Format(Strings.Culture, Strings.SuperLikeNotificationTextFormat, ""), alerts[1]);
+			Assert.Contains(string.Format(Strings.Culture, Strings.SuperLikeIgnoredNotificationTextFormat, ""), alerts[2]);
+			Assert.Contains(Strings.MessageNotificationText, alerts[3]);
+			Assert.All(alerts, screen => Assert.DoesNotContain("!! crash", screen));
+			Assert.All(alerts, screen => Assert.Contains("== MainActivity", screen));
 		}
 
 		[Fact]

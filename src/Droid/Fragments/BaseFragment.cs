@@ -199,8 +199,11 @@ namespace Zalvidor.Droid.Fragments
 			var notification = new InAppNotification(InAppNotificationStyle.Special, Strings.MatchNotificationText, photo);
 			notification.ClickEvent += () =>
 			{
-				// profile is dereferenced here without the null check used for the photo.
-				_parentActivity.ShowChat(profile.ToWebProfile(), 3);
+				// Without a profile there is no chat to open.
+				if (profile != null)
+				{
+					_parentActivity.ShowChat(profile.ToWebProfile(), 3);
+				}
 			};
 			ServiceLocator.Locate<IInAppNotificationService>().Show(this, notification);
 		}
@@ -236,11 +239,13 @@ namespace Zalvidor.Droid.Fragments
 			{
 				photo = profile.ToWebProfile().MainPictureThumbnailUrl;
 			}
-			// profile.FirstName is read without a null check, unlike the photo lookup above.
-			var notification = new InAppNotification(InAppNotificationStyle.Special, string.Format(Strings.Culture, Strings.SuperLikeNotificationTextFormat, profile.FirstName), photo);
+			var notification = new InAppNotification(InAppNotificationStyle.Special, string.Format(Strings.Culture, Strings.SuperLikeNotificationTextFormat, profile?.FirstName), photo);
 			notification.ClickEvent += () =>
 			{
-				_parentActivity.ShowChat(profile.ToWebProfile(), 3);
+				if (profile != null)
+				{
+					_parentActivity.ShowChat(profile.ToWebProfile(), 3);
+				}
 			};
 			ServiceLocator.Locate<IInAppNotificationService>().Show(this, notification);
 		}
@@ -257,7 +262,7 @@ namespace Zalvidor.Droid.Fragments
 			{
 				photo = profile.ToWebProfile().MainPictureThumbnailUrl;
 			}
-			var notification = new InAppNotification(InAppNotificationStyle.Special, string.Format(Strings.Culture, Strings.SuperLikeIgnoredNotificationTextFormat, profile.FirstName), photo);
+			var notification = new InAppNotification(InAppNotificationStyle.Special, string.Format(Strings.Culture, Strings.SuperLikeIgnoredNotificationTextFormat, profile?.FirstName), photo);
 			notification.ClickEvent += () =>
 			{
 			};
@@ -279,8 +284,11 @@ namespace Zalvidor.Droid.Fragments
 			var notification = new InAppNotification(InAppNotificationStyle.Special, Strings.MessageNotificationText, photo);
 			notification.ClickEvent += () =>
 			{
-				// The tap opens a chat with the other party of the conversation.
-				_parentActivity.ShowChat(chat.OtherProfile.ToWebProfile(), 3);
+				// The tap opens a chat with the other party of the conversation, when it is known.
+				if (chat.OtherProfile != null)
+				{
+					_parentActivity.ShowChat(chat.OtherProfile.ToWebProfile(), 3);
+				}
 			};
 			ServiceLocator.Locate<IInAppNotificationService>().Show(this, notification);
 		}
