@@ -88,6 +88,12 @@ namespace Zalvidor.Tests
 				var cleared = _app.Screen("key edit_text search");
 				Assert.Contains(Strings.CheckInPlacesSearchExplanation, cleared);
 				Assert.DoesNotContain("marker", cleared);
+
+				// A search that finds nothing says so and can be searched again.
+				_app.Run("type edit_text Xyzzy");
+				var none = _app.Screen("key edit_text search", "wait 1");
+				Assert.Contains(Strings.CheckInPlacesSearchNoResults, none);
+				Assert.DoesNotContain("(disabled)", none);
 			}
 			finally
 			{

@@ -99,8 +99,8 @@ namespace Zalvidor.Droid.Fragments {
         void IOnSuccessListener.OnSuccess(Java.Lang.Object result) {
             if (result is FindAutocompletePredictionsResponse autocompleteResponse) {
                 IList<AutocompletePrediction> predictions = autocompleteResponse.AutocompletePredictions;
-                // Only the first prediction is used; with no predictions nothing else happens, so
-                // the progress bar stays visible and the search field stays disabled.
+                // Only the first prediction is used; with no predictions the search ends with no
+                // results and the field can be used again.
                 if (predictions.Count > 0) {
                     AutocompletePrediction choice = predictions[0];
                     List<Place.Field> placeFields = new List<Place.Field>();
@@ -109,6 +109,11 @@ namespace Zalvidor.Droid.Fragments {
                     placeFields.Add(Place.Field.LatLng);
                     FetchPlaceRequest request = FetchPlaceRequest.NewInstance(choice.PlaceId, placeFields);
                     _placesApiClient.FetchPlace(request).AddOnSuccessListener(this).AddOnFailureListener(this);
+                } else {
+                    _statusTextView.Text = Strings.CheckInPlacesSearchNoResults;
+                    _statusTextView.Visibility = ViewStates.Visible;
+                    _progressBar.Visibility = ViewStates.Gone;
+                    _searchEditText.Enabled = true;
                 }
             } else if (result is FetchPlaceResponse placeResponse) {
                 LatLng coordinates = null;
