@@ -123,6 +123,15 @@ namespace Zalvidor.Tests
 			Assert.True(message.Wait(TimeSpan.FromSeconds(5)));
 			Assert.Equal("Zin in koffie?", message.Result);
 			Assert.DoesNotContain("-- dialog", _app.Run("screen"));
+
+			// A main picture without an address: the header shows the empty picture.
+			thomas.Pictures = new[] { WebImage.FromURLs("p", "", "", "") };
+			message = _app.Phone.Invoke(() => ViewUtils.ShowSuperlikeMessageEditor((BaseActivity)DeviceRuntime.TopActivity, thomas));
+			var editor = _app.Run("") + _app.Run("screen");
+			Assert.Contains("[edittext_text_field_image_title] OvalImageView <@drawable/picture_empty_state_repeated>", editor);
+			_app.Run("tap close_button");
+			_app.Run("tap " + Strings.GenericYes);
+			Assert.True(message.Wait(TimeSpan.FromSeconds(5)));
 		}
 
 		[Fact]

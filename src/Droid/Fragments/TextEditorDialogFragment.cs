@@ -117,9 +117,9 @@ namespace Zalvidor.Droid.Fragments
                 //to avoid creating 3x more 9-patch assets just to cover the edittext header
                 Picasso picasso = Picasso.With(_textInputTitleImage.Context);
                 // Cancels any earlier load aimed at this image view, so a late result cannot
-                // overwrite the new one.
+                // overwrite the new one. Without an address the placeholder shows.
                 picasso.CancelRequest(_textInputTitleImage);
-                picasso.Load(ViewModel.TextInputTitleImageURL)
+                picasso.Load(string.IsNullOrWhiteSpace(ViewModel.TextInputTitleImageURL) ? null : ViewModel.TextInputTitleImageURL)
                     .Placeholder(Resource.Drawable.picture_empty_state_repeated)
                     .Error(Resource.Drawable.picture_empty_state_repeated)
                     .Into(_textInputTitleImage);
