@@ -69,8 +69,7 @@ namespace Zalvidor.Droid.Fragments
 
 			_adapter = new ChatAdapter(ViewModel);
 
-			// Subscribed for the fragment's whole life; the first two are removed in OnDestroy,
-			// but ChatClickAction is not removed there.
+			// Subscribed for the fragment's whole life; all three are removed in OnDestroy.
 			ViewModel.UnreadMessageCountChangedEvent += OnUnreadMessageCountChanged;
 			ViewModel.ActiveChatsChangedEvent += OnActiveChatsChanged;
 			ViewModel.ChatClickAction += OnChatClicked;
@@ -104,6 +103,7 @@ namespace Zalvidor.Droid.Fragments
 			base.OnDestroy();
 			ViewModel.UnreadMessageCountChangedEvent -= OnUnreadMessageCountChanged;
 			ViewModel.ActiveChatsChangedEvent -= OnActiveChatsChanged;
+			ViewModel.ChatClickAction -= OnChatClicked;
 		}
 
 		protected override void RestoreViewModel(Bundle savedInstanceState)
@@ -125,11 +125,10 @@ namespace Zalvidor.Droid.Fragments
 			_parentActivity.RunOnUiThread(() =>
 			{
 				_adapter.OnActiveChatsChanged(list, change, fromIndex, toIndex);
-			});
 
-			// This runs on the calling thread, not inside the posted block, and can run before the
-			// adapter applies the change.
-			_chatsEmptyTitle.Visibility = (_chatsEmptyMessage.Visibility = (_chatsEmptyImage.Visibility = ViewModel.Chats.Count > 0 ? ViewStates.Gone : ViewStates.Visible));
+				// On the UI thread too, once the adapter has applied the change.
+				_chatsEmptyTitle.Visibility = (_chatsEmptyMessage.Visibility = (_chatsEmptyImage.Visibility = ViewModel.Chats.Count > 0 ? ViewStates.Gone : ViewStates.Visible));
+			});
 		}
 
 		void OnChatClicked(Chat chat)
