@@ -80,6 +80,13 @@ namespace Zalvidor.Tests
 			Assert.Contains("== MainActivity", timeline);
 			Assert.Contains("[ButtonFilterHero] LinearLayout (alpha 0.4)", timeline);
 			Assert.DoesNotContain(Strings.TimelineFilterHeroExplanation, timeline);
+
+			// The timeline started again after each store: a failed filter still opens the store once.
+			Assert.Single(_app.Phone.Invoke(() =>
+			{
+				var list = DeviceRuntime.TopActivity.FindViewById<Android.Support.V7.Widget.RecyclerView>(Zalvidor.Droid.Resource.Id.recyclerView);
+				return ((TimelineHeaderHolder)list.GetChildViewHolder(list.GetChildAt(0))).TimelineFilterFailedToChange.GetInvocationList();
+			}));
 		}
 
 		[Fact]

@@ -191,8 +191,8 @@ namespace Zalvidor.Droid.Fragments
 		}
 
 		/// <summary>
-		/// Adds a new handler on every start without removing it, so repeated starts make the store
-		/// open more than once per failure.
+		/// Adds the handler on every start and OnStop removes it, so one failure opens the store
+		/// once.
 		/// </summary>
 		public override void OnStart()
 		{
@@ -201,19 +201,27 @@ namespace Zalvidor.Droid.Fragments
 			//We need to do this on the start method because
 			// of the order of restoring events of the view model
 			// based on activity life cycle
-			_headerHolder.TimelineFilterFailedToChange += intendedMode =>
+			_headerHolder.TimelineFilterFailedToChange += OnTimelineFilterFailedToChange;
+		}
+
+		public override void OnStop()
+		{
+			base.OnStop();
+			_headerHolder.TimelineFilterFailedToChange -= OnTimelineFilterFailedToChange;
+		}
+
+		void OnTimelineFilterFailedToChange(TimelineFilterViewModel.TimelineFilterMode intendedMode)
+		{
+			// Only the Hero and Liked filter modes map to a store page; other failed modes do
+			// nothing.
+			if (intendedMode == TimelineFilterViewModel.TimelineFilterMode.Hero)
 			{
-				// Only the Hero and Liked filter modes map to a store page; other failed modes do
-				// nothing.
-				if (intendedMode == TimelineFilterViewModel.TimelineFilterMode.Hero)
-				{
-					TransactionUIUtils.ShowStore(_parentActivity, SubscriptionCarouselView.Page.HeroFilter);
-				}
-				else if (intendedMode == TimelineFilterViewModel.TimelineFilterMode.Liked)
-				{
-					TransactionUIUtils.ShowStore(_parentActivity, SubscriptionCarouselView.Page.LikedFilter);
-				}
-			};
+				TransactionUIUtils.ShowStore(_parentActivity, SubscriptionCarouselView.Page.HeroFilter);
+			}
+			else if (intendedMode == TimelineFilterViewModel.TimelineFilterMode.Liked)
+			{
+				TransactionUIUtils.ShowStore(_parentActivity, SubscriptionCarouselView.Page.LikedFilter);
+			}
 		}
 
 		protected override void RestoreViewModel(Bundle savedInstanceState)
