@@ -62,6 +62,33 @@ namespace Zalvidor.Tests
 		}
 
 		[Fact]
+		public void TabsRebuiltAfterBeingFarAwayShowTheirListHeaderOnce()
+		{
+			Start();
+			var pager = _app.Phone.Invoke(() => DeviceRuntime.TopActivity.FindViewById<Android.Support.V4.View.ViewPager>(Zalvidor.Droid.Resource.Id.view_pager));
+			var limit = pager.OffscreenPageLimit;
+			try
+			{
+				// One page kept each side, so the settings tab takes the timeline's view away and
+				// the timeline the own profile's.
+				_app.Phone.Invoke(() => pager.OffscreenPageLimit = 1);
+				_app.Run("tap tab_layout 4");
+				var timeline = _app.Run("tap tab_layout 1") + _app.Run("wait 1") + _app.Run("screen");
+				Assert.DoesNotContain("!! crash", timeline);
+				Assert.Single(Regex.Matches(timeline, "\\[ButtonFilterHero\\]"));
+				Assert.Contains("[profileName]", timeline);
+
+				var profile = _app.Run("tap tab_layout 3") + _app.Run("wait 1") + _app.Run("screen");
+				Assert.DoesNotContain("!! crash", profile);
+				Assert.Single(Regex.Matches(profile, "\\[deck_card_edit_profile_container\\]"));
+			}
+			finally
+			{
+				_app.Phone.Invoke(() => pager.OffscreenPageLimit = limit);
+			}
+		}
+
+		[Fact]
 		public void PremiumFiltersOpenTheStoreAtTheirPage()
 		{
 			Start();

@@ -86,7 +86,7 @@ namespace Zalvidor.Droid.Fragments
             base.OnCreate(savedInstanceState);
 
             // The adapters are made once per fragment and kept across view re-creation. Header and
-            // footer are added again in each OnCreateView.
+            // footer are added to them with the first view only.
             _adapter = new CheckInAdapter(ViewModel, CheckInMode);
             _headerFooterAdapter = new DecorRecyclerViewAdapter(_adapter);
         }
@@ -100,12 +100,12 @@ namespace Zalvidor.Droid.Fragments
             _recyclerViewLayoutManager = new LinearLayoutManager(inflater.Context, LinearLayoutManager.Vertical, false);
             _recyclerView.SetLayoutManager(_recyclerViewLayoutManager);
 
-            if (HeaderHolder != null)
+            if (HeaderHolder != null && _headerFooterAdapter.HeaderCount == 0)
             {
                 _headerFooterAdapter.AddHeader(HeaderHolder);
             }
 
-            if (FooterHolder != null)
+            if (FooterHolder != null && _headerFooterAdapter.FooterCount == 0)
             {
                 _headerFooterAdapter.AddFooter(FooterHolder);
             }
@@ -133,6 +133,9 @@ namespace Zalvidor.Droid.Fragments
         public override void OnDestroyView()
         {
             base.OnDestroyView();
+
+            // The old list lets go of the header and footer views, so the next view can show them.
+            _recyclerView.SetAdapter(null);
 
             ViewModel.AddedItems -= OnItemsAdded;
             ViewModel.RemovedItems -= OnItemsRemoved;

@@ -62,7 +62,7 @@ namespace Zalvidor.Droid.Fragments
 			base.OnCreate(savedInstanceState);
 
 			// Adapters are built once per fragment instance in OnCreate, so they survive view
-			// recreation and keep the view model binding.
+			// recreation and keep the view model binding; header and footer join them once.
 			_adapter = new CheckInAdapter(ViewModel, CheckInMode);
 			_headerFooterAdapter = new DecorRecyclerViewAdapter(_adapter);
 		}
@@ -77,9 +77,9 @@ namespace Zalvidor.Droid.Fragments
 
 			// HeaderHolder is read twice here; a subclass that builds a new holder on each get
 			// would add a different instance than the one checked.
-			if (HeaderHolder != null)
+			if (HeaderHolder != null && _headerFooterAdapter.HeaderCount == 0)
 				_headerFooterAdapter.AddHeader(HeaderHolder);
-			if (FooterHolder != null)
+			if (FooterHolder != null && _headerFooterAdapter.FooterCount == 0)
 				_headerFooterAdapter.AddFooter(FooterHolder);
 			_recyclerView.SetAdapter(_headerFooterAdapter);
 
@@ -107,6 +107,9 @@ namespace Zalvidor.Droid.Fragments
 		public override void OnDestroyView()
 		{
 			base.OnDestroyView();
+
+			// The old list lets go of the header and footer views, so the next view can show them.
+			_recyclerView.SetAdapter(null);
 
 			ViewModel.AddedItems -= OnItemsAdded;
 			ViewModel.RemovedItems -= OnItemsRemoved;
