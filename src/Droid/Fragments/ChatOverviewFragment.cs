@@ -133,8 +133,12 @@ namespace Zalvidor.Droid.Fragments
 
 		void OnChatClicked(Chat chat)
 		{
+			// As with the in-app alerts, a chat without the other profile has no chat screen to open.
 			var activity = _parentActivity as MainActivity;
-			activity.ShowChat(chat.OtherProfile.ToWebProfile(), (int)ViewPagerAdapter.MainTabs.Chat);
+			if (chat.OtherProfile != null)
+			{
+				activity.ShowChat(chat.OtherProfile.ToWebProfile(), (int)ViewPagerAdapter.MainTabs.Chat);
+			}
 		}
 	}
 }
