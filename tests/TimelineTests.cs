@@ -111,7 +111,8 @@ namespace Zalvidor.Tests
 			// The timeline started again after each store: a failed filter still opens the store once.
 			Assert.Single(_app.Phone.Invoke(() =>
 			{
-				var list = DeviceRuntime.TopActivity.FindViewById<Android.Support.V7.Widget.RecyclerView>(Zalvidor.Droid.Resource.Id.recyclerView);
+				var list = ((MainActivity)DeviceRuntime.TopActivity).SupportFragmentManager.Fragments.OfType<Zalvidor.Droid.Fragments.TimelineFragment>().Single()
+					.View.FindViewById<Android.Support.V7.Widget.RecyclerView>(Zalvidor.Droid.Resource.Id.recyclerView);
 				return ((TimelineHeaderHolder)list.GetChildViewHolder(list.GetChildAt(0))).TimelineFilterFailedToChange.GetInvocationList();
 			}));
 		}
