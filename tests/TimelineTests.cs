@@ -62,6 +62,33 @@ namespace Zalvidor.Tests
 		}
 
 		[Fact]
+		public void TabsRebuiltAfterBeingFarAwayShowTheirListHeaderOnce()
+		{
+			Start();
+			var pager = _app.Phone.Invoke(() => DeviceRuntime.TopActivity.FindViewById<Android.Support.V4.View.ViewPager>(Zalvidor.Droid.Resource.Id.view_pager));
+			var limit = pager.OffscreenPageLimit;
+			try
+			{
+				// One page kept each side, so the settings tab takes the timeline's view away and
+				// the timeline the own profile's.
+				_app.Phone.Invoke(() => pager.OffscreenPageLimit = 1);
+				_app.Run("tap tab_layout 4");
+				var timeline = _app.Run("tap tab_layout 1") + _app.Run("wait 1") + _app.Run("screen");
+				Assert.DoesNotContain("!! crash", timeline);
+				Assert.Single(Regex.Matches(timeline, "\\[ButtonFilterHero\\]"));
+				Assert.Contains("[profileName]", timeline);
+
+				var profile = _app.Run("tap tab_layout 3") + _app.Run("wait 1") + _app.Run("screen");
+				Assert.DoesNotContain("!! crash", profile);
+				Assert.Single(Regex.Matches(profile, "\\[deck_card_edit_profile_container\\]"));
+			}
+			finally
+			{
+				_app.Phone.Invoke(() => pager.OffscreenPageLimit = limit);
+			}
+		}
+
+		[Fact]
 		public void PremiumFiltersOpenTheStoreAtTheirPage()
 		{
 			Start();
@@ -80,6 +107,14 @@ namespace Zalvidor.Tests
 			Assert.Contains("== MainActivity", timeline);
 			Assert.Contains("[ButtonFilterHero] LinearLayout (alpha 0.4)", timeline);
 			Assert.DoesNotContain(Strings.TimelineFilterHeroExplanation, timeline);
+
+			// The timeline started again after each store: a failed filter still opens the store once.
+			Assert.Single(_app.Phone.Invoke(() =>
+			{
+				var list = ((MainActivity)DeviceRuntime.TopActivity).SupportFragmentManager.Fragments.OfType<Zalvidor.Droid.Fragments.TimelineFragment>().Single()
+					.View.FindViewById<Android.Support.V7.Widget.RecyclerView>(Zalvidor.Droid.Resource.Id.recyclerView);
+				return ((TimelineHeaderHolder)list.GetChildViewHolder(list.GetChildAt(0))).TimelineFilterFailedToChange.GetInvocationList();
+			}));
 		}
 
 		[Fact]
@@ -123,6 +158,15 @@ namespace Zalvidor.Tests
 			Assert.True(message.Wait(TimeSpan.FromSeconds(5)));
 			Assert.Equal("Zin in koffie?", message.Result);
 			Assert.DoesNotContain("-- dialog", _app.Run("screen"));
+
+			// A main picture without an address: the header shows the empty picture.
+			thomas.Pictures = new[] { WebImage.FromURLs("p", "", "", "") };
+			message = _app.Phone.Invoke(() => ViewUtils.ShowSuperlikeMessageEditor((BaseActivity)DeviceRuntime.TopActivity, thomas));
+			var editor = _app.Run("") + _app.Run("screen");
+			Assert.Contains("[edittext_text_field_image_title] OvalImageView <@drawable/picture_empty_state_repeated>", editor);
+			_app.Run("tap close_button");
+			_app.Run("tap " + Strings.GenericYes);
+			Assert.True(message.Wait(TimeSpan.FromSeconds(5)));
 		}
 
 		[Fact]
