@@ -156,8 +156,8 @@ namespace Zalvidor.Droid
 			{
 				return;
 			}
-			string matchText = string.Format(Strings.RemoteMatchNotificationTextFormat, profile.FirstName);
-			ShowSystemNotification(matchText, profile.UserUUID, 1, SystemNotificationAction.ViewChat, profile.UserUUID);
+			string matchText = string.Format(Strings.RemoteMatchNotificationTextFormat, profile?.FirstName);
+			ShowSystemNotification(matchText, profile?.UserUUID, 1, SystemNotificationAction.ViewChat, profile?.UserUUID);
 		}
 
 		void OnReceivedUnMatch(Message message, Profile profile)
@@ -166,8 +166,8 @@ namespace Zalvidor.Droid
 			{
 				return;
 			}
-			string unMatchText = string.Format(Strings.RemoteUnMatchNotificationTextFormat, profile.FirstName);
-			ShowSystemNotification(unMatchText, profile.UserUUID, 2, SystemNotificationAction.ViewChatOverview);
+			string unMatchText = string.Format(Strings.RemoteUnMatchNotificationTextFormat, profile?.FirstName);
+			ShowSystemNotification(unMatchText, profile?.UserUUID, 2, SystemNotificationAction.ViewChatOverview);
 		}
 
 		void OnReceivedSuperLike(Message message, Profile profile)
@@ -176,8 +176,8 @@ namespace Zalvidor.Droid
 			{
 				return;
 			}
-			string superLikeText = string.Format(Strings.SuperLikeNotificationTextFormat, profile.FirstName);
-			ShowSystemNotification(superLikeText, profile.UserUUID, 3, SystemNotificationAction.ViewChat, profile.UserUUID);
+			string superLikeText = string.Format(Strings.SuperLikeNotificationTextFormat, profile?.FirstName);
+			ShowSystemNotification(superLikeText, profile?.UserUUID, 3, SystemNotificationAction.ViewChat, profile?.UserUUID);
 		}
 
 		void OnReceivedSuperLikeIgnored(Message message, Profile profile)
@@ -186,8 +186,8 @@ namespace Zalvidor.Droid
 			{
 				return;
 			}
-			string superLikeIgnoredText = string.Format(Strings.SuperLikeIgnoredNotificationTextFormat, profile.FirstName);
-			ShowSystemNotification(superLikeIgnoredText, profile.UserUUID, 3, SystemNotificationAction.ViewChatOverview);
+			string superLikeIgnoredText = string.Format(Strings.SuperLikeIgnoredNotificationTextFormat, profile?.FirstName);
+			ShowSystemNotification(superLikeIgnoredText, profile?.UserUUID, 3, SystemNotificationAction.ViewChatOverview);
 		}
 
 		void OnChatMessageAdded(Chat chat, Message message)
@@ -201,13 +201,13 @@ namespace Zalvidor.Droid
 			// unread messages give the plural format with 3 and the name.
 			if (chat.UnreadMessageCount > 1)
 			{
-				messageText = string.Format(Strings.RemoteMultipleMessagesNotificationTextFormat, chat.UnreadMessageCount, chat.OtherProfile.FirstName);
+				messageText = string.Format(Strings.RemoteMultipleMessagesNotificationTextFormat, chat.UnreadMessageCount, chat.OtherProfile?.FirstName);
 			}
 			else
 			{
-				messageText = string.Format(Strings.RemoteMessageNotificationTextFormat, chat.OtherProfile.FirstName);
+				messageText = string.Format(Strings.RemoteMessageNotificationTextFormat, chat.OtherProfile?.FirstName);
 			}
-			ShowSystemNotification(messageText, chat.OtherProfile.UserUUID, 3, SystemNotificationAction.ViewChat, chat.OtherProfile.UserUUID);
+			ShowSystemNotification(messageText, chat.OtherProfile?.UserUUID, 3, SystemNotificationAction.ViewChat, chat.OtherProfile?.UserUUID);
 		}
 
 		void ShowSystemNotification(string message, string notificationTag, int notificationId, SystemNotificationAction? action = null, string id = null)

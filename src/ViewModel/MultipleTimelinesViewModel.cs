@@ -382,12 +382,12 @@ namespace Zalvidor.ViewModel
 
 		void OnMatchEventReceived(Message message, Profile profile)
 		{
-			UpdateTimelineItemsForRating(profile.ToWebProfile().UserRating);
+			UpdateTimelineItemsForRating(profile?.ToWebProfile().UserRating);
 		}
 
 		void OnUnmatchEventReceived(Message message, Profile profile)
 		{
-			UpdateTimelineItemsForRating(profile.ToWebProfile().UserRating);
+			UpdateTimelineItemsForRating(profile?.ToWebProfile().UserRating);
 		}
 
 		protected void OnShowProfileDetail(WebProfile profile)
