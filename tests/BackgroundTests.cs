@@ -226,8 +226,13 @@ namespace Zalvidor.Tests
 				Start();
 				_app.Await(() => controller.Logout());
 				Start();
-				_app.Run("wait 3");
-				refreshes = 0;
+				// Waits until the token nears its expiry; a background call may refresh it first.
+				do
+				{
+					refreshes = 0;
+					_app.Run("wait 3");
+				}
+				while (refreshes > 0);
 				var answers = _app.Await(() => Task.WhenAll(api.GetCurrentUser(), api.GetCurrentUser(), api.GetCurrentUser()));
 				Assert.Equal(1, refreshes);
 				Assert.All(answers, user => Assert.Equal(controller.CurrentUser.UUID, user.UUID));
