@@ -153,7 +153,7 @@ namespace Zalvidor.Droid
             ChangeFilterMode(TimelineFilterViewModel.TimelineFilterMode.Liked);
         }
 
-        private void OnDidUpdateItems(bool flag)
+        private void OnDidUpdateItems(bool onActiveTimeline)
         {
             UpdateBadges();
         }
