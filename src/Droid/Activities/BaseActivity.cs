@@ -200,11 +200,11 @@ namespace Zalvidor.Droid.Activities
             int i = 0;            
             while ((entryCount > i) && (popInclusive || transactionName != null || i < 1))
             {
-                var checkFE = SupportFragmentManager.GetBackStackEntryAt(SupportFragmentManager.BackStackEntryCount - (1 + i));
+                var backStackEntry = SupportFragmentManager.GetBackStackEntryAt(SupportFragmentManager.BackStackEntryCount - (1 + i));
 
                 // Found by the entry name, which works only while the tag equals the entry name,
                 // as in ShowFragment with no custom tag.
-                var listenerFragment = SupportFragmentManager.FindFragmentByTag(checkFE.Name) as Zalvidor.Droid.Interfaces.PopListener;
+                var listenerFragment = SupportFragmentManager.FindFragmentByTag(backStackEntry.Name) as Zalvidor.Droid.Interfaces.PopListener;
 
                 if (listenerFragment != null)
                 {
@@ -214,7 +214,7 @@ namespace Zalvidor.Droid.Activities
                 ++i;
                 if (transactionName != null)
                 {
-                    if (checkFE.Name == transactionName)
+                    if (backStackEntry.Name == transactionName)
                     {
                         // Reaching the named entry ends the walk, so fragments below it are not
                         // notified.
