@@ -172,10 +172,10 @@ namespace Zalvidor.Droid.Activities
         {
             // The visible fragment is told about Back first; the back stack or activity handles it
             // afterwards either way.
-            var fragmentContainer = SupportFragmentManager.FindFragmentById(Resource.Id.FragmentContainer) as BaseFragment;
-            if (fragmentContainer != null)
+            var visibleFragment = SupportFragmentManager.FindFragmentById(Resource.Id.FragmentContainer) as BaseFragment;
+            if (visibleFragment != null)
             {
-                fragmentContainer.OnBackPressed();
+                visibleFragment.OnBackPressed();
             }
 
             if (SupportFragmentManager.BackStackEntryCount > 0)
