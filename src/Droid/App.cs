@@ -157,7 +157,7 @@ namespace Zalvidor.Droid
 				return;
 			}
 			string matchText = string.Format(Strings.RemoteMatchNotificationTextFormat, profile?.FirstName);
-			ShowSystemNotification(matchText, profile?.UserUUID, 1, SystemNotificationAction.ViewChat, profile?.UserUUID);
+			ShowSystemNotification(matchText, profile?.UserUUID, ISystemNotificationService.MatchNotificationId, SystemNotificationAction.ViewChat, profile?.UserUUID);
 		}
 
 		void OnReceivedUnMatch(Message message, Profile profile)
@@ -167,7 +167,7 @@ namespace Zalvidor.Droid
 				return;
 			}
 			string unMatchText = string.Format(Strings.RemoteUnMatchNotificationTextFormat, profile?.FirstName);
-			ShowSystemNotification(unMatchText, profile?.UserUUID, 2, SystemNotificationAction.ViewChatOverview);
+			ShowSystemNotification(unMatchText, profile?.UserUUID, ISystemNotificationService.UnMatchNotificationId, SystemNotificationAction.ViewChatOverview);
 		}
 
 		void OnReceivedSuperLike(Message message, Profile profile)
@@ -177,7 +177,7 @@ namespace Zalvidor.Droid
 				return;
 			}
 			string superLikeText = string.Format(Strings.SuperLikeNotificationTextFormat, profile?.FirstName);
-			ShowSystemNotification(superLikeText, profile?.UserUUID, 3, SystemNotificationAction.ViewChat, profile?.UserUUID);
+			ShowSystemNotification(superLikeText, profile?.UserUUID, ISystemNotificationService.ChatNotificationId, SystemNotificationAction.ViewChat, profile?.UserUUID);
 		}
 
 		void OnReceivedSuperLikeIgnored(Message message, Profile profile)
@@ -187,7 +187,7 @@ namespace Zalvidor.Droid
 				return;
 			}
 			string superLikeIgnoredText = string.Format(Strings.SuperLikeIgnoredNotificationTextFormat, profile?.FirstName);
-			ShowSystemNotification(superLikeIgnoredText, profile?.UserUUID, 3, SystemNotificationAction.ViewChatOverview);
+			ShowSystemNotification(superLikeIgnoredText, profile?.UserUUID, ISystemNotificationService.ChatNotificationId, SystemNotificationAction.ViewChatOverview);
 		}
 
 		void OnChatMessageAdded(Chat chat, Message message)
@@ -207,7 +207,7 @@ namespace Zalvidor.Droid
 			{
 				messageText = string.Format(Strings.RemoteMessageNotificationTextFormat, chat.OtherProfile?.FirstName);
 			}
-			ShowSystemNotification(messageText, chat.OtherProfile?.UserUUID, 3, SystemNotificationAction.ViewChat, chat.OtherProfile?.UserUUID);
+			ShowSystemNotification(messageText, chat.OtherProfile?.UserUUID, ISystemNotificationService.ChatNotificationId, SystemNotificationAction.ViewChat, chat.OtherProfile?.UserUUID);
 		}
 
 		void ShowSystemNotification(string message, string notificationTag, int notificationId, SystemNotificationAction? action = null, string id = null)
