@@ -14,7 +14,7 @@ using Zalvidor.Model;
 using Zalvidor.Resources;
 using Zalvidor.Util;
 using Zalvidor.ViewModel;
-using Repackaged.Square.Picasso;
+using Square.Picasso;
 using GalviLor.Droid.Fonts;
 using Com.Lilarcor.Cheeseknife;
 using GalviLor.ServiceLocator;

@@ -9,11 +9,11 @@ using Zalvidor.Droid.Utils;
 using Zalvidor.Resources;
 using Zalvidor.ViewModel;
 using Zalvidor.WebApi;
-using Repackaged.Square.Picasso;
+using Square.Picasso;
 using Zalvidor.Droid.Interfaces;
 using GalviLor.ServiceLocator;
 using Zalvidor.Services;
-using Com.AppsFire.ViewPagerIndicator;
+using ViewPagerIndicator;
 using Android.App;
 using Android.Content;
 

@@ -210,14 +210,3 @@ namespace Square.Picasso
 		}
 	}
 }
-
-namespace Repackaged.Square.Picasso
-{
-	/// <summary>
-	/// The binding also carries a repackaged copy of Picasso under this namespace; the app imports it but
-	/// uses nothing from it.
-	/// </summary>
-	static class RepackagedNamespace
-	{
-	}
-}

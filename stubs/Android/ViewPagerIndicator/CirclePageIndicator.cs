@@ -76,13 +76,3 @@ namespace ViewPagerIndicator
 		}
 	}
 }
-
-namespace Com.AppsFire.ViewPagerIndicator
-{
-	/// <summary>
-	/// The library's Java package as a namespace; the app imports it but uses nothing from it.
-	/// </summary>
-	static class LibraryNamespace
-	{
-	}
-}
