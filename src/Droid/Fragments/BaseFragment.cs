@@ -202,7 +202,7 @@ namespace Zalvidor.Droid.Fragments
 				// Without a profile there is no chat to open.
 				if (profile != null)
 				{
-					_parentActivity.ShowChat(profile.ToWebProfile(), 3);
+					_parentActivity.ShowChat(profile.ToWebProfile(), BaseActivity.ChatRequest);
 				}
 			};
 			ServiceLocator.Locate<IInAppNotificationService>().Show(this, notification);
@@ -244,7 +244,7 @@ namespace Zalvidor.Droid.Fragments
 			{
 				if (profile != null)
 				{
-					_parentActivity.ShowChat(profile.ToWebProfile(), 3);
+					_parentActivity.ShowChat(profile.ToWebProfile(), BaseActivity.ChatRequest);
 				}
 			};
 			ServiceLocator.Locate<IInAppNotificationService>().Show(this, notification);
@@ -287,7 +287,7 @@ namespace Zalvidor.Droid.Fragments
 				// The tap opens a chat with the other party of the conversation, when it is known.
 				if (chat.OtherProfile != null)
 				{
-					_parentActivity.ShowChat(chat.OtherProfile.ToWebProfile(), 3);
+					_parentActivity.ShowChat(chat.OtherProfile.ToWebProfile(), BaseActivity.ChatRequest);
 				}
 			};
 			ServiceLocator.Locate<IInAppNotificationService>().Show(this, notification);

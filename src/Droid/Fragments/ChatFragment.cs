@@ -310,14 +310,14 @@ namespace Zalvidor.Droid.Fragments
 
 		void OnViewOtherProfileButtonClicked()
 		{
-			_parentActivity.ShowProfileDetail(ProfileUtils.ToWebProfile(ViewModel.Chat.OtherProfile, null), null, 1);
+			_parentActivity.ShowProfileDetail(ProfileUtils.ToWebProfile(ViewModel.Chat.OtherProfile, null), null, BaseActivity.ProfileDetailRequest);
 		}
 
 		void OnViewMyProfileButtonClicked()
 		{
 			var profile = ServiceLocator.Locate<UserController>().CurrentProfile;
 
-			_parentActivity.ShowProfileDetail(ProfileUtils.ToWebProfile(profile, null), null, 1);
+			_parentActivity.ShowProfileDetail(ProfileUtils.ToWebProfile(profile, null), null, BaseActivity.ProfileDetailRequest);
 		}
 
 		bool IsLastItemVisible()
