@@ -244,7 +244,7 @@ namespace Zalvidor.Droid.Fragments
 				// while it is still active.
 				if (IsActive)
 				{
-					ViewUtils.ShowAlert((AppCompatActivity)_parentActivity, ex);
+					ViewUtils.ShowAlert(_parentActivity, ex);
 				}
 			}
 		}
@@ -306,7 +306,7 @@ namespace Zalvidor.Droid.Fragments
 			{
 				if (IsActive)
 				{
-					ViewUtils.ShowAlert((AppCompatActivity)_parentActivity, ex);
+					ViewUtils.ShowAlert(_parentActivity, ex);
 				}
 			}
 			finally
@@ -397,7 +397,7 @@ namespace Zalvidor.Droid.Fragments
 			{
 				if (IsActive)
 				{
-					ViewUtils.ShowAlert((AppCompatActivity)_parentActivity, ex);
+					ViewUtils.ShowAlert(_parentActivity, ex);
 				}
 			}
 			finally
