@@ -161,7 +161,7 @@ namespace Zalvidor.Droid.Fragments
 			if (ViewModel.CanAddMorePictures)
 				_parentActivity.ShowFragment(EditPicturesSelectAlbumFragment.NewInstance(), addToBackStack: true);
 			else
-				ViewUtils.ShowAlert(_parentActivity, (string)null, String.Format(Strings.Culture, Strings.ProfileEditPicturesMaxPhotoCount, 10), Strings.GenericOK);
+				ViewUtils.ShowAlert(_parentActivity, (string)null, String.Format(Strings.Culture, Strings.ProfileEditPicturesMaxPhotoCount, UserProfileEditPicturesViewModel.MaximumNumberOfPictures), Strings.GenericOK);
 		}
 
 		async void SaveProfileAsyncAndExit()

@@ -21,6 +21,7 @@ using Zalvidor.Resources;
 using Zalvidor.Droid.Utils;
 using Zalvidor.Droid.Interfaces;
 using Zalvidor.Droid.Views;
+using Zalvidor.WebApi;
 
 using Com.Lilarcor.Cheeseknife;
 using Android.Graphics;
@@ -158,12 +159,12 @@ namespace Zalvidor.Droid.Fragments
 			_lookingForHeader.Text = Strings.SettingsLookingFor;
 			_lookingForMenLabel.Text = Strings.SettingsLookingForMen;
 			_lookingForWomenLabel.Text = Strings.SettingsLookingForWomen;
-			_minAgePicker.MinValue = 18;
-			_minAgePicker.MaxValue = 99;
+			_minAgePicker.MinValue = WebSettings.MinPossibleAge;
+			_minAgePicker.MaxValue = WebSettings.MaxPossibleAge;
 			_minAgePicker.ValueChanged += OnMinAgeChanged;
 			FixNumberPickerColors(_minAgePicker);
-			_maxAgePicker.MinValue = 18;
-			_maxAgePicker.MaxValue = 99;
+			_maxAgePicker.MinValue = WebSettings.MinPossibleAge;
+			_maxAgePicker.MaxValue = WebSettings.MaxPossibleAge;
 			_maxAgePicker.ValueChanged += OnMaxAgeChanged;
 			FixNumberPickerColors(_maxAgePicker);
 			_ageRangeButton.Text = Strings.SettingsLookingForAgeRangeDone;
@@ -721,13 +722,13 @@ namespace Zalvidor.Droid.Fragments
 
 		private int ClampAge(int age)
 		{
-			if(age < 18)
+			if(age < WebSettings.MinPossibleAge)
 			{
-				return 18;
+				return WebSettings.MinPossibleAge;
 			}
-			else if(age > 99)
+			else if(age > WebSettings.MaxPossibleAge)
 			{
-				return 99;
+				return WebSettings.MaxPossibleAge;
 			}
 			else
 			{
