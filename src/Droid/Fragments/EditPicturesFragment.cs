@@ -28,8 +28,7 @@ namespace Zalvidor.Droid.Fragments
 	{
 		public static EditPicturesFragment NewInstance()
 		{
-			var fragment = new EditPicturesFragment();
-			return fragment;
+			return new EditPicturesFragment();
 		}
 
 		[Cheeseknife.InjectView(Resource.Id.list_view)]

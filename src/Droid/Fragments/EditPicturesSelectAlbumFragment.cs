@@ -14,8 +14,7 @@ namespace Zalvidor.Droid.Fragments
 	{
 		public static EditPicturesSelectAlbumFragment NewInstance()
 		{
-			var fragment = new EditPicturesSelectAlbumFragment();
-			return fragment;
+			return new EditPicturesSelectAlbumFragment();
 		}
 
 		[Cheeseknife.InjectView(Resource.Id.list_view)]

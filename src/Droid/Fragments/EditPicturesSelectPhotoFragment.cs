@@ -16,12 +16,12 @@ namespace Zalvidor.Droid.Fragments
 	{
 		const string ArgAlbum = "Album";
 
-		public static EditPicturesSelectPhotoFragment NewInstance( Model.FacebookAlbum _album )
+		public static EditPicturesSelectPhotoFragment NewInstance( Model.FacebookAlbum album )
 		{
 			var fragment = new EditPicturesSelectPhotoFragment();
 
 			var arguments = new Bundle ();
-			arguments.PutString ( ArgAlbum, _album.Serialize() );
+			arguments.PutString ( ArgAlbum, album.Serialize() );
 
 			fragment.Arguments = arguments;
 
