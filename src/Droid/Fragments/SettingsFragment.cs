@@ -414,7 +414,7 @@ namespace Zalvidor.Droid.Fragments
 		}
 
 		[InjectOnClick(Resource.Id.settings_row_FAQ)]
-		void OnFAButtonClicked(object sender, EventArgs e)
+		void OnFAQButtonClicked(object sender, EventArgs e)
 		{
 			OpenUrl(Strings.FAQUrl);
 		}
@@ -544,8 +544,8 @@ namespace Zalvidor.Droid.Fragments
 					//set the height of the edit controls(and hide them) before starting the animation
 					((RelativeLayout.LayoutParams)_ageRangeControlsContainer.LayoutParameters).BottomMargin = -10000;
 
-					var a = new HeightAnimation(_ageRangeRow, initialHeight, height, ViewGroup.LayoutParams.WrapContent, 300);
-					a.AnimationEnd += (sender, e) =>
+					var animation = new HeightAnimation(_ageRangeRow, initialHeight, height, ViewGroup.LayoutParams.WrapContent, 300);
+					animation.AnimationEnd += (sender, e) =>
 					{
 						((RelativeLayout.LayoutParams)_ageRangeControlsContainer.LayoutParameters).BottomMargin = 0;
 					};
@@ -557,13 +557,13 @@ namespace Zalvidor.Droid.Fragments
 					{
 						ShowAgeRangeControls();
 
-						a.AnimationEnd += (sender, e) =>
+						animation.AnimationEnd += (sender, e) =>
 						{
 							HideAgeRangeControls();
 						};
 					}
 
-					_ageRangeRow.StartAnimation(a);
+					_ageRangeRow.StartAnimation(animation);
 				}
 			}
 		}
