@@ -380,24 +380,24 @@ namespace Zalvidor.Droid.Fragments {
                     options.Flat(true);
 
                     if (ViewModel.Places != null) {
-                        foreach (WebNormalPlace i in ViewModel.Places) {
-                            var id = GetPlaceID(i);
+                        foreach (WebNormalPlace place in ViewModel.Places) {
+                            var id = GetPlaceID(place);
                             if (oldMarkers.ContainsKey(id)) {
                                 _markers[id] = oldMarkers[id];
                                 oldMarkers.Remove(id);
                             }
                             else {
-                                options.SetPosition(new LatLng(i.Coordinate.Latitude, i.Coordinate.Longitude));
-                                options.SetTitle(i.Name);
-                                options.SetSnippet(i.Subtitle);
+                                options.SetPosition(new LatLng(place.Coordinate.Latitude, place.Coordinate.Longitude));
+                                options.SetTitle(place.Name);
+                                options.SetSnippet(place.Subtitle);
                                 var marker = _map.AddMarker(options);
                                 
                                 _markers[id] = marker;
                             }
                         }
                     }
-                    foreach (var i in oldMarkers.Values) {
-                        i.Remove();
+                    foreach (var oldMarker in oldMarkers.Values) {
+                        oldMarker.Remove();
                     }
                 }
             }
@@ -415,11 +415,11 @@ namespace Zalvidor.Droid.Fragments {
         /// </summary>
         WebNormalPlace GetPlaceForMarker(Marker marker) {
             if (ViewModel.Places != null) {
-                foreach(WebNormalPlace i in ViewModel.Places) {
-                    var id = GetPlaceID(i);
+                foreach(WebNormalPlace place in ViewModel.Places) {
+                    var id = GetPlaceID(place);
                     if (_markers.TryGetValue(id, out var currentMarker)) {
                         if (currentMarker.Equals(marker)) {
-                            return i;
+                            return place;
                         }
                     }
                 }
