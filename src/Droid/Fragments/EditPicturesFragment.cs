@@ -28,8 +28,7 @@ namespace Zalvidor.Droid.Fragments
 	{
 		public static EditPicturesFragment NewInstance()
 		{
-			var fragment = new EditPicturesFragment();
-			return fragment;
+			return new EditPicturesFragment();
 		}
 
 		[Cheeseknife.InjectView(Resource.Id.list_view)]
@@ -161,7 +160,7 @@ namespace Zalvidor.Droid.Fragments
 			if (ViewModel.CanAddMorePictures)
 				_parentActivity.ShowFragment(EditPicturesSelectAlbumFragment.NewInstance(), addToBackStack: true);
 			else
-				ViewUtils.ShowAlert((AppCompatActivity)_parentActivity, (string)null, String.Format(Strings.Culture, Strings.ProfileEditPicturesMaxPhotoCount, 10), Strings.GenericOK);
+				ViewUtils.ShowAlert(_parentActivity, (string)null, String.Format(Strings.Culture, Strings.ProfileEditPicturesMaxPhotoCount, UserProfileEditPicturesViewModel.MaximumNumberOfPictures), Strings.GenericOK);
 		}
 
 		async void SaveProfileAsyncAndExit()
@@ -178,7 +177,7 @@ namespace Zalvidor.Droid.Fragments
 			}
 
 			_parentActivity.FinishResult = Result.Ok;
-			((Activity)_parentActivity).Finish();
+			_parentActivity.Finish();
 		}
 
 		void ShowNoPhotoAccessPopup()

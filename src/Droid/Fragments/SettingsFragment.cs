@@ -21,6 +21,7 @@ using Zalvidor.Resources;
 using Zalvidor.Droid.Utils;
 using Zalvidor.Droid.Interfaces;
 using Zalvidor.Droid.Views;
+using Zalvidor.WebApi;
 
 using Com.Lilarcor.Cheeseknife;
 using Android.Graphics;
@@ -158,12 +159,12 @@ namespace Zalvidor.Droid.Fragments
 			_lookingForHeader.Text = Strings.SettingsLookingFor;
 			_lookingForMenLabel.Text = Strings.SettingsLookingForMen;
 			_lookingForWomenLabel.Text = Strings.SettingsLookingForWomen;
-			_minAgePicker.MinValue = 18;
-			_minAgePicker.MaxValue = 99;
+			_minAgePicker.MinValue = WebSettings.MinPossibleAge;
+			_minAgePicker.MaxValue = WebSettings.MaxPossibleAge;
 			_minAgePicker.ValueChanged += OnMinAgeChanged;
 			FixNumberPickerColors(_minAgePicker);
-			_maxAgePicker.MinValue = 18;
-			_maxAgePicker.MaxValue = 99;
+			_maxAgePicker.MinValue = WebSettings.MinPossibleAge;
+			_maxAgePicker.MaxValue = WebSettings.MaxPossibleAge;
 			_maxAgePicker.ValueChanged += OnMaxAgeChanged;
 			FixNumberPickerColors(_maxAgePicker);
 			_ageRangeButton.Text = Strings.SettingsLookingForAgeRangeDone;
@@ -413,7 +414,7 @@ namespace Zalvidor.Droid.Fragments
 		}
 
 		[InjectOnClick(Resource.Id.settings_row_FAQ)]
-		void OnFAButtonClicked(object sender, EventArgs e)
+		void OnFAQButtonClicked(object sender, EventArgs e)
 		{
 			OpenUrl(Strings.FAQUrl);
 		}
@@ -543,8 +544,8 @@ namespace Zalvidor.Droid.Fragments
 					//set the height of the edit controls(and hide them) before starting the animation
 					((RelativeLayout.LayoutParams)_ageRangeControlsContainer.LayoutParameters).BottomMargin = -10000;
 
-					var a = new HeightAnimation(_ageRangeRow, initialHeight, height, ViewGroup.LayoutParams.WrapContent, 300);
-					a.AnimationEnd += (sender, e) =>
+					var animation = new HeightAnimation(_ageRangeRow, initialHeight, height, ViewGroup.LayoutParams.WrapContent, 300);
+					animation.AnimationEnd += (sender, e) =>
 					{
 						((RelativeLayout.LayoutParams)_ageRangeControlsContainer.LayoutParameters).BottomMargin = 0;
 					};
@@ -556,13 +557,13 @@ namespace Zalvidor.Droid.Fragments
 					{
 						ShowAgeRangeControls();
 
-						a.AnimationEnd += (sender, e) =>
+						animation.AnimationEnd += (sender, e) =>
 						{
 							HideAgeRangeControls();
 						};
 					}
 
-					_ageRangeRow.StartAnimation(a);
+					_ageRangeRow.StartAnimation(animation);
 				}
 			}
 		}
@@ -721,13 +722,13 @@ namespace Zalvidor.Droid.Fragments
 
 		private int ClampAge(int age)
 		{
-			if(age < 18)
+			if(age < WebSettings.MinPossibleAge)
 			{
-				return 18;
+				return WebSettings.MinPossibleAge;
 			}
-			else if(age > 99)
+			else if(age > WebSettings.MaxPossibleAge)
 			{
-				return 99;
+				return WebSettings.MaxPossibleAge;
 			}
 			else
 			{
