@@ -466,7 +466,7 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
 
         private void BindButtons()
         {
-            bool hideDivider = false;
+            bool showDivider = false;
 
             // Both button groups start hidden. At most one becomes visible below.
             RatingButtonsContainer.Visibility = ViewStates.Gone;
@@ -479,13 +479,13 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
                 if (CheckInItem.Profile.UserRating.IsMutual)
                 {
                     ChatButtonContainer.Visibility = ViewStates.Visible;
-                    hideDivider = true;
+                    showDivider = true;
                 }
             }
             else if (!ViewModel.Is1By1Timeline)
             {
                 RatingButtonsContainer.Visibility = ViewStates.Visible;
-                hideDivider = true;
+                showDivider = true;
             }
 
             // Enables the rating buttons again, because ApplyRate may have disabled them for a
@@ -494,7 +494,7 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
             RejectButton.Enabled = true;
             SuperLikeButton.Enabled = true;
 
-            ViewUtils.ShowView(ButtonDivider, hideDivider);
+            ViewUtils.ShowView(ButtonDivider, showDivider);
         }
 
         private void ShowCheckinImage(bool show)
