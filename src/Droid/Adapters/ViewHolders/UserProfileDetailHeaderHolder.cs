@@ -40,7 +40,7 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
         public TextView CheckinsTitle { get; set; }
 
         [InjectView(Resource.Id.deck_card_checkin_button_tip)]
-        public TextView ChckInBubbleTip { get; set; }
+        public TextView CheckInBubbleTip { get; set; }
 
         [InjectView(Resource.Id.deck_card_checkin_button)]
         public PressedOffsetRelativeLayout CheckInButton { get; set; }
@@ -64,11 +64,11 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
             // The check-in tip is shown only while the timeline has no items.
             if (this._viewModel.TimelineItems.Count > 0)
             {
-                this.ChckInBubbleTip.Visibility = ViewStates.Gone;
+                this.CheckInBubbleTip.Visibility = ViewStates.Gone;
             }
             else
             {
-                this.ChckInBubbleTip.Visibility = ViewStates.Visible;
+                this.CheckInBubbleTip.Visibility = ViewStates.Visible;
             }
         }
 
