@@ -50,26 +50,26 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
 			Message = message;
 			BindProfileImage( profilePictureUrl );
 
-			var bubbleText1 = ViewModel.SuperLikeMessageTitle;
-			var bubbleText2 = ViewModel.SuperLikeMessageSubtitle;
+			var titleText = ViewModel.SuperLikeMessageTitle;
+			var subtitleText = ViewModel.SuperLikeMessageSubtitle;
 
-			var bubbleText1Length = bubbleText1?.Length ?? 0;
-			var bubbleText2Length = bubbleText2?.Length ?? 0;
+			var titleLength = titleText?.Length ?? 0;
+			var subtitleLength = subtitleText?.Length ?? 0;
 
 			// With an empty or null subtitle the text is the title alone; otherwise a blank line
 			// separates title from subtitle.
-			var bubbleText = bubbleText2Length == 0 ? bubbleText1 : bubbleText1 + "\n\n" + bubbleText2;
+			var bubbleText = subtitleLength == 0 ? titleText : titleText + "\n\n" + subtitleText;
 
-			var boldTypeface   = ItemRoot.Context.Resources.GetString( Resource.String.TypefaceRegular );
+			var regularTypeface   = ItemRoot.Context.Resources.GetString( Resource.String.TypefaceRegular );
 			var superLikeText = new SpannableString( bubbleText );
 			// Title spans cover 0..title length; with a null title the length is 0 and these spans
 			// are empty.
-			superLikeText.SetSpan( new RelativeSizeSpan( 1.1f ), 0, bubbleText1Length, SpanTypes.ExclusiveExclusive );
-			superLikeText.SetSpan( new StyleSpan( TypefaceStyle.Bold ), 0, bubbleText1Length, SpanTypes.ExclusiveExclusive );
+			superLikeText.SetSpan( new RelativeSizeSpan( 1.1f ), 0, titleLength, SpanTypes.ExclusiveExclusive );
+			superLikeText.SetSpan( new StyleSpan( TypefaceStyle.Bold ), 0, titleLength, SpanTypes.ExclusiveExclusive );
 			// The subtitle range is counted back from the end, so it covers only the subtitle and
 			// not the two separating newlines. With no subtitle it is an empty range at the end.
-			superLikeText.SetSpan( new StyleSpan( TypefaceStyle.Normal ), bubbleText.Length - bubbleText2Length, bubbleText.Length, SpanTypes.ExclusiveExclusive );
-			superLikeText.SetSpan( new TypefaceSpan( boldTypeface ), bubbleText.Length - bubbleText2Length, bubbleText.Length, SpanTypes.ExclusiveExclusive );
+			superLikeText.SetSpan( new StyleSpan( TypefaceStyle.Normal ), bubbleText.Length - subtitleLength, bubbleText.Length, SpanTypes.ExclusiveExclusive );
+			superLikeText.SetSpan( new TypefaceSpan( regularTypeface ), bubbleText.Length - subtitleLength, bubbleText.Length, SpanTypes.ExclusiveExclusive );
 			SpeechBubbleTextView.TextFormatted = superLikeText;
 
 
