@@ -73,9 +73,8 @@ namespace Zalvidor.Droid.Adapters.ViewHolders
             {
                 ImageView imageView = new ImageView(this.PhotoIndicatorContainer.Context);
                 LinearLayout.LayoutParams layoutParams = new LinearLayout.LayoutParams(Android.Views.ViewGroup.LayoutParams.WrapContent, Android.Views.ViewGroup.LayoutParams.WrapContent);
-                LinearLayout.MarginLayoutParams marginParams = layoutParams;
                 // 2 dp of margin on each side, so neighbouring dots sit 4 dp apart.
-                marginParams.SetMargins((int)Math.Round(ViewUtils.DpToPx(2)), 0, (int)Math.Round(ViewUtils.DpToPx(2)), 0);
+                layoutParams.SetMargins((int)Math.Round(ViewUtils.DpToPx(2)), 0, (int)Math.Round(ViewUtils.DpToPx(2)), 0);
                 imageView.LayoutParameters = layoutParams;
 
                 // Only the first image gets the filled dot, which matches the pager's first page.
