@@ -45,8 +45,7 @@ namespace Zalvidor.Droid.Services
                 // OnStartCommand.
                 ServiceConnected?.Invoke(this, new ServiceConnectedEventArgs { Binder = service });
                 
-                var locationServiceBinder = serviceBinder as GeolocationServiceBinder;
-                locationServiceBinder.Service.StartLocationUpdates();
+                serviceBinder.Service.StartLocationUpdates();
             }
         }
 
