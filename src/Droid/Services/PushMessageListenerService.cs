@@ -50,7 +50,7 @@ namespace Zalvidor.Droid.Services
 
 					var notificator = ServiceLocator.Locate<ISystemNotificationService>();
 					var notificationMessage = notificator.GetTimelineAppearanceNotificationMessage(appearance.Name, appearance.Count);
-					notificator.ScheduleSystemNotification(null, notificationMessage, null, "tag", notificationId: 4);
+					notificator.ScheduleSystemNotification(null, notificationMessage, null, "tag", notificationId: ISystemNotificationService.TimelineAppearanceNotificationId);
 				} catch(Exception) {
 				}
 			}

@@ -145,7 +145,7 @@ namespace Zalvidor.Droid.Utils
             chatButton.SetOffsetsDp(0, 2);
             chatButton.Click += (sender, e) =>
             {
-                parentActivity.ShowChat(matchViewModel.MatchProfile, 3);
+                parentActivity.ShowChat(matchViewModel.MatchProfile, BaseActivity.ChatRequest);
                 matchDialog.Dismiss();
             };
 
@@ -409,7 +409,7 @@ namespace Zalvidor.Droid.Utils
             // is.
             if (view != null)
             {
-                manager.HideSoftInputFromWindow(view.WindowToken, 0);
+                manager.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
             }
         }
 
