@@ -65,11 +65,11 @@ namespace Zalvidor.Droid.Views
 
 				// The offscreen layer is needed: DstIn on the window canvas would also erase
 				// whatever lies behind the view.
-				int w = canvas.SaveLayer(_bounds, null, SaveFlags.All);
+				int saveCount = canvas.SaveLayer(_bounds, null, SaveFlags.All);
 				base.OnDraw(canvas);
 
 				canvas.DrawPath(_path, _paint);
-				canvas.RestoreToCount(w);
+				canvas.RestoreToCount(saveCount);
 			}
 			else
 			{

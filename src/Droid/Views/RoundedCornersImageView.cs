@@ -68,11 +68,11 @@ namespace Zalvidor.Droid.Views
 
 				// The mask must run in its own layer so DstIn clears only this view's pixels, not
 				// the content behind it.
-				int w = canvas.SaveLayer(_bounds, null, SaveFlags.All);
+				int saveCount = canvas.SaveLayer(_bounds, null, SaveFlags.All);
 				base.OnDraw(canvas);
 
 				canvas.DrawPath(_path, _paint);
-				canvas.RestoreToCount(w);
+				canvas.RestoreToCount(saveCount);
 			}
 			else
 			{
