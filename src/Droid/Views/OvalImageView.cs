@@ -41,7 +41,7 @@ namespace Zalvidor.Droid.Views
 			// in OnDraw erases everything outside it.
 			_paint.SetXfermode(new PorterDuffXfermode(PorterDuff.Mode.DstIn));
 
-			if ((int)Build.VERSION.SdkInt >= 21)
+			if (Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop)
 			{
 				OutlineProvider = new OvalOutlineProvider();
 				ClipToOutline = true;

@@ -46,7 +46,7 @@ namespace Zalvidor.Droid.Views
 			// drives both the mask path and the outline.
 			_cornerRadius = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 6, Context.Resources.DisplayMetrics);
 
-			if ((int)Build.VERSION.SdkInt >= 21)
+			if (Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop)
 			{
 				OutlineProvider = new RoundedCornersOutlineProvider(_cornerRadius);
 				ClipToOutline = true;
