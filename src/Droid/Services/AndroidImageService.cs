@@ -152,7 +152,7 @@ namespace Zalvidor.Droid.Services
 			float degreesRotate = 0.0f;
 
 			// Determine orientation from EXIF
-			Android.Media.Orientation sourceOrientation = 0;
+			Android.Media.Orientation sourceOrientation = Android.Media.Orientation.Undefined;
 			try
 			{
 				// A missing or unreadable EXIF tag leaves the orientation undefined, and no
