@@ -46,7 +46,7 @@ namespace Zalvidor.Droid.Views
 			// drives both the mask path and the outline.
 			_cornerRadius = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 6, Context.Resources.DisplayMetrics);
 
-			if ((int)Build.VERSION.SdkInt >= 21)
+			if (Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop)
 			{
 				OutlineProvider = new RoundedCornersOutlineProvider(_cornerRadius);
 				ClipToOutline = true;
@@ -68,11 +68,11 @@ namespace Zalvidor.Droid.Views
 
 				// The mask must run in its own layer so DstIn clears only this view's pixels, not
 				// the content behind it.
-				int w = canvas.SaveLayer(_bounds, null, SaveFlags.All);
+				int saveCount = canvas.SaveLayer(_bounds, null, SaveFlags.All);
 				base.OnDraw(canvas);
 
 				canvas.DrawPath(_path, _paint);
-				canvas.RestoreToCount(w);
+				canvas.RestoreToCount(saveCount);
 			}
 			else
 			{
