@@ -133,21 +133,21 @@ namespace Zalvidor.ViewModel
 
 			// All three timelines are wired the same way, so a background timeline still raises
 			// events. Listeners tell them apart by the first argument.
-			foreach (var pair in new[]{_timelineAll, _timelineHero, _timelineLikesYou})
+			foreach (var timeline in new[]{_timelineAll, _timelineHero, _timelineLikesYou})
 			{
-				pair.UserRated += OnUserRated;
-				pair.AddedItems += OnAddedItems;
-				pair.RemovedItems += OnRemovedItems;
-				pair.UpdatedItems += OnUpdatedItems;
-				pair.MovedItem += OnMovedItem;
-                pair.WillUpdateItems += OnWillUpdateItems;
-                pair.DidUpdateItems += OnDidUpdateItems;
-                pair.LoadingMoreItems += OnLoadingMoreItems;
-				pair.FinishedLoadingMoreItems += OnFinishedLoadingMoreItems;
-				pair.ShowStoreEvent += OnShowStoreEvent;
-				pair.ShowProfileDetailEvent += OnShowProfileDetail;
-				pair.ShowFullScreenPhotoForUrlEvent += OnShowFullScreenPhotoForUrl;
-				pair.ShowChatForUserUUIDEvent += OnShowChatForUserUUID;
+				timeline.UserRated += OnUserRated;
+				timeline.AddedItems += OnAddedItems;
+				timeline.RemovedItems += OnRemovedItems;
+				timeline.UpdatedItems += OnUpdatedItems;
+				timeline.MovedItem += OnMovedItem;
+                timeline.WillUpdateItems += OnWillUpdateItems;
+                timeline.DidUpdateItems += OnDidUpdateItems;
+                timeline.LoadingMoreItems += OnLoadingMoreItems;
+				timeline.FinishedLoadingMoreItems += OnFinishedLoadingMoreItems;
+				timeline.ShowStoreEvent += OnShowStoreEvent;
+				timeline.ShowProfileDetailEvent += OnShowProfileDetail;
+				timeline.ShowFullScreenPhotoForUrlEvent += OnShowFullScreenPhotoForUrl;
+				timeline.ShowChatForUserUUIDEvent += OnShowChatForUserUUID;
 			}
 
 			ServiceLocator.Locate<ChatService>().ReceivedMatchEvent += OnMatchEventReceived;
@@ -166,21 +166,21 @@ namespace Zalvidor.ViewModel
 			    _filterViewModel.FilterWillChanged -= OnFilterWillChanged;
 			}
 
-			foreach (var pair in new[] { _timelineAll, _timelineHero, _timelineLikesYou })
+			foreach (var timeline in new[] { _timelineAll, _timelineHero, _timelineLikesYou })
 			{
-				pair.UserRated -= OnUserRated;
-				pair.AddedItems -= OnAddedItems;
-				pair.RemovedItems -= OnRemovedItems;
-				pair.UpdatedItems -= OnUpdatedItems;
-				pair.MovedItem -= OnMovedItem;
-                pair.WillUpdateItems -= OnWillUpdateItems;
-                pair.DidUpdateItems -= OnDidUpdateItems;
-                pair.LoadingMoreItems -= OnLoadingMoreItems;
-				pair.FinishedLoadingMoreItems -= OnFinishedLoadingMoreItems;
-				pair.ShowStoreEvent -= OnShowStoreEvent;
-				pair.ShowProfileDetailEvent -= OnShowProfileDetail;
-				pair.ShowFullScreenPhotoForUrlEvent -= OnShowFullScreenPhotoForUrl;
-				pair.ShowChatForUserUUIDEvent -= OnShowChatForUserUUID;
+				timeline.UserRated -= OnUserRated;
+				timeline.AddedItems -= OnAddedItems;
+				timeline.RemovedItems -= OnRemovedItems;
+				timeline.UpdatedItems -= OnUpdatedItems;
+				timeline.MovedItem -= OnMovedItem;
+                timeline.WillUpdateItems -= OnWillUpdateItems;
+                timeline.DidUpdateItems -= OnDidUpdateItems;
+                timeline.LoadingMoreItems -= OnLoadingMoreItems;
+				timeline.FinishedLoadingMoreItems -= OnFinishedLoadingMoreItems;
+				timeline.ShowStoreEvent -= OnShowStoreEvent;
+				timeline.ShowProfileDetailEvent -= OnShowProfileDetail;
+				timeline.ShowFullScreenPhotoForUrlEvent -= OnShowFullScreenPhotoForUrl;
+				timeline.ShowChatForUserUUIDEvent -= OnShowChatForUserUUID;
 			}
 
 			ServiceLocator.Locate<ChatService>().ReceivedMatchEvent -= OnMatchEventReceived;
