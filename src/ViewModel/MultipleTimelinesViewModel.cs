@@ -372,12 +372,12 @@ namespace Zalvidor.ViewModel
 			DidUpdateItems?.Invoke(true);
 		}
 
-		private void OnUserRated(WebProfile arg1, WebRatingAction arg2)
+		private void OnUserRated(WebProfile profile, WebRatingAction ratingAction)
 		{
-			UserRated?.Invoke(arg1, arg2);
+			UserRated?.Invoke(profile, ratingAction);
 
 			// Listeners hear about the rating before the timelines are rebuilt.
-			UpdateTimelineItemsForRating(arg2.Rating);
+			UpdateTimelineItemsForRating(ratingAction.Rating);
 		}
 
 		void OnMatchEventReceived(Message message, Profile profile)
