@@ -253,7 +253,7 @@ namespace Zalvidor.ViewModel
 		/// <summary>
 		/// The 1-by-1 modes (All, Hero) reload from scratch after a rating. Liked only drops the
 		/// rated entries and lowers its badge by the number removed, e.g. 5 liked with 2 removed
-		/// leaves 4... wait, 3.
+		/// leaves 3.
 		/// </summary>
 		public async void UpdateTimelineItemsForRating(WebUserRating rating)
 		{
