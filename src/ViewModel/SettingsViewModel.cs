@@ -133,7 +133,7 @@ namespace Zalvidor.ViewModel
 				// _settings should not be null
 				if (_settings == null || _settings.AgeRange == null) {
 					// Default lower age bound when no range is stored.
-					return 18;
+					return WebSettings.MinPossibleAge;
 				}
 				return _settings.AgeRange.Min;
 			}
@@ -144,7 +144,7 @@ namespace Zalvidor.ViewModel
 				// _settings should not be null
 				if (_settings == null || _settings.AgeRange == null) {
 					// Default upper age bound when no range is stored.
-					return 99;
+					return WebSettings.MaxPossibleAge;
 				}
 				return _settings.AgeRange.Max;
 			}
