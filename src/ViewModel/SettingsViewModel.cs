@@ -212,9 +212,7 @@ namespace Zalvidor.ViewModel
 			{
 				var version = Android.App.Application.Context.PackageManager.GetPackageInfo (Android.App.Application.Context.PackageName, 0).VersionName;
 
-				string buildText = "";
-
-				return string.Format(Strings.Culture, Strings.SettingsVersionText, version) + buildText;
+				return string.Format(Strings.Culture, Strings.SettingsVersionText, version);
 			}
 		}
 
