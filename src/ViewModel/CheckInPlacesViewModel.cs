@@ -227,8 +227,7 @@ namespace Zalvidor.ViewModel
                     _position.Longitude,
                     cancellationTokenSource.Token);
 
-                var events = response.Results.ToArray();
-                _events = events;
+                _events = response.Results.ToArray();
             }
 
             return _events;
