@@ -135,7 +135,7 @@ namespace Zalvidor.ViewModel {
 
                 Profile = ProfileUtils.ToWebProfile(userController.CurrentProfile);
 
-                var inMemoryColection = Profile.Pictures ?? new WebImage[0];
+                var savedPictures = Profile.Pictures ?? new WebImage[0];
 
                 var indicesToUpdate = new List<int>();
                 var indicesToInsert = new List<int>();
@@ -145,7 +145,7 @@ namespace Zalvidor.ViewModel {
                 // are updates, extra server entries inserts, leftover local entries deletions.
                 // E.g. 3 local and 2 returned gives deletion of index 2.
                 var i = 0;
-                foreach (var picture in inMemoryColection) {
+                foreach (var picture in savedPictures) {
                     if (i >= Pictures.Count) {
                         indicesToInsert.Add(i);
                         i++;
@@ -165,7 +165,7 @@ namespace Zalvidor.ViewModel {
                 WillUpdate();
                 // The local list is swapped before listeners are told, so handlers read the new
                 // contents.
-                Pictures = new List<WebImage>(inMemoryColection);
+                Pictures = new List<WebImage>(savedPictures);
                 UpdatedIndices(indicesToUpdate);
                 AddedIndices(indicesToInsert);
                 RemovedIndices(indicesToDelete);
