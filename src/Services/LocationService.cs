@@ -79,7 +79,7 @@ namespace Zalvidor.Services
 		/// arrives while tracking is starting is dropped.
 		/// </summary>
 		bool _isBusy = false;
-		private Position __position;
+		private Position _cachedPosition;
 
 		CheckInPlacesViewModel _checkInPlacesViewModel;
 
@@ -93,7 +93,7 @@ namespace Zalvidor.Services
 		{
 			get
 			{
-				if (__position is null)
+				if (_cachedPosition is null)
 				{
 					var mainThreadService = ServiceLocator.Locate<MainThreadService>();
 					mainThreadService.ExecuteSync(() =>
@@ -102,16 +102,16 @@ namespace Zalvidor.Services
 						var lng = _db.GetDouble(DB_KEY_LAST_POSITION_LONGITUDE, 0);
 						if (lat != 0 && lng != 0)
 						{
-							__position = new Position();
-							__position.Latitude = lat;
-							__position.Longitude = lng;
+							_cachedPosition = new Position();
+							_cachedPosition.Latitude = lat;
+							_cachedPosition.Longitude = lng;
 							var time = _db.GetLong(DB_KEY_LAST_POSITION_TIMESTAMP, 0);
 							// The setter stores UTC ticks, so the rebuilt DateTime is of Kind Utc.
-							__position.Timestamp = new DateTime(time, DateTimeKind.Utc);
+							_cachedPosition.Timestamp = new DateTime(time, DateTimeKind.Utc);
 						}
 					});
 				}
-				return __position;
+				return _cachedPosition;
 			}
 			set
 			{
@@ -119,7 +119,7 @@ namespace Zalvidor.Services
 				{
 					try
 					{
-						__position = value;
+						_cachedPosition = value;
 						_db.PutDouble(DB_KEY_LAST_POSITION_LATITUDE, value.Latitude);
 						_db.PutDouble(DB_KEY_LAST_POSITION_LONGITUDE, value.Longitude);
 						_db.PutLong(DB_KEY_LAST_POSITION_TIMESTAMP, value.Timestamp.UtcDateTime.Ticks);
