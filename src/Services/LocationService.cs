@@ -379,9 +379,9 @@ namespace Zalvidor.Services
 
 				var forceUpdate = false;
 
-				var p = LocationUtils.PositionToLocation(position);
-				var op = LocationUtils.PositionToLocation(new Position {Latitude = oldLat, Longitude = oldLng});
-				var distance = LocationUtils.DistanceBetween(p, op) * 1000;
+				var location = LocationUtils.PositionToLocation(position);
+				var oldLocation = LocationUtils.PositionToLocation(new Position {Latitude = oldLat, Longitude = oldLng});
+				var distance = LocationUtils.DistanceBetween(location, oldLocation) * 1000;
 
 				// With no stored time, GetDateTime presumably yields an old value, so the first
 				// position is uploaded.
