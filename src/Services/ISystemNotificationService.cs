@@ -32,8 +32,7 @@ namespace Zalvidor.Services
 			var textFormat = Strings.LocationNotificationTitleTextFormat;
 			// A missing place name yields an empty slot in the title rather than an exception.
 			var placeName = suggestedPlace?.Place?.Name ?? "";
-			var titleText = string.Format(textFormat, placeName);
-			return titleText;
+			return string.Format(textFormat, placeName);
 		}
 
 		public string GetLocationNotificationMessage(Profile profile, WebSuggestedPlace suggestedPlace)
@@ -61,12 +60,11 @@ namespace Zalvidor.Services
 
 		public string GetTimelineAppearanceNotificationMessage(string name, int count)
 		{
-			var formatted = string.Format(
+			return string.Format(
 				count == 0 ? 
 					Strings.TimelineAppearanceNotificationTextFormat:
 					Strings.TimelineAppearancesNotificationTextFormat, 
 				name, count);
-            return formatted;
         }
 	}
 }

@@ -629,9 +629,7 @@ namespace Zalvidor.Services
 				{
 					return _db.GetDateTime(DB_KEY_SCHEDULED_NOTIFICATION_DATETIME, DateTime.MinValue);
 				});
-			var isNotificationScheduled = scheduledNotificationTime != DateTime.MinValue;
-
-			return isNotificationScheduled;
+			return scheduledNotificationTime != DateTime.MinValue;
 		}
 
 		void CancelScheduledNotification()
