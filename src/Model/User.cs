@@ -109,16 +109,16 @@ namespace Zalvidor.Model
                 // returns an empty dictionary.
                 if (value != null)
                 {
-                    using (StringWriter sr = new StringWriter())
+                    using (StringWriter sw = new StringWriter())
                     {
-                        using (Newtonsoft.Json.JsonWriter w = new Newtonsoft.Json.JsonTextWriter(sr))
+                        using (Newtonsoft.Json.JsonWriter w = new Newtonsoft.Json.JsonTextWriter(sw))
                         {
                             Newtonsoft.Json.JsonSerializer serializer = new Newtonsoft.Json.JsonSerializer();
 
                             serializer.Serialize(w, value);
                             // Read before the writer is disposed; JsonTextWriter writes straight
                             // to the StringWriter, so the text is complete once Serialize returns.
-                            FreeItemsProgressJSON = sr.ToString();
+                            FreeItemsProgressJSON = sw.ToString();
                         }
                     }
                 }
