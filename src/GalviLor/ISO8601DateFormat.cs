@@ -169,11 +169,11 @@ namespace GalviLor
             }
             else
             {
-                // Despite the name this holds seconds. For example 19800 gives 5 hours and 30
-                // minutes, written as +0530 with no colon.
-                var totalMinutes = Math.Abs(utcOffset);
-                var offsetHour = totalMinutes / 3600;
-                var offsetMinute = (int) Math.Round(((double) totalMinutes % 3600) / 60, 0, MidpointRounding.AwayFromZero);
+                // For example 19800 seconds gives 5 hours and 30 minutes, written as +0530 with no
+                // colon.
+                var totalSeconds = Math.Abs(utcOffset);
+                var offsetHour = totalSeconds / 3600;
+                var offsetMinute = (int) Math.Round(((double) totalSeconds % 3600) / 60, 0, MidpointRounding.AwayFromZero);
 
                 offset = string.Format(CultureInfo.InvariantCulture, "{0}{1:D2}{2:D2}",
                     utcOffset > 0 ? "+" : "-", offsetHour, offsetMinute);
