@@ -181,12 +181,11 @@ namespace GalviLor
 
             // Milliseconds are omitted when zero and otherwise always padded to three digits, e.g.
             // .520, never .52.
-            var s =
+            return
                 string.Format(CultureInfo.InvariantCulture, "{0:D4}-{1:D2}-{2:D2}T{3:D2}:{4:D2}:{5:D2}{6}{7}",
                     year, month, day, hour, minute, second,
                     millisecond > 0 ? string.Format(CultureInfo.InvariantCulture, ".{0:D3}", millisecond) : "",
                     offset);
-            return s;
         }
     }
 }
