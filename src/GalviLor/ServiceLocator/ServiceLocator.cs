@@ -266,12 +266,12 @@ namespace GalviLor.ServiceLocator
             if (searchType == null)
                 throw new ArgumentNullException("searchType");
 
-            var t = LocateInternal(searchType);
+            var instance = LocateInternal(searchType);
 
-            if(t == null)
+            if(instance == null)
                 throw new InvalidOperationException("Type " + searchType.FullName + " is not registered.");
 
-            return t;
+            return instance;
         }
 
         public static TSearch LocateOptional<TSearch>()
