@@ -169,11 +169,11 @@ namespace GalviLor
             }
             else
             {
-                // Despite the name this holds seconds. For example 19800 gives 5 hours and 30
-                // minutes, written as +0530 with no colon.
-                var totalMinutes = Math.Abs(utcOffset);
-                var offsetHour = totalMinutes / 3600;
-                var offsetMinute = (int) Math.Round(((double) totalMinutes % 3600) / 60, 0, MidpointRounding.AwayFromZero);
+                // For example 19800 seconds gives 5 hours and 30 minutes, written as +0530 with no
+                // colon.
+                var totalSeconds = Math.Abs(utcOffset);
+                var offsetHour = totalSeconds / 3600;
+                var offsetMinute = (int) Math.Round(((double) totalSeconds % 3600) / 60, 0, MidpointRounding.AwayFromZero);
 
                 offset = string.Format(CultureInfo.InvariantCulture, "{0}{1:D2}{2:D2}",
                     utcOffset > 0 ? "+" : "-", offsetHour, offsetMinute);
@@ -181,12 +181,11 @@ namespace GalviLor
 
             // Milliseconds are omitted when zero and otherwise always padded to three digits, e.g.
             // .520, never .52.
-            var s =
+            return
                 string.Format(CultureInfo.InvariantCulture, "{0:D4}-{1:D2}-{2:D2}T{3:D2}:{4:D2}:{5:D2}{6}{7}",
                     year, month, day, hour, minute, second,
                     millisecond > 0 ? string.Format(CultureInfo.InvariantCulture, ".{0:D3}", millisecond) : "",
                     offset);
-            return s;
         }
     }
 }
